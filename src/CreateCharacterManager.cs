@@ -45,9 +45,7 @@ public class CreateCharacterManager : MonoBehaviour {
 		if(LoadingScreenManager.manager != null){
 			Destroy(LoadingScreenManager.manager.gameObject);
 		}
-		// This overwrites the initial "CreateCharacter-Name", so the name-to-class step in the UI
-		// script only advances after the player has pressed Previous once.
-		menuStatus = "CreateCharacter";
+		menuStatus = "CreateCharacter-Name";
 		database = DatabaseManager.manager;
 		LoadVolume ();
 		AudioScript.audio.PlayCreateCharacter ();
@@ -66,9 +64,6 @@ public class CreateCharacterManager : MonoBehaviour {
 	
 	public void MoveToMainMenu () {
 		MenuStatus = "MainMenu";
-		// The loading screen is loaded here and again inside MoveToOtherScene, so going to the
-		// main menu adds it twice.
-		SceneManager.LoadScene ("LoadingScreen", LoadSceneMode.Additive);
 		MoveToOtherScene("MainMenu",false);
 	}
 	

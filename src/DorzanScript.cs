@@ -699,7 +699,7 @@ public class DorzanScript : MonoBehaviour
                             yield return new WaitForSeconds(0.2f);
                             if (enemyAttack.IsColliderWithPlayer && status != "Stun" && status != "Die" && !isFear && InGameManager.manager.MenuStatus.Contains("Play"))
                             {
-                                InGameManager.manager.Player.DecreaseHealth(damage, transform.position, 1);
+                                InGameManager.manager.Player.DecreaseHealth(damage, transform.position, 1, false);
                             }
                         }
                     }
@@ -736,7 +736,7 @@ public class DorzanScript : MonoBehaviour
                             yield return new WaitForSeconds(0.2f);
                             if (enemyAttack.IsColliderWithPlayer && status != "Stun" && status != "Die" && !isFear && MainBuildingManager.manager.MenuStatus.Contains("Play"))
                             {
-                                MainBuildingManager.manager.Player.DecreaseHealth(damage, transform.position, 1);
+                                MainBuildingManager.manager.Player.DecreaseHealth(damage, transform.position, 1, false);
                             }
                         }
                     }

@@ -110,7 +110,7 @@ public partial class InGameUIScript : MonoBehaviour
         //For a ghost object of tower.
         GameObject ghostTower = DatabaseManager.manager.GetTower(type);
         //For building resource
-        int[] resource = DatabaseManager.manager.GetResourceList(type);
+        string[] resource = DatabaseManager.manager.GetResourceList(type);
         // The resource list and the amount list are read for the same index, so
         // CheckAvailableResource gets matching arrays.
         int[] amount = DatabaseManager.manager.GetResourceAmount(type);

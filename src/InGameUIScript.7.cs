@@ -1,4 +1,3 @@
-using Common;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -69,7 +68,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveBackward");
         soldierAgent.GetComponent<StoryNPCScript>().NPCAnimation("MoveForward");
         InGameManager.manager.CameraManager.SetTarget(
-            soldierAgent.transform, distanceValue: 0f, yAdd: -1f);
+            soldierAgent.transform, _xPos: 0f, _yPos: -1f);
         // This waits for the dialogue panel show animation before input is allowed.
         yield return new WaitForSeconds(0.5f);
         isBtnEnable = true;
@@ -122,7 +121,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveBackward");
         soldierAgent.GetComponent<StoryNPCScript>().NPCAnimation("MoveForward");
         InGameManager.manager.CameraManager.SetTarget(
-            soldierAgent.transform, distanceValue: 0f, yAdd: -1f);
+            soldierAgent.transform, _xPos: 0f, _yPos: -1f);
         isBtnEnable = true;
         buttonScript.InteractButtonKind = "Story";
         //
@@ -163,7 +162,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveBackward");
         soldierAgent.GetComponent<StoryNPCScript>().NPCAnimation("MoveForward");
         // For the reward line, the camera turns to the player instead of the soldier.
-        InGameManager.manager.CameraManager.SetTarget(playerAgent.transform, distanceValue: 0f, yAdd: -1f);
+        InGameManager.manager.CameraManager.SetTarget(playerAgent.transform, _xPos: 0f, _yPos: -1f);
         isBtnEnable = true;
         buttonScript.InteractButtonKind = "Story";
         //
@@ -250,7 +249,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveBackward");
         soldierAgent.GetComponent<StoryNPCScript>().NPCAnimation("MoveForward");
         InGameManager.manager.CameraManager.SetTarget(
-            soldierAgent.transform, distanceValue: 0f, yAdd: -1f);
+            soldierAgent.transform, _xPos: 0f, _yPos: -1f);
         isBtnEnable = true;
         buttonScript.InteractButtonKind = "Story";
         //
@@ -291,7 +290,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveBackward");
         soldierAgent.GetComponent<StoryNPCScript>().NPCAnimation("MoveForward");
         InGameManager.manager.CameraManager.SetTarget(
-            soldierAgent.transform, distanceValue: 0f, yAdd: -1f);
+            soldierAgent.transform, _xPos: 0f, _yPos: -1f);
         isBtnEnable = true;
         buttonScript.InteractButtonKind = "Story";
         //
@@ -332,7 +331,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveBackward");
         soldierAgent.GetComponent<StoryNPCScript>().NPCAnimation("MoveForward");
         InGameManager.manager.CameraManager.SetTarget(
-            soldierAgent.transform, distanceValue: 0f, yAdd: -1f);
+            soldierAgent.transform, _xPos: 0f, _yPos: -1f);
         isBtnEnable = true;
         buttonScript.InteractButtonKind = "Story";
         //
@@ -373,7 +372,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveBackward");
         soldierAgent.GetComponent<StoryNPCScript>().NPCAnimation("MoveForward");
         InGameManager.manager.CameraManager.SetTarget(
-            playerAgent.transform, distanceValue: 0f, yAdd: -1f);
+            playerAgent.transform, _xPos: 0f, _yPos: -1f);
         // The gold is added before its message is shown, so skipping the text does not lose the
         // reward.
         playerAgent.GetComponent<PlayerScript>().AddGold(2000);
@@ -417,7 +416,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveBackward");
         soldierAgent.GetComponent<StoryNPCScript>().NPCAnimation("MoveForward");
         InGameManager.manager.CameraManager.SetTarget(
-            soldierAgent.transform, distanceValue: 0f, yAdd: -1f);
+            soldierAgent.transform, _xPos: 0f, _yPos: -1f);
         isBtnEnable = true;
         buttonScript.InteractButtonKind = "Story";
         //
@@ -548,7 +547,7 @@ public partial class InGameUIScript : MonoBehaviour
         playerAgent.enabled = false;
         playerAgent.GetComponent<PlayerScript>().CharacterAnimation("MoveForward");
         InGameManager.manager.CameraManager.SetTarget(
-            playerAgent.transform, distanceValue: 0f, yAdd: -1f);
+            playerAgent.transform, _xPos: 0f, _yPos: -1f);
         yield return new WaitForSeconds(0.5f);
         isBtnEnable = true;
         buttonScript.InteractButtonKind = "Story";

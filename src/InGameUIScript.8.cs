@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using PureNukumaliSimulatorDatabaseV1501;
 using UnityStandardAssets.CrossPlatformInput;
 
 public partial class InGameUIScript : MonoBehaviour

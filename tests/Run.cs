@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>Starts the game as the host does, with its own PLAYERPREFS file, and runs commands.</summary>
+    public sealed class Run
+    {
+        public readonly List<string> Lines = new List<string>();
+        public readonly string Prefs;
+        readonly Game game;
+
+        public Run(string prefsContent = null, int seed = 1)
+        {
+            Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+            if (prefsContent != null) File.WriteAllText(Prefs, prefsContent);
+            Environment.SetEnvironmentVariable("PLAYERPREFS", Prefs);
+            UnityEngine.Random.InitState(seed);
+            game = new Game(Lines.Add);
+        }
+
+        public Run Do(params string[] commands)
+        {
+            foreach (string c in commands) game.Command(c);
+            return this;
+        }
+
+        public string Scene => SceneManager.GetActiveScene().name;
+        public string Output => string.Join("\n", Lines);
+
+        /// <summary>From the start to the main menu, shown (the intro skipped by two taps).</summary>
+        public static Run ToMainMenu(string prefsContent = null) =>
+            new Run(prefsContent).Do("wait 3", "tap", "wait 2", "tap", "wait 2");
+    }
+}
