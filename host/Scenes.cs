@@ -78,6 +78,7 @@ namespace Host
 
         static void LoadingScreen()
         {
+            Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
             Obj("LoadingScreen", null, typeof(LoadingScreenManager));
         }
 
@@ -85,12 +86,12 @@ namespace Host
         {
             Persistent();
             Basics();
-            GameObject manager = Obj("CreateCharacter", null, typeof(CreateCharacterManager), typeof(CreateCharacterUIScript), typeof(CreateCharacterButtonScript));
-            Obj("InputName", manager.transform, typeof(InputField));
+            Obj("CreateCharacter", null, typeof(CreateCharacterManager), typeof(CreateCharacterUIScript), typeof(CreateCharacterButtonScript));
         }
 
         static void GameOverScreen()
         {
+            Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
             Obj("GameOverScreen", null, typeof(GameOverManager));
         }
     }

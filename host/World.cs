@@ -17,6 +17,7 @@ namespace Host
             Persistent();
             Basics(typeof(CameraScript), typeof(CameraControlScript));
             Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
+            Player(Vector3.zero);
         }
     }
 }

@@ -71,9 +71,9 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            Component c = AddComponentInternal(type);
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (typeof(Component).IsAssignableFrom(rc.Type) && GetComponent(rc.Type) == null) AddComponent(rc.Type);
-            Component c = AddComponentInternal(type);
             Engine.ComponentAdded(c);
             return c;
         }

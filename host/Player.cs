@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+using UnityEngine.AI;
+using static Host.Build;
+
+namespace Host
+{
+    static partial class Scenes
+    {
+        /// <summary>The player, as the world and the hub scenes hold it: PlayerScript with its
+        /// movement, building and attack scripts, a Rigidbody, a NavMeshAgent, a trigger collider
+        /// tagged and named "Player" and the detection collider script.</summary>
+        static PlayerScript Player(Vector3 position)
+        {
+            GameObject player = Obj("Player", position, null, typeof(PlayerScript), typeof(Animator), typeof(NavMeshAgent),
+                typeof(PlayerDetectionColliderScript), typeof(CharacterAudioScript));
+            player.tag = "Player";
+            Box(player, new Vector3(1f, 2f, 1f));
+            player.GetComponent<NavMeshAgent>().enabled = false;
+            player.GetComponent<NavMeshAgent>().speed = 2.5f;
+            PlayerScript script = player.GetComponent<PlayerScript>();
+            Obj("PlayerUI", player.transform, typeof(PlayerUserInterface));
+
+            GameObject attack = Obj("PlayerAttack", player.transform, typeof(PlayerAttack), typeof(PlayerSwordmanSkillScript), typeof(PlayerArcherSkillScript));
+            GameObject sword = Obj("SwordmanAttack", attack.transform, typeof(PlayerSwordmanAttackScript));
+            GameObject bow = Obj("ArcherAttack", attack.transform, typeof(PlayerArcherAttackScript));
+            Set(attack.GetComponent<PlayerAttack>(), "swordmanAttackObj", sword);
+            Set(attack.GetComponent<PlayerAttack>(), "archerAttackObj", bow);
+            Set(bow.GetComponent<PlayerArcherAttackScript>(), "pivot", Pivot("ArrowPivot", bow.transform));
+            Set(sword.GetComponent<PlayerSwordmanAttackScript>(), "pivot", Pivot("SwordPivot", sword.transform));
+            PlayerSwordmanSkillScript swordSkills = attack.GetComponent<PlayerSwordmanSkillScript>();
+            foreach (string pivot in new[] { "slashAreaPivot", "stabPivot", "stunPivot", "warCryAreaPivot", "dancingSwordPivot" })
+                Set(swordSkills, pivot, Pivot(pivot, attack.transform));
+            PlayerArcherSkillScript bowSkills = attack.GetComponent<PlayerArcherSkillScript>();
+            foreach (string pivot in new[] { "longshotPivot", "webArrowPivot", "fearBombPivot" })
+                Set(bowSkills, pivot, Pivot(pivot, attack.transform));
+            return script;
+        }
+
+        // An aim pivot: its child 0 is the point a shot leaves from.
+        static Transform Pivot(string name, Transform parent)
+        {
+            Transform pivot = Obj(name, parent).transform;
+            Obj(name + "Point", new Vector3(0f, 0f, 1f), pivot);
+            return pivot;
+        }
+    }
+}
