@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static Host.Build;
 
@@ -78,6 +79,8 @@ namespace Host
 
         static void LoadingScreen()
         {
+            // The scene's own EventSystem: the scene left behind may have switched its own off.
+            Obj("EventSystem", null, typeof(EventSystem));
             Obj("LoadingScreen", null, typeof(LoadingScreenManager));
         }
 
@@ -86,7 +89,7 @@ namespace Host
             Persistent();
             Basics();
             GameObject manager = Obj("CreateCharacter", null, typeof(CreateCharacterManager), typeof(CreateCharacterUIScript), typeof(CreateCharacterButtonScript));
-            Obj("InputName", manager.transform, typeof(InputField));
+            Set(manager.GetComponent<CreateCharacterUIScript>(), "inputName", Add<InputField>("InputName", manager.transform));
         }
 
         static void GameOverScreen()
