@@ -94,6 +94,9 @@ namespace Host
 
         static void GameOverScreen()
         {
+            // GameOverManager plays through AudioScript and switches the EventSystem off.
+            Persistent();
+            Basics();
             Obj("GameOverScreen", null, typeof(GameOverManager));
         }
     }
