@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -33,7 +34,12 @@ namespace Tests
         }
 
         public string Scene => SceneManager.GetActiveScene().name;
+        public bool Quit => game.Quit;
         public string Output => string.Join("\n", Lines);
+
+        /// <summary>A serialized field of a game script, as the scene file set it.</summary>
+        public static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 
         /// <summary>From the start to the main menu, shown (the intro skipped by two taps).</summary>
         public static Run ToMainMenu(string prefsContent = null) =>
