@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static Host.Build;
 
@@ -78,7 +79,8 @@ namespace Host
 
         static void LoadingScreen()
         {
-            Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
+            // The scene's own EventSystem: the scene left behind may have switched its own off.
+            Obj("EventSystem", null, typeof(EventSystem));
             Obj("LoadingScreen", null, typeof(LoadingScreenManager));
         }
 
@@ -91,7 +93,9 @@ namespace Host
 
         static void GameOverScreen()
         {
-            Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
+            // GameOverManager plays through AudioScript and switches the EventSystem off.
+            Persistent();
+            Obj("EventSystem", null, typeof(EventSystem));
             Obj("GameOverScreen", null, typeof(GameOverManager));
         }
     }
