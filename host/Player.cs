@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.UI;
 using static Host.Build;
 
 namespace Host
@@ -19,7 +20,14 @@ namespace Host
             player.GetComponent<NavMeshAgent>().enabled = false;
             player.GetComponent<NavMeshAgent>().speed = 2.5f;
             PlayerScript script = player.GetComponent<PlayerScript>();
-            Obj("PlayerUI", player.transform, typeof(PlayerUserInterface));
+            // The scene's tower build spots; the world's combat builder gives them.
+            Set(player.GetComponent<PlayerBuildControlScript>(), "towerBuildPlace", new GameObject[0]);
+            // CharacterAnimation drives the Animator on the sprite's object.
+            Set(script, "characterSpriteRenderer", Obj("CharacterSprite", player.transform, typeof(SpriteRenderer), typeof(Animator)).GetComponent<SpriteRenderer>());
+            // Each floating text animates through its own Animator.
+            PlayerUserInterface ui = Add<PlayerUserInterface>("PlayerUI", player.transform);
+            foreach (string texts in new[] { "damageTakenText", "damagePoisonTakenText", "increaseHealthText", "increaseExperienceText", "increaseGoldText" })
+                Set(ui, texts, new[] { Obj(texts, ui.transform, typeof(Text), typeof(Animator)).GetComponent<Text>() });
 
             GameObject attack = Obj("PlayerAttack", player.transform, typeof(PlayerAttack), typeof(PlayerSwordmanSkillScript), typeof(PlayerArcherSkillScript));
             GameObject sword = Obj("SwordmanAttack", attack.transform, typeof(PlayerSwordmanAttackScript));

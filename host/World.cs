@@ -1,5 +1,8 @@
 using System;
 using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 using static Host.Build;
 
 namespace Host
@@ -16,8 +19,113 @@ namespace Host
         {
             Persistent();
             Basics(typeof(CameraScript), typeof(CameraControlScript));
-            Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
+            GameObject manager = Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
             Player(Vector3.zero);
+            WorldUI(manager.GetComponent<InGameUIScript>());
+            Set(manager.GetComponent<InGameManager>(), "storyObjectChapter1", StoryObjectsChapter1());
+            WorldCombat(manager.transform);
+        }
+
+        /// <summary>The UI objects InGameUIScript reaches beyond their own component: animated
+        /// texts, the sticks with their knobs, the shortcut aims inside their frames.</summary>
+        static void WorldUI(InGameUIScript ui)
+        {
+            Transform canvas = Obj("Canvas", null, typeof(Canvas)).transform;
+            GameObject UI(string name, params Type[] components) => Obj(name, canvas, components);
+            Set(ui, "txtPrologue", UI("txtPrologue", typeof(Text), typeof(Animator)).GetComponent<Text>());
+            Set(ui, "buildUIObj", UI("buildUIObj", typeof(Animator)));
+            Set(ui, "buildStatusUIObj", UI("buildStatusUIObj", typeof(Animator)));
+            // PlayerMovementScript reads a drag as the knob's position less the stick's range, so
+            // the stick rests at (range, range) of its canvas.
+            Joystick stick = UI("analogJoystick", typeof(Joystick)).GetComponent<Joystick>();
+            stick.transform.localPosition = new Vector3(stick.MovementRange, stick.MovementRange, 0f);
+            Set(ui, "analogJoystick", stick);
+            GameObject rightStick = UI("rightStick", typeof(Joystick), typeof(Image));
+            Obj("Knob", rightStick.transform, typeof(Image));
+            Set(ui, "rightStick", rightStick);
+            Image[] aims = new Image[5], icons = new Image[5];
+            GameObject[] sticks = new GameObject[5];
+            for (int i = 0; i < 5; i++)
+            {
+                Transform frame = UI("AimFrame" + i).transform;
+                aims[i] = Obj("imgAimShortcutSkill" + i, frame, typeof(Image)).GetComponent<Image>();
+                icons[i] = Obj("imgAimShortcutIcon" + i, frame, typeof(Image)).GetComponent<Image>();
+                sticks[i] = Obj("shortcutJoystick" + i, frame, typeof(Joystick));
+            }
+            Set(ui, "imgAimShortcutSkill", aims);
+            Set(ui, "imgAimShortcutIcon", icons);
+            Set(ui, "shortcutJoystick", sticks);
+        }
+
+        /// <summary>InGameManager.StoryObjectChapter1 (0-13): hidden until a story scene shows
+        /// them, each with the children the story coroutines reach by index: actors (a
+        /// NavMeshAgent and StoryNPCScript with its speech bubble), waypoints and camera points,
+        /// enemy spawners, the hero's starting gear.</summary>
+        static GameObject[] StoryObjectsChapter1()
+        {
+            GameObject[] story = new GameObject[14];
+            for (int i = 0; i < story.Length; i++)
+            {
+                story[i] = Obj("StoryObjectChapter1-" + i);
+                story[i].tag = "Story";
+                story[i].SetActive(false);
+            }
+            Transform At(int index, params int[] path)
+            {
+                Transform t = story[index].transform;
+                foreach (int i in path)
+                {
+                    while (t.childCount <= i) Obj(t.name + "-" + t.childCount, t);
+                    t = t.GetChild(i);
+                }
+                return t;
+            }
+            void Actor(int index, params int[] path)
+            {
+                GameObject actor = At(index, path).gameObject;
+                actor.AddComponent<NavMeshAgent>();
+                actor.AddComponent<StoryNPCScript>();
+                Obj("BubbleChat", actor.transform, typeof(NPCUIScript));
+            }
+            void Points(int index, int child, int count) => At(index, child, count - 1);
+
+            At(0, 0, 2);                                                      // gear left behind: 1 bow, 2 sword
+            At(2, 0, 1).gameObject.AddComponent<SpawnEnemyTerritorialScript>();
+            Actor(2, 1, 0);
+            Points(2, 2, 3);
+            Actor(3, 0, 0);
+            Points(3, 1, 5);                                                  // camera tour
+            At(3, 2).gameObject.AddComponent<SpawnEnemyScript>();
+            At(4, 0);
+            At(5, 0, 1).gameObject.AddComponent<SpawnEnemyTerritorialScript>();
+            Actor(5, 1, 0);                                                   // Rondo
+            Points(5, 2, 3);
+            foreach (int i in new[] { 6, 7 })
+            {
+                At(i, 0, 1).gameObject.AddComponent<SpawnEnemyTerritorialScript>();
+                Points(i, 1, 2);
+            }
+            foreach (int i in new[] { 8, 9 })
+            {
+                Actor(i, 0, 0, 0);                                            // Dorzan
+                At(i, 0, 0, 0).gameObject.AddComponent<DorzanScript>();
+            }
+            Points(8, 1, 3);
+            Actor(10, 0, 0);
+            At(10, 2).gameObject.AddComponent<SpawnEnemyScript>();
+            Points(10, 3, 2);
+            Actor(11, 0, 0);                                                  // Rhazien member
+            Points(11, 1, 3);
+            Actor(12, 1, 0, 0);                                               // Damien Trevil
+            At(12, 1, 0, 0).gameObject.AddComponent<DamienTrevilScript>();
+            At(12, 1, 0, 0).gameObject.AddComponent<NavMeshObstacle>();
+            Actor(12, 1, 1, 0);                                               // Estella
+            Points(12, 2, 2);
+            for (int i = 0; i < 4; i++) Actor(13, 0, i);                      // Godfrey and his troops
+            Points(13, 1, 1);
+            At(13, 2, 0).gameObject.AddComponent<Animator>();                 // Godfrey's super slash
+            for (int i = 0; i < 5; i++) At(13, 2, 0, i).gameObject.AddComponent<GodfreySlashAttackScript>();
+            return story;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Host;
 using UnityEngine;
@@ -40,6 +41,17 @@ namespace Tests
         /// <summary>A serialized field of a game script, as the scene file set it.</summary>
         public static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+
+        /// <summary>PLAYERPREFS content holding a saved swordman, Aria, in slot 0 (the keys
+        /// DatabaseManager.OnSave writes) at that place and story point; each extra
+        /// "key\ttype\tvalue" line is added as given.</summary>
+        public static string SavedGame(string location, int chapter, int scene, int part, params string[] more) =>
+            string.Join("\n", new[] {
+                "Player0Available\ts\ttrue", "PlayerName0\ts\tAria", "PlayerClass0\ts\tSwordman", "PlayerGender0\ts\tMale",
+                "PlayerHealth0\ti\t100", "PlayerLevel0\ti\t1", "PlayerMaxExperience0\ti\t10", "PlayerStrength0\ti\t1", "PlayerAgility0\ti\t1",
+                "ResourceMaxWood0\ti\t200", "ResourceMaxStone0\ti\t200", "ResourceMaxMetal0\ti\t200",
+                "Player0_StoryChapter\ti\t" + chapter, "Player0_StoryScene\ti\t" + scene, "Player0_StoryPart\ti\t" + part,
+                "Player0_LastLocation\ts\t" + location }.Concat(more));
 
         /// <summary>From the start to the main menu, shown (the intro skipped by two taps).</summary>
         public static Run ToMainMenu(string prefsContent = null) =>

@@ -376,6 +376,13 @@ namespace UnityEngine
         {
             FrameCount++;
             Time.Advance();
+            // Start comes before the first FixedUpdate, as in Unity.
+            foreach (MonoBehaviour mb in Running())
+                if (!mb.started)
+                {
+                    mb.started = true;
+                    Send(mb, "Start");
+                }
             fixedAccumulator += Time.deltaTime;
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
             {
@@ -386,12 +393,6 @@ namespace UnityEngine
                 Time.inFixed = false;
                 Resume(c => c.wait is WaitForFixedUpdate);
             }
-            foreach (MonoBehaviour mb in Running())
-                if (!mb.started)
-                {
-                    mb.started = true;
-                    Send(mb, "Start");
-                }
             foreach (MonoBehaviour mb in Running()) if (mb.started) Send(mb, "Update");
             Resume(ReadyInUpdate);
             foreach (MonoBehaviour mb in Running()) if (mb.started) Send(mb, "LateUpdate");

@@ -1,0 +1,68 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class WorldTests
+    {
+        static PlayerScript Player => InGameManager.manager.Player;
+        static CharacterClass Hero => InGameManager.manager.Player.CharacterInfo;
+
+        /// <summary>The saved game of slot 0 continued from the main menu, in the world.</summary>
+        static Run Continue(string prefs) =>
+            Run.ToMainMenu(prefs).Do("MainMenuUIScript.ContinueFromLoadData 0", "wait 8");
+
+        // Free play in the world: chapter 1 scene 12 (the way to Abraham), two potions.
+        static Run FreePlay() =>
+            Continue(Run.SavedGame("InGame-Greenland", 1, 12, 1, "Player0_PotionHealth\ti\t2")).Do("wait 1");
+
+        [Fact]
+        public void NewGamePlaysThePrologueAndTwoTapsSkipItToTheYard()
+        {
+            Run run = Run.ToMainMenu().Do("MainMenuUIScript.StartGame", "wait 6", "type Aria", "CreateCharacterButtonScript.DoneTypeCharacterName",
+                "CreateCharacterButtonScript.ClickChangeButton 1", "CreateCharacterButtonScript.ClickArcherClassBtn",
+                "CreateCharacterButtonScript.ClickChangeButton 2", "CreateCharacterButtonScript.ClickFemaleCharacterBtn",
+                "CreateCharacterButtonScript.ClickSignBtn", "wait 8");
+            Assert.Equal("InGame-Greenland", run.Scene);
+            Assert.Equal(("Aria", "Archer", "Female"), (Hero.PlayerName, Hero.PlayerClass, Hero.PlayerGender));
+            run.Do("wait 4");
+            Assert.Contains("[Text] txtPrologue: I make a big mistake..", run.Output);
+            Assert.Equal((1, 1, 1), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
+
+            run.Do("tap", "wait 1");
+            Assert.True(InGameManager.manager.UIManager.IsSkipPrologue);
+            run.Do("tap", "wait 4");
+            Assert.DoesNotContain("[Text] txtPrologue: Regrets...", run.Output);
+            Assert.Equal((1, 2, 1), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
+            Assert.EndsWith("[Text] txtDialogText: Where am I?", run.Output);
+            run.Do("tap", "wait 1", "tap", "wait 1", "tap", "wait 3");
+            Assert.Contains("[Text] txtDialogText: I'll try to find my way.", run.Output);
+            Assert.EndsWith("[Text] txtTutorial: Drag the joystick at the left screen to move the character\nTouch the screen to close", run.Output);
+            run.Do("tap", "wait 1");
+            Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void StickAndKeysMoveThePlayerOnlyWhilePlaying()
+        {
+            Run run = FreePlay();
+            Vector3 start = Player.transform.position;
+            run.Do("stick 1 0", "wait 1", "stick 0 0");
+            Assert.True(Player.transform.position.x > start.x + 2f);
+            start = Player.transform.position;
+            run.Do("key W", "wait 0.5");
+            Assert.True(Player.transform.position.z > start.z);
+
+            run.Do("InGameButtonScript.ClickPauseBtn");
+            Assert.Equal(0f, Time.timeScale);
+            start = Player.transform.position;
+            run.Do("stick 0 1", "wait 1", "stick 0 0");
+            Assert.Equal(start, Player.transform.position);
+            run.Do("InGameButtonScript.ClickResumeBtn", "wait 1");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+    }
+}
