@@ -10,11 +10,13 @@ namespace Host
     {
         /// <summary>The player, as the world and the hub scenes hold it: PlayerScript with its
         /// movement, building and attack scripts, a Rigidbody, a NavMeshAgent, a trigger collider
-        /// tagged and named "Player" and the detection collider script.</summary>
-        static PlayerScript Player(Vector3 position)
+        /// tagged and named "Player" and the detection collider script. The game sets its local
+        /// x, y on the map (parent).</summary>
+        static PlayerScript Player(Vector3 position, Transform parent = null)
         {
-            GameObject player = Obj("Player", position, null, typeof(PlayerScript), typeof(Animator), typeof(NavMeshAgent),
+            GameObject player = Obj("Player", parent, typeof(PlayerScript), typeof(Animator), typeof(NavMeshAgent),
                 typeof(PlayerDetectionColliderScript), typeof(CharacterAudioScript));
+            player.transform.localPosition = position;
             player.tag = "Player";
             Box(player, new Vector3(1f, 2f, 1f));
             player.GetComponent<NavMeshAgent>().enabled = false;

@@ -20,10 +20,27 @@ namespace Host
             Persistent();
             Basics(typeof(CameraScript), typeof(CameraControlScript));
             GameObject manager = Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
-            Player(Vector3.zero);
+            // The map lies on the ground: the game places things by local x, y, which this
+            // rotation lays out on the world's x, z where the player walks.
+            Transform map = Obj("Map").transform;
+            map.localRotation = Quaternion.Euler(90f, 0f, 0f);
+            Player(Vector3.zero, map);
             WorldUI(manager.GetComponent<InGameUIScript>());
-            Set(manager.GetComponent<InGameManager>(), "storyObjectChapter1", StoryObjectsChapter1());
-            WorldCombat(manager.transform);
+            Set(manager.GetComponent<InGameManager>(), "storyObjectChapter1", StoryObjectsChapter1(map));
+            // The town gates, a little past where InGameManager.SetPlayerLocation puts a player
+            // back from the town.
+            Gate("NextArea-MainBuilding1", new Vector3(15.05f, -11.8f, 0f), map);
+            Gate("NextArea-MainBuilding2", new Vector3(20f, -11.8f, 0f), map);
+            WorldCombat(map);
+        }
+
+        /// <summary>A gate trigger that PlayerDetectionColliderScript knows by its name.</summary>
+        static void Gate(string name, Vector3 position, Transform map)
+        {
+            GameObject gate = Obj(name, map, typeof(NextAreaScript));
+            gate.transform.localPosition = position;
+            gate.tag = "NextArea";
+            Box(gate, Vector3.one);
         }
 
         /// <summary>The UI objects InGameUIScript reaches beyond their own component: animated
@@ -61,12 +78,12 @@ namespace Host
         /// them, each with the children the story coroutines reach by index: actors (a
         /// NavMeshAgent and StoryNPCScript with its speech bubble), waypoints and camera points,
         /// enemy spawners, the hero's starting gear.</summary>
-        static GameObject[] StoryObjectsChapter1()
+        static GameObject[] StoryObjectsChapter1(Transform map)
         {
             GameObject[] story = new GameObject[14];
             for (int i = 0; i < story.Length; i++)
             {
-                story[i] = Obj("StoryObjectChapter1-" + i);
+                story[i] = Obj("StoryObjectChapter1-" + i, map);
                 story[i].tag = "Story";
                 story[i].SetActive(false);
             }

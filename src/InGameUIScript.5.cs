@@ -105,7 +105,7 @@ public partial class InGameUIScript : MonoBehaviour {
 
             //Hide dialog.
             if (dialogUIObj.activeInHierarchy) {
-                HideDialogUI();
+                StartCoroutine(HideDialogUI());
             }
 
             //Character change mode to attack

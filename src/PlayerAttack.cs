@@ -125,7 +125,7 @@ public class PlayerAttack : MonoBehaviour
         {
             // Attacks are dropped while the player is dead, placing a tower, or stunned. They are
             // ignored, not queued.
-            if (player.Status != "Dead" && player.Status != "PutTower" && player.StatusAilments != "Stun")
+            if (player.Status != "Dead" && player.Status != "PutTower" && !player.StatusAilments.Contains("Stun"))
                 StartCoroutine(ArcherTypeAttack(_pivot, _bullet, _parent, _force,
                     _crosshair));
         }
@@ -138,7 +138,7 @@ public class PlayerAttack : MonoBehaviour
            MainBuildingManager.manager != null && MainBuildingManager.manager.MenuStatus != "Pause" &&
            MainBuildingManager.manager.MenuStatus != "ExitMenu")
         {
-            if (player.Status != "Dead" && player.Status != "PutTower" && player.StatusAilments != "Stun")
+            if (player.Status != "Dead" && player.Status != "PutTower" && !player.StatusAilments.Contains("Stun"))
                 StartCoroutine(ArcherCastAttack(_pivot, _bullet, _parent, _force, _skillName, _skillDamage));
         }
     }
@@ -151,7 +151,7 @@ public class PlayerAttack : MonoBehaviour
            MainBuildingManager.manager != null && MainBuildingManager.manager.MenuStatus != "Pause" &&
            MainBuildingManager.manager.MenuStatus != "ExitMenu")
         {
-            if (player.Status != "Dead" && player.Status != "PutTower" && player.StatusAilments != "Stun")
+            if (player.Status != "Dead" && player.Status != "PutTower" && !player.StatusAilments.Contains("Stun"))
                 StartCoroutine(ArcherCastDeBuff(_pivot, _bullet, _parent, _force, _skillName, _skillDuration));
         }
     }
@@ -173,7 +173,7 @@ public class PlayerAttack : MonoBehaviour
            MainBuildingManager.manager != null && MainBuildingManager.manager.MenuStatus != "Pause" &&
            MainBuildingManager.manager.MenuStatus != "ExitMenu")
         {
-            if (player.Status != "Dead" && player.Status != "PutTower" && player.StatusAilments != "Stun")
+            if (player.Status != "Dead" && player.Status != "PutTower" && !player.StatusAilments.Contains("Stun"))
                 SwordmanTypeAttack(_sword, _pivot, _attackAnim);
         }
     }
@@ -184,7 +184,7 @@ public class PlayerAttack : MonoBehaviour
            MainBuildingManager.manager != null && MainBuildingManager.manager.MenuStatus != "Pause" &&
            MainBuildingManager.manager.MenuStatus != "ExitMenu")
         {
-            if (player.Status != "Dead" && player.Status != "PutTower" && player.StatusAilments != "Stun")
+            if (player.Status != "Dead" && player.Status != "PutTower" && !player.StatusAilments.Contains("Stun"))
                 SwordmanCastAttack(_sword, _pivot, false, string.Empty);
         }
     }
@@ -195,7 +195,7 @@ public class PlayerAttack : MonoBehaviour
            MainBuildingManager.manager != null && MainBuildingManager.manager.MenuStatus != "Pause" &&
            MainBuildingManager.manager.MenuStatus != "ExitMenu")
         {
-            if (player.Status != "Dead" && player.Status != "PutTower" && player.StatusAilments != "Stun")
+            if (player.Status != "Dead" && player.Status != "PutTower" && !player.StatusAilments.Contains("Stun"))
                 SwordmanCastAttack(_sword, _pivot, _isSkill, _skillName);
         }
     }
@@ -206,7 +206,7 @@ public class PlayerAttack : MonoBehaviour
            MainBuildingManager.manager != null && MainBuildingManager.manager.MenuStatus != "Pause" &&
            MainBuildingManager.manager.MenuStatus != "ExitMenu")
         {
-            if (player.Status != "Dead" && player.Status != "PutTower" && player.StatusAilments != "Stun")
+            if (player.Status != "Dead" && player.Status != "PutTower" && !player.StatusAilments.Contains("Stun"))
                 SwordmanCastAttack(_sword, _pivot, _isSkill, _skillName);
         }
     }

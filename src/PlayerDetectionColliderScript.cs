@@ -101,14 +101,12 @@ public class PlayerDetectionColliderScript : MonoBehaviour
             {
                 if(InGameManager.manager.MenuStatus.Contains("Play"))
                 {
-                    // These branches read MainBuildingManager even though this path runs only when
-                    // that manager is null.
-                    if(other.name == "NextArea-MainBuilding1" && MainBuildingManager.manager.IsAvailableMoveScene)
+                    if(other.name == "NextArea-MainBuilding1" && InGameManager.manager.IsAvailableMoveScene)
                     {
                         AudioScript.audio.PlayGate();
                         InGameManager.manager.UIManager.EnterMainBuilding(1);
                     }
-                    else if(other.name == "NextArea-MainBuilding2" && MainBuildingManager.manager.IsAvailableMoveScene)
+                    else if(other.name == "NextArea-MainBuilding2" && InGameManager.manager.IsAvailableMoveScene)
                     {
                         AudioScript.audio.PlayGate();
                         InGameManager.manager.UIManager.EnterMainBuilding(2);

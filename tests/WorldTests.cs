@@ -64,5 +64,57 @@ namespace Tests
             Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
+
+        [Fact]
+        public void ModeButtonSwitchesNormalAndAttackAndAPotionHealsFortyUpToMax()
+        {
+            Run run = FreePlay().Do("InGameButtonScript.ClickPlayerModeBtn", "wait 1");
+            Assert.Equal("Play-Attack", InGameManager.manager.MenuStatus);
+            run.Do("InGameButtonScript.ClickPlayerModeBtn", "wait 1");
+            Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+
+            Hero.Health = 30;
+            run.Do("InGameButtonScript.ClickPotionBtn HealthPotion");
+            Assert.Equal((70, 1), (Hero.Health, Hero.PotionHealth));
+            run.Do("InGameButtonScript.ClickPotionBtn HealthPotion");
+            Assert.Equal((100, 0), (Hero.Health, Hero.PotionHealth));
+            Assert.EndsWith("[Text] healthPotionTxt: x 0", run.Output);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void EscapeAndYesLeaveTheWorldForTheMainMenu()
+        {
+            Run run = FreePlay().Do("key Escape", "wait 2");
+            Assert.Equal("ExitMenu", InGameManager.manager.MenuStatus);
+            run.Do("InGameButtonScript.ClickYesExitButton", "wait 8");
+            Assert.Equal("MainMenu", run.Scene);
+        }
+
+        [Fact]
+        public void WalkingIntoTheTownGateLoadsTheTown()
+        {
+            Run run = FreePlay().Do("walk NextArea-MainBuilding1", "wait 8");
+            Assert.Contains("[Scene] load additive LoadingScreen", run.Output);
+            Assert.Equal("MainBuilding1", run.Scene);
+            Assert.True(InGameManager.manager == null);
+        }
+
+        [Fact]
+        public void AStunnedPlayerNeitherMovesNorAttacksUntilTheStunWearsOff()
+        {
+            Run run = FreePlay().Do("InGameButtonScript.ClickPlayerModeBtn", "wait 1");
+            Player.StunStatusAilments(1, Player.transform.position, 0f, true);
+            Vector3 start = Player.transform.position;
+            run.Do("stick 1 0", "wait 0.5", "stick 0 0", "InGameButtonScript.ClickAttack");
+            Assert.Equal(start, Player.transform.position);
+            Assert.False(Player.PlayerAttackScript.IsAttackInCooldown);
+
+            run.Do("wait 3", "InGameButtonScript.ClickAttack");
+            Assert.True(Player.PlayerAttackScript.IsAttackInCooldown);
+            run.Do("stick 1 0", "wait 0.5", "stick 0 0");
+            Assert.NotEqual(start, Player.transform.position);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
     }
 }
