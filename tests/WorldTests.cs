@@ -116,5 +116,19 @@ namespace Tests
             Assert.NotEqual(start, Player.transform.position);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
+
+        [Fact]
+        public void HealthAtZeroShowsGameOverThenTheMainMenu()
+        {
+            Run run = FreePlay();
+            Player.DecreaseHealth(150, false, true);
+            Assert.Equal((0, "Dead", "GameOver"), (Hero.Health, Player.Status, InGameManager.manager.MenuStatus));
+            run.Do("wait 4");
+            Assert.Contains("[Scene] load additive GameOverScreen", run.Output);
+            Assert.EndsWith("[Text] GameOverTxt: Game Over", run.Output);
+            run.Do("wait 8");
+            Assert.Equal("MainMenu", run.Scene);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
     }
 }
