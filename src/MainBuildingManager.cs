@@ -118,6 +118,9 @@ public class MainBuildingManager : MonoBehaviour
         {
             AudioScript.audio.PlayShopMainBuilding(ambientSounds);
         }
+
+        // Play time starts counting only after setup.
+        TimeCount();
     }
 
     private void LoadVolume()
