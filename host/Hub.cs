@@ -125,6 +125,30 @@ namespace Host
             Set(ui, "imgAimShortcutSkill", aims);
             Set(ui, "imgAimShortcutIcon", icons);
             Set(ui, "shortcutJoystick", sticks);
+
+            // The skill tree's buttons; the shop's four item lists in one scroll content.
+            Image[] skills = new Image[9];
+            for (int i = 0; i < skills.Length; i++)
+                skills[i] = UI("imgSkillTree" + i, typeof(Image), typeof(Button), typeof(Animator)).GetComponent<Image>();
+            Set(ui, "imgSkillTree", skills);
+            Transform items = UI("ShopItems").transform;
+            GameObject[] lists = new GameObject[4];
+            for (int i = 0; i < lists.Length; i++) lists[i] = Obj("itemsList" + i, items);
+            Set(ui, "itemsList", lists);
+            // The resource shop's price labels hold the unit prices of wood, stone and metal.
+            Text[] prices = new Text[3];
+            for (int i = 0; i < prices.Length; i++)
+            {
+                prices[i] = UI("txtResourceShopPriceValue" + i, typeof(Text)).GetComponent<Text>();
+                prices[i].text = (10 + 5 * i).ToString();
+            }
+            Set(ui, "txtResourceShopPriceValue", prices);
+            Set(ui, "shopCharacterName", new[] { "Blacksmith", "Apothecary", "Armorer", "Merchant" });
+            Set(ui, "saveGameNPCName", "Guard");
+            Set(ui, "innGameNPCName", "Innkeeper");
+            // A tower's line in the player status, copied per tower.
+            GameObject tower = Prefab("TowerUIPlayerStatus", typeof(TowerPlayerStatusUserInterfaceScript));
+            Set(ui, "TowerUIPlayerStatus", tower);
         }
     }
 }

@@ -164,9 +164,8 @@ public class CharacterClass : ScriptableObject {
 		CalculateStatusWithLevel(level);
 	}
 	/// <summary>
-	/// Loading setup. Starter status is applied first and the saved values then overwrite it.
-	/// CalculateStatusWithLevel is not called, so damage, defense, attack speed and max health stay
-	/// at their starter values rather than scaling with the saved level.
+	/// Loading setup. Starter status and the growth up to the saved level are applied first and
+	/// the saved values then overwrite them; max health then takes the saved strength.
 	/// </summary>
 	private void init(string _name, string _class, string _gender, int _health, int _level, int _experience, int _maxExperience, int _point, int _strength, int _agility, int _skillPoint, bool[] _skillUnlocked,
 		List<string> _towerID, List<int> _towerType, List<string> _towerPlace, List<int> _towerHealth, List<bool> _towerReady,
@@ -179,6 +178,7 @@ public class CharacterClass : ScriptableObject {
 		playerGender = _gender;
 		SetStarterResource();
 		SetStarterStatus(playerClass);
+		CalculateStatusWithLevel(_level);
 
 		baseHealth = _health;
 		level = _level;
@@ -186,6 +186,7 @@ public class CharacterClass : ScriptableObject {
 		maxExperience = _maxExperience;
 
 		point = _point; strength = _strength; agility = _agility;
+		maxHealth = _MaxHealth(); health = maxHealth;
 
 		skillPoint = _skillPoint;
 		// Copies values into the existing array instead of keeping the caller's array, so later

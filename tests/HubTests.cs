@@ -18,7 +18,11 @@ namespace Tests
                 "PlayerStrength0\ti\t9", "PlayerAgility0\ti\t2", "PlayerSkillPoint0\ti\t1", "ResourceGold0\ti\t1000",
                 "ResourceWood0\ti\t20", "Player0_PotionHealth\ti\t2", "Player0_WeaponName\ts\tLong Sword",
                 "Player0_LastSaveDate\ts\tMon, 01-Jan-2024 (10:00:00)", "Player0_LastTimeCount\ti\t125",
-                "Player0_CountComeToSavePlace\ti\t1" }.Concat(more).ToArray());
+                "TotalTowerAmount0\ti\t1", "TotalTowerID0-0\ts\tTower-A", "TotalTowerHealth0-0\ti\t300", "TotalTowerActive0-0\ts\ttrue",
+                "Player0_CountComeToSavePlace\ti\t1", "Player0_CountComeToPotionShop\ti\t1", "Player0_CountComeToResourceShop\ti\t1",
+                "Player0_CountComeToWeaponShop\ti\t1", "Player0_CountComeToArmorShop\ti\t1" }.Concat(more).ToArray());
+
+        static Animator SaveGate => GameObject.Find("NextArea-SaveGate").GetComponent<NextAreaScript>().GateAnim;
 
         /// <summary>The saved game of slot 0 continued from the main menu, in the hub.</summary>
         static Run Continue(string prefs) =>
@@ -45,6 +49,63 @@ namespace Tests
             run.Do("wait 3");
             Assert.Equal(played + 3, Hero.LastTimeCount);
             Assert.DoesNotContain("[Exception]", run.Output);
+        }
+    
+        [Fact]
+        public void SaveGateShowsItsTutorialOnceAndSavesAnUnusedSlotAtOnce()
+        {
+            Run run = Continue(Saved("MainBuilding1", "Player0_CountComeToSavePlace\ti\t0")).Do("walk NextArea-SaveGate", "wait 4");
+            Assert.True(SaveGate.GetBool("IsOpen"));
+            Assert.EndsWith("[Text] txtTutorial: Click on the slot to save the game there\nTouch the screen to close", run.Output);
+            run.Do("tap", "wait 1");
+            Assert.Equal("SaveGame", MainBuildingManager.manager.MenuStatus);
+
+            run.Do("MainBuildingButtonScript.ClickShowSlotSaveGameBtn", "wait 2", "MainBuildingButtonScript.ClickSlotSaveGameBtn 1", "wait 2");
+            Assert.Contains("[Text] txtSaveGameQuestionText: Your game has been saved.", run.Output);
+            Assert.Equal(("Aria", 5, 1000, "MainBuilding1", Hero.LastSaveDate),
+                (PlayerPrefs.GetString("PlayerName1"), PlayerPrefs.GetInt("PlayerLevel1"), PlayerPrefs.GetInt("ResourceGold1"),
+                 PlayerPrefs.GetString("Player1_LastLocation"), PlayerPrefs.GetString("Player1_LastSaveDate")));
+            Assert.Equal("Tower-A", PlayerPrefs.GetString("TotalTowerID1-0"));
+
+            run.Do("MainBuildingButtonScript.ClickConfirmSaveGameBtn", "wait 1", "MainBuildingButtonScript.ClickBackSlotSaveGameBtn", "wait 2",
+                "MainBuildingButtonScript.ClickCloseSaveGame", "wait 4");
+            Assert.False(SaveGate.GetBool("IsOpen"));
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void UsedSlotIsOverwrittenOnlyAfterTheQuestion()
+        {
+            Run run = Continue(Saved()).Do("walk NextArea-SaveGate", "wait 4", "MainBuildingButtonScript.ClickShowSlotSaveGameBtn", "wait 2",
+                "MainBuildingButtonScript.ClickSlotSaveGameBtn 0", "wait 2");
+            Assert.EndsWith("[Text] txtSaveGameQuestionText: Do you want to save in this slot?", run.Output);
+            run.Do("MainBuildingButtonScript.ClickCancelSaveGameBtn", "wait 1");
+            Assert.Equal("SaveGame", MainBuildingManager.manager.MenuStatus);
+            Assert.Equal("Mon, 01-Jan-2024 (10:00:00)", PlayerPrefs.GetString("Player0_LastSaveDate"));
+
+            run.Do("MainBuildingButtonScript.ClickSlotSaveGameBtn 0", "wait 2", "MainBuildingButtonScript.ClickOverwriteSaveGameBtn", "wait 2");
+            Assert.EndsWith("[Text] txtSaveGameQuestionText: Your data has been saved.", run.Output);
+            Assert.Equal(Hero.LastSaveDate, PlayerPrefs.GetString("Player0_LastSaveDate"));
+            Assert.True(PlayerPrefs.GetInt("Player0_LastTimeCount") > 125);
+        }
+
+        [Fact]
+        public void SavedGameComesBackAfterARestartWithItsGoldStrengthAndLevelStats()
+        {
+            Run run = Continue(Saved()).Do("walk NextArea-ItemShop", "wait 4", "MainBuildingButtonScript.ClickBuyPotion 1", "wait 1",
+                "MainBuildingButtonScript.ClickCloseShop", "wait 3", "MainBuildingButtonScript.ClickCharacterStatus", "wait 1",
+                "MainBuildingButtonScript.ClickAddStrengthPointBtn", "MainBuildingButtonScript.ClickAddStrengthPointBtn",
+                "MainBuildingButtonScript.ClickApplyPointBtn", "MainBuildingButtonScript.ClickHidePlayerStatus", "wait 2",
+                "walk NextArea-SaveGate", "wait 4", "MainBuildingButtonScript.ClickShowSlotSaveGameBtn", "wait 2",
+                "MainBuildingButtonScript.ClickSlotSaveGameBtn 2", "wait 2");
+            var before = (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.MaxDamage, Hero.Defense, Hero.AttackSpeed);
+            Assert.Equal((800, 11, 2, 3, 142, 40, 24), (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.Defense));
+
+            run = Run.ToMainMenu(File.ReadAllText(run.Prefs)).Do("MainMenuUIScript.ContinueFromLoadData 2", "wait 8");
+            Assert.Equal("MainBuilding1", run.Scene);
+            Assert.Equal(before, (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.MaxDamage, Hero.Defense, Hero.AttackSpeed));
+            Assert.Equal(new Vector3(0f, 11.43f, 0f), Player.transform.localPosition);
         }
     }
 }
