@@ -164,6 +164,10 @@ public class LoadingScreenManager : MonoBehaviour
             {
                 StartCoroutine(IeLoadNextScene("ShopMainBuilding2"));
             }
+            else if (_prevStatus == "MainBuilding2")
+            {
+                StartCoroutine(IeLoadNextScene("MainBuilding2"));
+            }
             else if (_prevStatus == "MainBuilding1Inn")
             {
                 StartCoroutine(IeLoadNextScene("MainBuilding1-Inn"));

@@ -43,7 +43,7 @@ namespace Tests
             Assert.Equal(("Aria", 5, 4, 9, 1000, 20, 2, "Long Sword"),
                 (Hero.PlayerName, Hero.Level, Hero.Point, Hero.Strength, Hero.Gold, Hero.Wood, Hero.PotionHealth, Hero.Weapon));
             Assert.Equal((1, 30, 1), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
-            Assert.Equal(new Vector3(0f, 11.43f, 0f), Player.transform.localPosition);
+            At(0f, 11.43f);
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             int played = Hero.LastTimeCount;
             run.Do("wait 3");
@@ -105,7 +105,49 @@ namespace Tests
             run = Run.ToMainMenu(File.ReadAllText(run.Prefs)).Do("MainMenuUIScript.ContinueFromLoadData 2", "wait 8");
             Assert.Equal("MainBuilding1", run.Scene);
             Assert.Equal(before, (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.MaxDamage, Hero.Defense, Hero.AttackSpeed));
-            Assert.Equal(new Vector3(0f, 11.43f, 0f), Player.transform.localPosition);
+            At(0f, 11.43f);
+        }
+    
+        /// <summary>Walks into an exit and checks the scene reached and where the player stands.</summary>
+        static void Move(Run run, string exit, string scene, float x, float y)
+        {
+            run.Do("walk " + exit, "wait 5");
+            Assert.Equal(scene, run.Scene);
+            At(x, y);
+        }
+
+        /// <summary>The player stands at local x, y of the map.</summary>
+        static void At(float x, float y)
+        {
+            Assert.Equal(x, Player.transform.localPosition.x, 3);
+            Assert.Equal(y, Player.transform.localPosition.y, 3);
+        }
+
+        [Fact]
+        public void TownExitsLeadIntoEachHouseAndBackOutByItsDoor()
+        {
+            Run run = Continue(Saved());
+            Move(run, "NextArea-MainBuilding1Inn", "MainBuilding1-Inn", 0f, -1.44f);
+            Move(run, "NextArea-MainBuilding1", "MainBuilding1", 9.71f, 0.96f);
+            Move(run, "NextArea-MainBuilding1NadyaRosheHouse", "MainBuilding1-NadyaRosheHouse", 0.04f, -5.98f);
+            Move(run, "NextArea-SecondFloor", "MainBuilding1-NadyaRosheHouse", 3.09f, 7.12f);
+            Move(run, "NextArea-FirstFloor", "MainBuilding1-NadyaRosheHouse", 3.12f, -5.109f);
+            Move(run, "NextArea-MainBuilding1", "MainBuilding1", -11.2f, -3.68f);
+            Move(run, "NextArea-MainBuilding1AbrahamHouse", "MainBuilding1-AbrahamHouse", 4.08f, 0.31f);
+            Move(run, "NextArea-MainBuilding1", "MainBuilding1", -9.399f, -6.98f);
+            Assert.DoesNotContain("[Exception]", run.Output);
+            run.Do("walk NextArea-InGame", "wait 6");
+            Assert.Equal("InGame-Greenland", run.Scene);
+        }
+
+        [Fact]
+        public void SecondTownLoadsWhereSavedAndItsShopDistrictLeadsBack()
+        {
+            Run run = Continue(Saved("MainBuilding2", "Player0XPos\tf\t2", "Player0YPos\tf\t-1"));
+            Assert.Equal("MainBuilding2", run.Scene);
+            At(2f, -1f);
+            Move(run, "NextArea-ShopMainBuilding2", "ShopMainBuilding2", 6.42f, -0.12f);
+            Move(run, "NextArea-MainBuilding2", "MainBuilding2", 9.416f, -3.061f);
         }
     }
 }
