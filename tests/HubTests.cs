@@ -149,5 +149,24 @@ namespace Tests
             Move(run, "NextArea-ShopMainBuilding2", "ShopMainBuilding2", 6.42f, -0.12f);
             Move(run, "NextArea-MainBuilding2", "MainBuilding2", 9.416f, -3.061f);
         }
+    
+        [Fact]
+        public void StatusPointsStayWhenAppliedAndComeBackOnCancelOrClose()
+        {
+            Run run = Continue(Saved()).Do("MainBuildingButtonScript.ClickCharacterStatus", "wait 1");
+            Assert.Equal("Pause", MainBuildingManager.manager.MenuStatus);
+            run.Do("MainBuildingButtonScript.ClickAddStrengthPointBtn", "MainBuildingButtonScript.ClickAddStrengthPointBtn",
+                "MainBuildingButtonScript.ClickAddStrengthPointBtn", "MainBuildingButtonScript.ClickAddAgilityPointBtn",
+                "MainBuildingButtonScript.ClickAddStrengthPointBtn");
+            Assert.Equal((0, 12, 3, 143), (Hero.Point, Hero.Strength, Hero.Agility, Hero.MaxHealth));
+            Assert.Contains("[Text] playerStrengthText: 12", run.Output);
+            run.Do("MainBuildingButtonScript.ClickCancelPointBtn");
+            Assert.Equal((4, 9, 2, 142), (Hero.Point, Hero.Strength, Hero.Agility, Hero.MaxHealth));
+
+            run.Do("MainBuildingButtonScript.ClickAddStrengthPointBtn", "MainBuildingButtonScript.ClickApplyPointBtn",
+                "MainBuildingButtonScript.ClickAddAgilityPointBtn", "MainBuildingButtonScript.ClickHidePlayerStatus", "wait 2");
+            Assert.Equal((3, 10, 2), (Hero.Point, Hero.Strength, Hero.Agility));
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+        }
     }
 }
