@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -167,6 +168,36 @@ namespace Tests
                 "MainBuildingButtonScript.ClickAddAgilityPointBtn", "MainBuildingButtonScript.ClickHidePlayerStatus", "wait 2");
             Assert.Equal((3, 10, 2), (Hero.Point, Hero.Strength, Hero.Agility));
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+        }
+    
+        static Button SkillButton(int index) => Run.Field<Image[]>(UI, "imgSkillTree")[index].GetComponent<Button>();
+
+        [Fact]
+        public void SkillTreeUnlocksTheFirstSkillWithThePointOntoTheShortcutBar()
+        {
+            Run run = Continue(Saved()).Do("MainBuildingButtonScript.ClickCharacterStatus", "wait 1",
+                "MainBuildingButtonScript.ClickRightsideBtn Skill");
+            Assert.Equal((true, false), (SkillButton(0).interactable, SkillButton(1).interactable));
+            run.Do("MainBuildingButtonScript.ClickSkillTreeBtn 0");
+            Assert.Equal((true, 0), (Hero.SkillUnlocked[0], Hero.SkillPoint));
+            Assert.Same(Run.Field<Sprite[]>(UI, "spriteSwordmanSkillList")[0], Run.Field<Image[]>(UI, "imgSkillShortcut")[0].sprite);
+            Assert.False(SkillButton(0).enabled);
+
+            run.Do("MainBuildingButtonScript.ClickSkillTreeBtn 1");
+            Assert.False(Hero.SkillUnlocked[1]);
+            Assert.Contains("[Text] txtSkillTreeAvailablePoint: 0", run.Output);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void SkillTreeOpensOnlyTheChildrenOfTheLastSkillAndClosesTheOtherBranch()
+        {
+            Run run = Continue(Saved("MainBuilding1", "PlayerSkillPoint0\ti\t2", "PlayerSkillUnlocked0Index0\ti\t1", "PlayerSkillUnlocked0Index1\ti\t1"))
+                .Do("MainBuildingButtonScript.ClickCharacterStatus", "wait 1");
+            Assert.Equal((true, true, false), (SkillButton(2).interactable, SkillButton(3).interactable, SkillButton(4).interactable));
+            run.Do("MainBuildingButtonScript.ClickSkillTreeBtn 2");
+            Assert.Equal((true, 1), (Hero.SkillUnlocked[2], Hero.SkillPoint));
+            Assert.Equal((false, true), (SkillButton(3).interactable, SkillButton(4).interactable));
         }
     }
 }
