@@ -199,5 +199,48 @@ namespace Tests
             Assert.Equal((true, 1), (Hero.SkillUnlocked[2], Hero.SkillPoint));
             Assert.Equal((false, true), (SkillButton(3).interactable, SkillButton(4).interactable));
         }
+    
+        [Fact]
+        public void ShopsSellWeaponArmorPotionAndResourcesForTheirPrice()
+        {
+            Run run = Continue(Saved("MainBuilding1", "ResourceGold0\ti\t5000")).Do("walk NextArea-WeaponShop", "wait 3",
+                "MainBuildingButtonScript.ClickOpenItemsList", "wait 1", "MainBuildingButtonScript.ClickChooseWeapon 1", "wait 1",
+                "MainBuildingButtonScript.ClickBuyItem", "wait 3");
+            Assert.Equal(("Iron Sword", 4500), (Hero.Weapon, Hero.Gold));
+            Assert.Contains("[Text] txtDialogText: Enjoy with your new weapon.", run.Output);
+            run.Do("MainBuildingButtonScript.ClickCloseShop", "wait 3");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+
+            run.Do("walk NextArea-ArmorShop", "wait 3", "MainBuildingButtonScript.ClickOpenItemsList", "wait 1",
+                "MainBuildingButtonScript.ClickChooseArmor 2", "wait 1", "MainBuildingButtonScript.ClickBuyItem", "wait 3",
+                "MainBuildingButtonScript.ClickCloseShop", "wait 3");
+            Assert.Equal(("Leather Armor", 3500), (Hero.Armor, Hero.Gold));
+            run.Do("walk NextArea-ItemShop", "wait 3", "MainBuildingButtonScript.ClickBuyPotion 1", "wait 1",
+                "MainBuildingButtonScript.ClickCloseShop", "wait 3");
+            Assert.Equal((3, 3300), (Hero.PotionHealth, Hero.Gold));
+            run.Do("walk NextArea-ResourceShop", "wait 3", "MainBuildingButtonScript.ClickBuyResource 0", "wait 1",
+                "MainBuildingButtonScript.ClickCloseShop", "wait 3");
+            Assert.Equal((30, 3200), (Hero.Wood, Hero.Gold));
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void ShopRefusesWhatTheGoldCannotPay()
+        {
+            Run run = Continue(Saved()).Do("walk NextArea-WeaponShop", "wait 3", "MainBuildingButtonScript.ClickOpenItemsList", "wait 1",
+                "MainBuildingButtonScript.ClickChooseWeapon 3", "wait 1", "MainBuildingButtonScript.ClickBuyItem", "wait 1");
+            Assert.EndsWith("[Text] txtDialogText: You can't buy that.", run.Output);
+            Assert.Equal(("Long Sword", 1000), (Hero.Weapon, Hero.Gold));
+        }
+
+        [Fact]
+        public void PotionShopSellsNoTenthPotion()
+        {
+            Run run = Continue(Saved("MainBuilding1", "Player0_PotionHealth\ti\t9")).Do("walk NextArea-ItemShop", "wait 3",
+                "MainBuildingButtonScript.ClickBuyPotion 1", "wait 2");
+            Assert.Contains("[Text] txtDialogText: It Seems your Health Potion is full.", run.Output);
+            Assert.Equal((9, 1000), (Hero.PotionHealth, Hero.Gold));
+        }
     }
 }
