@@ -242,5 +242,21 @@ namespace Tests
             Assert.Contains("[Text] txtDialogText: It Seems your Health Potion is full.", run.Output);
             Assert.Equal((9, 1000), (Hero.PotionHealth, Hero.Gold));
         }
+    
+        [Fact]
+        public void InnRestFillsHealthForFiftyGold()
+        {
+            Run run = Continue(Saved("MainBuilding1-Inn"));
+            Assert.Equal("MainBuilding1-Inn", run.Scene);
+            Hero.Health = 50;
+            run.Do("walk NextArea-RestArea", "wait 3");
+            Assert.Equal("InnGame", MainBuildingManager.manager.MenuStatus);
+            run.Do("MainBuildingButtonScript.ClickRestGameBtn", "wait 5");
+            Assert.Equal((950, 142), (Hero.Gold, Hero.Health));
+            Assert.Contains("[Text] txtInnLossMoney: -50", run.Output);
+            run.Do("MainBuildingButtonScript.ClickCloseInnGame", "wait 3");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
     }
 }
