@@ -258,5 +258,21 @@ namespace Tests
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
+    
+        [Fact]
+        public void HealthPotionHealsFortyUpToTheMaximumWhileOneIsLeft()
+        {
+            Run run = Continue(Saved());
+            Hero.Health = 50;
+            run.Do("MainBuildingButtonScript.ClickPotionBtn HealthPotion");
+            Assert.Equal((90, 1), (Hero.Health, Hero.PotionHealth));
+            Hero.Health = 130;
+            run.Do("MainBuildingButtonScript.ClickPotionBtn HealthPotion");
+            Assert.Equal((142, 0), (Hero.Health, Hero.PotionHealth));
+            Assert.EndsWith("[Text] healthPotionTxt: x 0", run.Output);
+            Hero.Health = 100;
+            run.Do("MainBuildingButtonScript.ClickPotionBtn HealthPotion");
+            Assert.Equal((100, 0), (Hero.Health, Hero.PotionHealth));
+        }
     }
 }
