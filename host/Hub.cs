@@ -146,6 +146,25 @@ namespace Host
             Set(ui, "shopCharacterName", new[] { "Blacksmith", "Apothecary", "Armorer", "Merchant" });
             Set(ui, "saveGameNPCName", "Guard");
             Set(ui, "innGameNPCName", "Innkeeper");
+            // The pause screen's icon panels in their frames; each help page's text at child
+            // 1, 0; the quest marker on both maps (the big map's label at child 1, 0).
+            Animator[] panels = new Animator[4];
+            for (int i = 0; i < panels.Length; i++)
+                panels[i] = Obj("iconInformationAnim" + i, UI("IconFrame" + i).transform, typeof(Animator)).GetComponent<Animator>();
+            Set(ui, "iconInformationAnim", panels);
+            GameObject[] pages = new GameObject[4];
+            for (int i = 0; i < pages.Length; i++)
+            {
+                pages[i] = UI("helpContentDetail" + i);
+                Obj("Title", pages[i].transform);
+                Obj("Content", Obj("Scroll", pages[i].transform).transform);
+            }
+            Set(ui, "helpContentDetail", pages);
+            Set(ui, "questIconMapV1", UI("questIconMapV1", typeof(QuestIconScript)).transform);
+            Transform questV2 = UI("questIconMapV2").transform;
+            Obj("Icon", questV2);
+            Obj("QuestInfo", Obj("Label", questV2).transform, typeof(Animator), typeof(IconInformationScript));
+            Set(ui, "questIconMapV2", questV2);
             // A tower's line in the player status, copied per tower.
             GameObject tower = Prefab("TowerUIPlayerStatus", typeof(TowerPlayerStatusUserInterfaceScript));
             Set(ui, "TowerUIPlayerStatus", tower);

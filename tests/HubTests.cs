@@ -274,5 +274,30 @@ namespace Tests
             run.Do("MainBuildingButtonScript.ClickPotionBtn HealthPotion");
             Assert.Equal((100, 0), (Hero.Health, Hero.PotionHealth));
         }
+    
+        [Fact]
+        public void MinimapStepsThroughItsSizesAndThePauseScreenShowsHelpAndIconPanels()
+        {
+            Run run = Continue(Saved()).Do("MainBuildingButtonScript.ClickMinimapBtn");
+            Assert.True(UI.IsShowMinimap);
+            run.Do("MainBuildingButtonScript.ClickMinimapBtn", "wait 0.5");
+            Assert.Equal("Pause", MainBuildingManager.manager.MenuStatus);
+            run.Do("MainBuildingButtonScript.ClickMinimapBtn", "wait 0.5");
+            Assert.Equal((false, "Play-Normal"), (UI.IsShowMinimap, MainBuildingManager.manager.MenuStatus));
+
+            run.Do("MainBuildingButtonScript.ClickPauseBtn", "MainBuildingButtonScript.ClickHelpButton", "MainBuildingButtonScript.ClickHelpContentButton 2");
+            GameObject[] pages = Run.Field<GameObject[]>(UI, "helpContentDetail");
+            Assert.Equal((false, true), (pages[0].activeSelf, pages[2].activeSelf));
+            run.Do("MainBuildingButtonScript.ClickHelpButton");
+            Assert.False(Run.Field<Animator>(UI, "helpUIAnim").GetBool("IsShow"));
+            Animator[] icons = Run.Field<Animator[]>(UI, "iconInformationAnim");
+            run.Do("MainBuildingButtonScript.ClickIconInformation 1", "MainBuildingButtonScript.ClickIconInformation 2");
+            Assert.Equal((false, true), (icons[0].GetBool("IsShow"), icons[1].GetBool("IsShow")));
+            run.Do("MainBuildingButtonScript.ClickIconInformation 2");
+            Assert.False(icons[1].GetBool("IsShow"));
+            run.Do("MainBuildingButtonScript.ClickResumeBtn");
+            Assert.Equal((1f, "Play-Normal"), (Time.timeScale, MainBuildingManager.manager.MenuStatus));
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
     }
 }
