@@ -299,5 +299,30 @@ namespace Tests
             Assert.Equal((1f, "Play-Normal"), (Time.timeScale, MainBuildingManager.manager.MenuStatus));
             Assert.DoesNotContain("[Exception]", run.Output);
         }
+    
+        [Fact]
+        public void SignShowsItsTextAndATapClosesIt()
+        {
+            Run run = Continue(Saved()).Do("walk Sign-Fountain");
+            Assert.True(Run.Field<Animator>(UI, "shortcutAnim").GetBool("IsInteract"));
+            run.Do("MainBuildingButtonScript.ClickInteractButton", "wait 1");
+            Assert.EndsWith("[Text] txtInteractDialogText: Such a wonderful fountain.", run.Output);
+            Assert.Equal("Pause", MainBuildingManager.manager.MenuStatus);
+            run.Do("tap", "wait 1");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            Assert.False(UI.DialogUIAnim.GetBool("IsShow"));
+        }
+    
+        [Fact]
+        public void FirstWeaponShopVisitShowsTwoTutorialPagesEachClosedByATap()
+        {
+            Run run = Continue(Saved("MainBuilding1", "Player0_CountComeToWeaponShop\ti\t0")).Do("walk NextArea-WeaponShop", "wait 4");
+            Assert.EndsWith("[Text] txtTutorial: Choose a weapon to see more detail\nTouch the screen to close", run.Output);
+            run.Do("tap", "wait 3");
+            Assert.EndsWith("[Text] txtTutorial: Click at buy button to buy that weapon\nTouch the screen to close", run.Output);
+            run.Do("tap", "wait 1");
+            Assert.Equal("Shop", MainBuildingManager.manager.MenuStatus);
+            Assert.False(UI.TutorialAnim.GetBool("IsShow"));
+        }
     }
 }
