@@ -575,7 +575,7 @@ public partial class MainBuildingUIScript : MonoBehaviour
             // after the 0.75 s transition.
             bool isInteract = shortcutAnim.GetBool("IsInteract");
             shortcutAnim.SetBool("IsInteract", false);
-            if (dialogUIObj.activeInHierarchy) HideDialogUI();
+            if (dialogUIObj.activeInHierarchy) StartCoroutine(HideDialogUI());
             MainBuildingManager.manager.Player.PlayerAttackScript.EnablePlayerAttack();
             if (MainBuildingManager.manager.Player.CharacterInfo.PlayerClass == "Swordman") {
                 rightStick.GetComponent<Image>().sprite = swordmanAttackIcon;

@@ -324,5 +324,30 @@ namespace Tests
             Assert.Equal("Shop", MainBuildingManager.manager.MenuStatus);
             Assert.False(UI.TutorialAnim.GetBool("IsShow"));
         }
+    
+        [Fact]
+        public void PauseStopsTimeAndEscapeAsksBeforeGoingBackToTheMainMenu()
+        {
+            Run run = Continue(Saved()).Do("MainBuildingButtonScript.ClickPauseBtn");
+            Assert.Equal((0f, "Pause"), (Time.timeScale, MainBuildingManager.manager.MenuStatus));
+            run.Do("MainBuildingButtonScript.ClickResumeBtn");
+            Assert.Equal((1f, "Play-Normal"), (Time.timeScale, MainBuildingManager.manager.MenuStatus));
+
+            run.Do("key Escape", "wait 1.5");
+            Assert.Equal("ExitMenu", MainBuildingManager.manager.MenuStatus);
+            run.Do("MainBuildingButtonScript.ClickNoExitButton", "wait 1.5");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            run.Do("key Escape", "wait 1.5", "MainBuildingButtonScript.ClickYesExitButton", "wait 6");
+            Assert.Equal("MainMenu", run.Scene);
+        }
+
+        [Fact]
+        public void HitDuringASignDialogClosesItAndTurnsToAttackMode()
+        {
+            Run run = Continue(Saved()).Do("walk Sign-Fountain", "MainBuildingButtonScript.ClickInteractButton", "wait 1",
+                "PlayerScript.DecreaseHealth 10 False False", "wait 1");
+            Assert.False(Run.Field<GameObject>(UI, "dialogUIObj").activeSelf);
+            Assert.Equal("Play-Attack", MainBuildingManager.manager.MenuStatus);
+        }
     }
 }
