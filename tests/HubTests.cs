@@ -149,6 +149,7 @@ namespace Tests
             At(2f, -1f);
             Move(run, "NextArea-ShopMainBuilding2", "ShopMainBuilding2", 6.42f, -0.12f);
             Move(run, "NextArea-MainBuilding2", "MainBuilding2", 9.416f, -3.061f);
+            Assert.DoesNotContain("[Exception]", run.Output);
         }
     
         [Fact]
