@@ -32,7 +32,8 @@ namespace Tests
         [Fact]
         public void LoadListsTheSlotsAndContinuesAsTheSavedCharacterAtTheSaveGate()
         {
-            Run run = Run.ToMainMenu(Saved()).Do("MainMenuUIScript.ShowLoadMenu", "wait 3");
+            Run run = Run.ToMainMenu(Saved("MainBuilding1", "Player0_ArmorName\ts\tBrigandine", "PlayerSkillUnlocked0Index0\ti\t1"))
+                .Do("MainMenuUIScript.ShowLoadMenu", "wait 3");
             Assert.Contains("[Text] txtLoadName0: Name\t\t: Aria", run.Output);
             Assert.Contains("[Text] txtLoadLevel0: Level\t\t: 5", run.Output);
             Assert.Contains("[Text] txtLoadDate0: Date\t\t: Mon, 01-Jan-2024 (10:00:00)\n\t\t\t\t(Duration : 2 m, 5 s)", run.Output);
@@ -41,8 +42,10 @@ namespace Tests
 
             run.Do("MainMenuUIScript.ContinueFromLoadData 0", "wait 8");
             Assert.Equal("MainBuilding1", run.Scene);
-            Assert.Equal(("Aria", 5, 4, 9, 1000, 20, 2, "Long Sword"),
-                (Hero.PlayerName, Hero.Level, Hero.Point, Hero.Strength, Hero.Gold, Hero.Wood, Hero.PotionHealth, Hero.Weapon));
+            Assert.Equal(("Aria", 5, 3, 4, 9, 2, 1, true, false), (Hero.PlayerName, Hero.Level, Hero.Experience, Hero.Point,
+                Hero.Strength, Hero.Agility, Hero.SkillPoint, Hero.SkillUnlocked[0], Hero.SkillUnlocked[1]));
+            Assert.Equal((1000, 20, 2, "Long Sword", "Brigandine", "Tower-A", 300), (Hero.Gold, Hero.Wood, Hero.PotionHealth,
+                Hero.Weapon, Hero.Armor, Hero.TotalTowerID[0], Hero.TotalTowerHealth[0]));
             Assert.Equal((1, 30, 1), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
             At(0f, 11.43f);
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
@@ -51,7 +54,7 @@ namespace Tests
             Assert.Equal(played + 3, Hero.LastTimeCount);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
-    
+
         [Fact]
         public void SaveGateShowsItsTutorialOnceAndSavesAnUnusedSlotAtOnce()
         {
@@ -108,7 +111,7 @@ namespace Tests
             Assert.Equal(before, (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.MaxDamage, Hero.Defense, Hero.AttackSpeed));
             At(0f, 11.43f);
         }
-    
+
         /// <summary>Walks into an exit and checks the scene reached and where the player stands.</summary>
         static void Move(Run run, string exit, string scene, float x, float y)
         {
@@ -151,7 +154,7 @@ namespace Tests
             Move(run, "NextArea-MainBuilding2", "MainBuilding2", 9.416f, -3.061f);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
-    
+
         [Fact]
         public void StatusPointsStayWhenAppliedAndComeBackOnCancelOrClose()
         {
@@ -170,7 +173,7 @@ namespace Tests
             Assert.Equal((3, 10, 2), (Hero.Point, Hero.Strength, Hero.Agility));
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
         }
-    
+
         static Button SkillButton(int index) => Run.Field<Image[]>(UI, "imgSkillTree")[index].GetComponent<Button>();
 
         [Fact]
@@ -200,7 +203,7 @@ namespace Tests
             Assert.Equal((true, 1), (Hero.SkillUnlocked[2], Hero.SkillPoint));
             Assert.Equal((false, true), (SkillButton(3).interactable, SkillButton(4).interactable));
         }
-    
+
         [Fact]
         public void ShopsSellWeaponArmorPotionAndResourcesForTheirPrice()
         {
@@ -243,7 +246,7 @@ namespace Tests
             Assert.Contains("[Text] txtDialogText: It Seems your Health Potion is full.", run.Output);
             Assert.Equal((9, 1000), (Hero.PotionHealth, Hero.Gold));
         }
-    
+
         [Fact]
         public void InnRestFillsHealthForFiftyGold()
         {
@@ -259,7 +262,7 @@ namespace Tests
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
-    
+
         [Fact]
         public void HealthPotionHealsFortyUpToTheMaximumWhileOneIsLeft()
         {
@@ -275,7 +278,7 @@ namespace Tests
             run.Do("MainBuildingButtonScript.ClickPotionBtn HealthPotion");
             Assert.Equal((100, 0), (Hero.Health, Hero.PotionHealth));
         }
-    
+
         [Fact]
         public void MinimapStepsThroughItsSizesAndThePauseScreenShowsHelpAndIconPanels()
         {
@@ -300,7 +303,7 @@ namespace Tests
             Assert.Equal((1f, "Play-Normal"), (Time.timeScale, MainBuildingManager.manager.MenuStatus));
             Assert.DoesNotContain("[Exception]", run.Output);
         }
-    
+
         [Fact]
         public void SignShowsItsTextAndATapClosesIt()
         {
@@ -313,7 +316,7 @@ namespace Tests
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             Assert.False(UI.DialogUIAnim.GetBool("IsShow"));
         }
-    
+
         [Fact]
         public void FirstWeaponShopVisitShowsTwoTutorialPagesEachClosedByATap()
         {
@@ -325,7 +328,7 @@ namespace Tests
             Assert.Equal("Shop", MainBuildingManager.manager.MenuStatus);
             Assert.False(UI.TutorialAnim.GetBool("IsShow"));
         }
-    
+
         [Fact]
         public void PauseStopsTimeAndEscapeAsksBeforeGoingBackToTheMainMenu()
         {
