@@ -19,14 +19,17 @@ namespace Host
         {
             Persistent();
             Basics(typeof(CameraScript), typeof(CameraControlScript));
-            GameObject manager = Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
             // The map lies on the ground: the game places things by local x, y, which this
             // rotation lays out on the world's x, z where the player walks.
             Transform map = Obj("Map").transform;
             map.localRotation = Quaternion.Euler(90f, 0f, 0f);
+            // The story objects wake before the manager: Dorzan's OnEnable reads the manager's
+            // player only when one is there.
+            GameObject[] story = StoryObjectsChapter1(map);
+            GameObject manager = Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
+            Set(manager.GetComponent<InGameManager>(), "storyObjectChapter1", story);
             Player(Vector3.zero, map);
             WorldUI(manager.GetComponent<InGameUIScript>());
-            Set(manager.GetComponent<InGameManager>(), "storyObjectChapter1", StoryObjectsChapter1(map));
             // The town gates, a little past where InGameManager.SetPlayerLocation puts a player
             // back from the town.
             Gate("NextArea-MainBuilding1", new Vector3(15.05f, -11.8f, 0f), map);
@@ -74,8 +77,7 @@ namespace Host
             Set(ui, "shortcutJoystick", sticks);
         }
 
-        /// <summary>InGameManager.StoryObjectChapter1 (0-13): hidden until a story scene shows
-        /// them, each with the children the story coroutines reach by index: actors (a
+        /// <summary>InGameManager.StoryObjectChapter1 (0-13), each with the children the story coroutines reach by index: actors (a
         /// NavMeshAgent and StoryNPCScript with its speech bubble), waypoints and camera points,
         /// enemy spawners, the hero's starting gear.</summary>
         static GameObject[] StoryObjectsChapter1(Transform map)
@@ -85,7 +87,8 @@ namespace Host
             {
                 story[i] = Obj("StoryObjectChapter1-" + i, map);
                 story[i].tag = "Story";
-                story[i].SetActive(false);
+                // The story shows the others when it needs them; these it only keeps or hides.
+                story[i].SetActive(i == 4 || i == 5 || i == 8 || i == 9 || i == 10);
             }
             Transform At(int index, params int[] path)
             {
@@ -105,21 +108,29 @@ namespace Host
                 Obj("BubbleChat", actor.transform, typeof(NPCUIScript));
             }
             void Points(int index, int child, int count) => At(index, child, count - 1);
+            // A story zone of roaming enemies, idle until the story sets IsSpawn; the enemies
+            // come at random spots inside its box.
+            void Zone(int index)
+            {
+                GameObject zone = At(index, 0, 1).gameObject;
+                Set(zone.AddComponent<SpawnEnemyTerritorialScript>(), "isStory", true);
+                Box(zone, new Vector3(4f, 4f, 1f));
+            }
 
             At(0, 0, 2);                                                      // gear left behind: 1 bow, 2 sword
-            At(2, 0, 1).gameObject.AddComponent<SpawnEnemyTerritorialScript>();
+            Zone(2);
             Actor(2, 1, 0);
             Points(2, 2, 3);
             Actor(3, 0, 0);
             Points(3, 1, 5);                                                  // camera tour
             At(3, 2).gameObject.AddComponent<SpawnEnemyScript>();
             At(4, 0);
-            At(5, 0, 1).gameObject.AddComponent<SpawnEnemyTerritorialScript>();
+            Zone(5);
             Actor(5, 1, 0);                                                   // Rondo
             Points(5, 2, 3);
             foreach (int i in new[] { 6, 7 })
             {
-                At(i, 0, 1).gameObject.AddComponent<SpawnEnemyTerritorialScript>();
+                Zone(i);
                 Points(i, 1, 2);
             }
             foreach (int i in new[] { 8, 9 })
