@@ -21,6 +21,8 @@ namespace Host
             Box(player, new Vector3(1f, 2f, 1f));
             player.GetComponent<NavMeshAgent>().enabled = false;
             player.GetComponent<NavMeshAgent>().speed = 2.5f;
+            // Stories make the player an obstacle for a walking actor now and then.
+            player.AddComponent<NavMeshObstacle>().enabled = false;
             PlayerScript script = player.GetComponent<PlayerScript>();
             // The scene's tower build spots; the world's combat builder gives them.
             Set(player.GetComponent<PlayerBuildControlScript>(), "towerBuildPlace", new GameObject[0]);

@@ -72,6 +72,8 @@ namespace Host
                 icons[i] = Obj("imgAimShortcutIcon" + i, frame, typeof(Image)).GetComponent<Image>();
                 sticks[i] = Obj("shortcutJoystick" + i, frame, typeof(Joystick));
             }
+            Set(ui, "bullet", Prefab("Arrow", typeof(BulletScript)));
+            Set(ui, "smoke", Prefab("Smoke", typeof(ParticleSystem)));
             Set(ui, "imgAimShortcutSkill", aims);
             Set(ui, "imgAimShortcutIcon", icons);
             Set(ui, "shortcutJoystick", sticks);
@@ -148,6 +150,7 @@ namespace Host
             At(12, 1, 0, 0).gameObject.AddComponent<DamienTrevilScript>();
             At(12, 1, 0, 0).gameObject.AddComponent<NavMeshObstacle>();
             Actor(12, 1, 1, 0);                                               // Estella
+            At(12, 1, 1, 1);                                                  // where her arrow and smoke go
             Points(12, 2, 2);
             for (int i = 0; i < 4; i++) Actor(13, 0, i);                      // Godfrey and his troops
             Points(13, 1, 1);
