@@ -130,5 +130,17 @@ namespace Tests
             Assert.Equal("MainMenu", run.Scene);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
+
+        [Fact]
+        public void AHitWhileReadingASignClosesItAndTurnsToAttackMode()
+        {
+            Run run = FreePlay().Do("InGameButtonScript.ClickAtSign Beware", "wait 1");
+            Assert.EndsWith("[Text] txtDialogText: Greenland-Beware for monster!!!", run.Output);
+            Assert.Equal("Pause", InGameManager.manager.MenuStatus);
+            Player.DecreaseHealth(10, false, false);
+            run.Do("wait 1");
+            Assert.False(Run.Field<GameObject>(InGameManager.manager.UIManager, "dialogUIObj").activeSelf);
+            Assert.Equal("Play-Attack", InGameManager.manager.MenuStatus);
+        }
     }
 }
