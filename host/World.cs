@@ -72,8 +72,16 @@ namespace Host
                 icons[i] = Obj("imgAimShortcutIcon" + i, frame, typeof(Image)).GetComponent<Image>();
                 sticks[i] = Obj("shortcutJoystick" + i, frame, typeof(Joystick));
             }
+            // The quest marker on the small map knows when the map's mask covers it.
+            GameObject questIcon = UI("questIconMapV1", typeof(QuestIconScript));
+            Set(ui, "questIconMapV1", questIcon.transform);
+            Set(ui, "questIconMapV1Script", questIcon.GetComponent<QuestIconScript>());
             Set(ui, "bullet", Prefab("Arrow", typeof(BulletScript)));
             Set(ui, "smoke", Prefab("Smoke", typeof(ParticleSystem)));
+            Image[] skillTree = new Image[9];
+            for (int i = 0; i < skillTree.Length; i++)
+                skillTree[i] = UI("imgSkillTree" + i, typeof(Image), typeof(Button), typeof(Animator)).GetComponent<Image>();
+            Set(ui, "imgSkillTree", skillTree);
             Set(ui, "imgAimShortcutSkill", aims);
             Set(ui, "imgAimShortcutIcon", icons);
             Set(ui, "shortcutJoystick", sticks);
