@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -35,6 +36,11 @@ namespace Host
             Gate("NextArea-MainBuilding1", new Vector3(15.05f, -11.8f, 0f), map);
             Gate("NextArea-MainBuilding2", new Vector3(20f, -11.8f, 0f), map);
             WorldCombat(map);
+            // The manager's territory zones are the world's own: the story's zones wait for the
+            // story, which shows and hides them with their story objects.
+            Set(manager.GetComponent<InGameManager>(), "territoryEnemyScript", Engine.LiveObjects()
+                .Select(o => o.GetComponent<SpawnEnemyTerritorialScript>())
+                .Where(z => z != null && !story.Any(s => z.transform.IsChildOf(s.transform))).ToArray());
         }
 
         /// <summary>A gate trigger that PlayerDetectionColliderScript knows by its name.</summary>
@@ -96,7 +102,6 @@ namespace Host
             for (int i = 0; i < story.Length; i++)
             {
                 story[i] = Obj("StoryObjectChapter1-" + i, map);
-                story[i].tag = "Story";
                 // The story shows the others when it needs them; these it only keeps or hides.
                 story[i].SetActive(i == 4 || i == 5 || i == 8 || i == 9 || i == 10);
             }
