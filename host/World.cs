@@ -53,7 +53,8 @@ namespace Host
         }
 
         /// <summary>The UI objects InGameUIScript reaches beyond their own component: animated
-        /// texts, the sticks with their knobs, the shortcut aims inside their frames.</summary>
+        /// texts, the sticks with their knobs, the shortcut aims inside their frames, the skill
+        /// tree's nodes, the quest marker; and the story's arrow and smoke prefabs.</summary>
         static void WorldUI(InGameUIScript ui)
         {
             Transform canvas = Obj("Canvas", null, typeof(Canvas)).transform;
@@ -78,6 +79,9 @@ namespace Host
                 icons[i] = Obj("imgAimShortcutIcon" + i, frame, typeof(Image)).GetComponent<Image>();
                 sticks[i] = Obj("shortcutJoystick" + i, frame, typeof(Joystick));
             }
+            Set(ui, "imgAimShortcutSkill", aims);
+            Set(ui, "imgAimShortcutIcon", icons);
+            Set(ui, "shortcutJoystick", sticks);
             // The quest marker on the small map knows when the map's mask covers it.
             GameObject questIcon = UI("questIconMapV1", typeof(QuestIconScript));
             Set(ui, "questIconMapV1", questIcon.transform);
@@ -88,14 +92,11 @@ namespace Host
             for (int i = 0; i < skillTree.Length; i++)
                 skillTree[i] = UI("imgSkillTree" + i, typeof(Image), typeof(Button), typeof(Animator)).GetComponent<Image>();
             Set(ui, "imgSkillTree", skillTree);
-            Set(ui, "imgAimShortcutSkill", aims);
-            Set(ui, "imgAimShortcutIcon", icons);
-            Set(ui, "shortcutJoystick", sticks);
         }
 
-        /// <summary>InGameManager.StoryObjectChapter1 (0-13), each with the children the story coroutines reach by index: actors (a
-        /// NavMeshAgent and StoryNPCScript with its speech bubble), waypoints and camera points,
-        /// enemy spawners, the hero's starting gear.</summary>
+        /// <summary>InGameManager.StoryObjectChapter1 (0-13), each with the children the story
+        /// coroutines reach by index: actors (a NavMeshAgent and StoryNPCScript with its speech
+        /// bubble), waypoints and camera points, enemy spawners, the hero's starting gear.</summary>
         static GameObject[] StoryObjectsChapter1(Transform map)
         {
             GameObject[] story = new GameObject[14];
