@@ -56,12 +56,16 @@ namespace Tests
 
             run.Do("InGameButtonScript.ClickPauseBtn");
             Assert.Equal(0f, Time.timeScale);
-            start = Player.transform.position;
-            run.Do("stick 0 1", "wait 1", "stick 0 0");
-            Assert.Equal(start, Player.transform.position);
             run.Do("InGameButtonScript.ClickResumeBtn", "wait 1");
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+
+            // The status screen pauses play but not time.
+            run.Do("InGameButtonScript.ClickCharacterStatus", "wait 1");
+            Assert.Equal("Pause", InGameManager.manager.MenuStatus);
+            start = Player.transform.position;
+            run.Do("stick 0 1", "wait 1", "stick 0 0");
+            Assert.Equal(start, Player.transform.position);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
 
