@@ -759,8 +759,8 @@ public class EnemyScript : MonoBehaviour {
 									tempObj.transform.localScale = new Vector3(0.25f, 0.25f,1);
 									tempObj.transform.localEulerAngles = new Vector3(0,0,0);
 									Vector3 trapPos = tempObj.transform.position;
-									trapPos.x = InGameManager.manager.Player.transform.position.x;
-									trapPos.z = InGameManager.manager.Player.transform.position.z;
+									trapPos.x = MainBuildingManager.manager.Player.transform.position.x;
+									trapPos.z = MainBuildingManager.manager.Player.transform.position.z;
 									tempObj.transform.position = trapPos;
 									if (enemyAttackStatusAilmentType == enemyAttackStatusAilmentTypeList.Normal) {
 										tempObj.GetComponent<OrbTrapScript>().IsPoison = false;
