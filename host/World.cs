@@ -19,7 +19,7 @@ namespace Host
         static void InGameGreenland()
         {
             Persistent();
-            Basics(typeof(CameraScript), typeof(CameraControlScript));
+            Camera camera = Basics(typeof(CameraScript), typeof(CameraControlScript));
             // The map lies on the ground: the game places things by local x, y, which this
             // rotation lays out on the world's x, z where the player walks.
             Transform map = Obj("Map").transform;
@@ -29,7 +29,8 @@ namespace Host
             GameObject[] story = StoryObjectsChapter1(map);
             GameObject manager = Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
             Set(manager.GetComponent<InGameManager>(), "storyObjectChapter1", story);
-            Player(Vector3.zero, map);
+            // The camera follows the player.
+            Set(camera.GetComponent<CameraScript>(), "target", Player(Vector3.zero, map).transform);
             WorldUI(manager.GetComponent<InGameUIScript>());
             // The town gates, a little past where InGameManager.SetPlayerLocation puts a player
             // back from the town.
