@@ -44,7 +44,7 @@ namespace Tests
 
         /// <summary>PLAYERPREFS content holding a saved swordman, Aria, in slot 0 (the keys
         /// DatabaseManager.OnSave writes) at that place and story point; each extra
-        /// "key\ttype\tvalue" line is added as given.</summary>
+        /// "key\ttype\tvalue" line is added after them, so it also overrides one of them.</summary>
         public static string SavedGame(string location, int chapter, int scene, int part, params string[] more) =>
             string.Join("\n", new[] {
                 "Player0Available\ts\ttrue", "PlayerName0\ts\tAria", "PlayerClass0\ts\tSwordman", "PlayerGender0\ts\tMale",
