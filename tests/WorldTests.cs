@@ -56,12 +56,16 @@ namespace Tests
 
             run.Do("InGameButtonScript.ClickPauseBtn");
             Assert.Equal(0f, Time.timeScale);
-            start = Player.transform.position;
-            run.Do("stick 0 1", "wait 1", "stick 0 0");
-            Assert.Equal(start, Player.transform.position);
             run.Do("InGameButtonScript.ClickResumeBtn", "wait 1");
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+
+            // The status screen pauses play but not time.
+            run.Do("InGameButtonScript.ClickCharacterStatus", "wait 1");
+            Assert.Equal("Pause", InGameManager.manager.MenuStatus);
+            start = Player.transform.position;
+            run.Do("stick 0 1", "wait 1", "stick 0 0");
+            Assert.Equal(start, Player.transform.position);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
 
@@ -129,6 +133,18 @@ namespace Tests
             run.Do("wait 8");
             Assert.Equal("MainMenu", run.Scene);
             Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void AHitWhileReadingASignClosesItAndTurnsToAttackMode()
+        {
+            Run run = FreePlay().Do("InGameButtonScript.ClickAtSign Beware", "wait 1");
+            Assert.EndsWith("[Text] txtDialogText: Greenland-Beware for monster!!!", run.Output);
+            Assert.Equal("Pause", InGameManager.manager.MenuStatus);
+            Player.DecreaseHealth(10, false, false);
+            run.Do("wait 1");
+            Assert.False(Run.Field<GameObject>(InGameManager.manager.UIManager, "dialogUIObj").activeSelf);
+            Assert.Equal("Play-Attack", InGameManager.manager.MenuStatus);
         }
     }
 }
