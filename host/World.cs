@@ -6,18 +6,13 @@ namespace Host
 {
     static partial class Scenes
     {
-        /// <summary>The world's tower prefabs (GetCharacterAssetsScript.ListTower).</summary>
-        static GameObject[] TowerPrefabs()
-        {
-            return new GameObject[] { Prefab("Arrow Tower"), Prefab("Spike Tower") };
-        }
-
         static void InGameGreenland()
         {
             Persistent();
             Basics(typeof(CameraScript), typeof(CameraControlScript));
             Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
             Player(Vector3.zero);
+            WorldCombat(null);
         }
     }
 }
