@@ -45,7 +45,7 @@ namespace UnityEngine
             {
                 if (destroyed || isPrefab) return false;
                 for (Transform t = transform; t != null; t = t.parent)
-                    if (!t.gameObject.activeSelfFlag) return false;
+                    if (!t.gameObject.activeSelfFlag || t.gameObject.isPrefab) return false;
                 return true;
             }
         }
@@ -63,7 +63,16 @@ namespace UnityEngine
 
         internal Component AddComponentInternal(Type type)
         {
-            Component c = (Component)Activator.CreateInstance(type, true);
+            // A script with no parameterless constructor (TowerScript) is made without its own
+            // constructor, only its engine base's; its serialized fields come from the scene.
+            Component c;
+            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                c = (Component)Activator.CreateInstance(type, true);
+            else
+            {
+                c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                typeof(MonoBehaviour).GetConstructor(Type.EmptyTypes).Invoke(c, null);
+            }
             c.owner = this;
             components.Add(c);
             return c;

@@ -37,7 +37,8 @@ namespace UnityEngine
     {
         public float normalizedTime;
         public float length;
-        public bool IsName(string name) => true;
+        // No controller, so no named state: the damage labels are always free.
+        public bool IsName(string name) => false;
     }
 
     // Keeps bool/int/float/trigger parameters; the current state's normalizedTime runs from 0 to
