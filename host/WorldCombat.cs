@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -11,6 +12,7 @@ namespace Host
         // Where the world's fights stand: the territory enemies' area, the tower spots, the castle
         // and the wave's spawn point with its waypoints.
         static readonly Vector3 TerritoryArea = new Vector3(20f, 0f, 0f);
+        static readonly Vector3 PoisonTerritoryArea = new Vector3(20f, 0f, 20f);
         static readonly Vector3[] TowerSpots = { new Vector3(-10f, 0f, 5f), new Vector3(-10f, 0f, -5f) };
         static readonly Vector3 CastlePosition = new Vector3(-20f, 0f, 0f);
         static readonly Vector3 WaveStart = new Vector3(0f, 0f, 20f);
@@ -89,9 +91,9 @@ namespace Host
             PlayerScript player = GameObject.Find("Player").GetComponent<PlayerScript>();
             PlayerWeapons(player);
 
-            GameObject territory = Obj("TerritorySpawner", TerritoryArea, null, typeof(SpawnEnemyTerritorialScript));
-            Box(territory, new Vector3(6f, 6f, 0.2f));
-            Set(territory.GetComponent<SpawnEnemyTerritorialScript>(), "enemyKind", new[] { TerritoryEnemy() });
+            GameObject enemy = TerritoryEnemy("TerritoryEnemy", false), poisonous = TerritoryEnemy("PoisonTerritoryEnemy", true);
+            Territory("TerritorySpawner", TerritoryArea, enemy);
+            Territory("PoisonTerritorySpawner", PoisonTerritoryArea, poisonous);
 
             GameObject[] spots = new GameObject[TowerSpots.Length];
             for (int i = 0; i < spots.Length; i++)
@@ -110,6 +112,13 @@ namespace Host
             Set(castle.GetComponent<InGameMainBuildingScript>(), "indexMainBuilding", 1);
 
             GameObject[] story = Get<GameObject[]>(GameObject.Find("InGame-Greenland").GetComponent<InGameManager>(), "storyObjectChapter1");
+            foreach (int i in new[] { 2, 5, 6, 7 })
+            {
+                SpawnEnemyTerritorialScript zone = story[i].transform.GetChild(0).GetChild(1).GetComponent<SpawnEnemyTerritorialScript>();
+                Box(zone.gameObject, new Vector3(6f, 6f, 0.2f)).enabled = false;
+                Set(zone, "enemyKind", new[] { enemy });
+                Set(zone, "isStory", true);
+            }
             Transform[] path = new Transform[WavePath.Length];
             for (int i = 0; i < path.Length; i++) path[i] = Obj("WavePoint" + i, WavePath[i]).transform;
             GameObject waveEnemy = WaveEnemy();
@@ -205,19 +214,34 @@ namespace Host
             Set(ui.GetComponent<EnemyUserInterface>(), "criticalDamageTakenText", DamageTexts("CriticalDamageTakenTxt", ui.transform));
         }
 
+        // A free territory: a spawner whose BoxCollider's x, y sizes are its area's x, z sizes.
+        static void Territory(string name, Vector3 position, GameObject enemy)
+        {
+            GameObject territory = Obj(name, position, null, typeof(SpawnEnemyTerritorialScript));
+            Box(territory, new Vector3(6f, 6f, 0.2f)).enabled = false;
+            Set(territory.GetComponent<SpawnEnemyTerritorialScript>(), "enemyKind", new[] { enemy });
+        }
+
         /// <summary>A territory enemy: an empty parent (the spawner's list entry) whose child 0
         /// carries TerritoryEnemyScript, its agent, body collider (tag TerritoryEnemy), the
-        /// detection and attack triggers, its health bar and damage texts.</summary>
-        static GameObject TerritoryEnemy()
+        /// detection and attack triggers, its health bar and damage texts. A poisonous one's
+        /// melee attack poisons.</summary>
+        static GameObject TerritoryEnemy(string name, bool poisonous)
         {
-            GameObject prefab = Prefab("TerritoryEnemy");
-            GameObject enemy = Obj("Enemy", prefab.transform, typeof(TerritoryEnemyScript), typeof(NavMeshAgent), typeof(Rigidbody),
+            GameObject prefab = Prefab(name);
+            GameObject enemy = Obj(poisonous ? "PoisonEnemy" : "Enemy", prefab.transform, typeof(TerritoryEnemyScript), typeof(NavMeshAgent), typeof(Rigidbody),
                 typeof(Animator), typeof(TerritoryEnemyColliderDetectionScript));
             enemy.tag = "TerritoryEnemy";
             enemy.GetComponent<Rigidbody>().isKinematic = true;
             Box(enemy, new Vector3(1.5f, 2f, 1.5f), false);
             TerritoryEnemyScript script = enemy.GetComponent<TerritoryEnemyScript>();
             Set(script, "defense", 20);
+            if (poisonous)
+            {
+                Set(script, "enemyName", "EnemyMeleeType2");
+                FieldInfo ailment = typeof(TerritoryEnemyScript).GetField("enemyAttackStatusAilmentType", BindingFlags.Instance | BindingFlags.NonPublic);
+                ailment.SetValue(script, Enum.Parse(ailment.FieldType, "Poison"));
+            }
             Set(script, "enemyAnim", enemy.GetComponent<Animator>());
             Set(script, "healthBar", Obj("HealthBar", enemy.transform).transform);
 

@@ -39,5 +39,29 @@ namespace Tests
             Assert.Equal(Hero.MaxHealth, Hero.Health);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
+
+        [Fact]
+        public void TerritoryKeepsThreeEnemiesThatChaseAndHitThePlayerOnceProvokedAndPoisonWhereTheirAttackDoes()
+        {
+            Run run = FreePlay().Do("wait 25");
+            int Alive() => GameObject.Find("TerritorySpawner").transform.childCount;
+            Assert.Equal(3, Alive());
+            run.Do("wait 10");
+            Assert.Equal(3, Alive());
+
+            PlayerScript player = InGameManager.manager.Player;
+            run.Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "InGameButtonScript.ClickAttack", "wait 0.3");
+            Vector3 toCentre = GameObject.Find("TerritorySpawner").transform.position - player.transform.position;
+            run.Do($"stick {Mathf.Sign(toCentre.x)} {Mathf.Sign(toCentre.z)}", "wait 0.5", "stick 0 0", "wait 4");
+            // The enemy's 8 against the hero's defense 20: 8 * 8 / 20 = 3.
+            Assert.Contains("[Text] damageTakenText: 3", run.Output);
+            Assert.True(Hero.Health <= 97);
+            Assert.Equal("", player.StatusAilments);
+
+            run.Do("walk PoisonEnemy", "InGameButtonScript.ClickAttack", "wait 3");
+            Assert.Contains("Poison", player.StatusAilments);
+            Assert.Contains("[Text] damagePoisonTakenText: 2", run.Output);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
     }
 }
