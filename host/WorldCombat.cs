@@ -113,12 +113,7 @@ namespace Host
 
             GameObject[] story = Get<GameObject[]>(GameObject.Find("InGame-Greenland").GetComponent<InGameManager>(), "storyObjectChapter1");
             foreach (int i in new[] { 2, 5, 6, 7 })
-            {
-                SpawnEnemyTerritorialScript zone = story[i].transform.GetChild(0).GetChild(1).GetComponent<SpawnEnemyTerritorialScript>();
-                Box(zone.gameObject, new Vector3(6f, 6f, 0.2f)).enabled = false;
-                Set(zone, "enemyKind", new[] { enemy });
-                Set(zone, "isStory", true);
-            }
+                Set(story[i].transform.GetChild(0).GetChild(1).GetComponent<SpawnEnemyTerritorialScript>(), "enemyKind", new[] { enemy });
             Transform[] path = new Transform[WavePath.Length];
             for (int i = 0; i < path.Length; i++) path[i] = Obj("WavePoint" + i, WavePath[i]).transform;
             GameObject waveEnemy = WaveEnemy();
