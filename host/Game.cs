@@ -78,7 +78,7 @@ namespace Host
                         return;
                     case "tap": Tap(rest); break;
                     case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); break;
-                    case "stick": Stick(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)); break;
+                    case "stick": Stick(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), words.Length > 3 ? words[3] : null); break;
                     case "walk": Walk(rest); break;
                     case "type": FindActive<InputField>().text = rest; break;
                     default: Call(verb, words.Skip(1).ToArray()); break;
@@ -140,9 +140,11 @@ namespace Host
             Input.Tap(point);
         }
 
-        static void Stick(float dx, float dy)
+        // The movement stick, or the named one (an aim stick).
+        static void Stick(float dx, float dy, string objectName)
         {
-            Joystick stick = InGameManager.manager != null ? InGameManager.manager.UIManager.AnalogJoystick
+            Joystick stick = objectName != null ? FindObject(objectName).GetComponent<Joystick>()
+                : InGameManager.manager != null ? InGameManager.manager.UIManager.AnalogJoystick
                 : MainBuildingManager.manager != null ? MainBuildingManager.manager.UIManager.AnalogJoystick
                 : throw new InvalidOperationException("no joystick in this scene");
             stick.Drag(dx, dy);
