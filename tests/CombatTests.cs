@@ -55,6 +55,35 @@ namespace Tests
             Assert.DoesNotContain("[Exception]", run.Output);
         }
 
+        // Saved keys unlocking those skill tree entries.
+        static string[] Skills(params int[] unlocked) => unlocked.Select(i => "PlayerSkillUnlocked0Index" + i + "\ti\t1").ToArray();
+
+        static int Count(Run run, string line) => run.Lines.Count(l => l == line);
+
+        [Fact]
+        public void SwordmanSkillsFromTheirShortcutsStunCutAndProvokeAndWaitOutTheirCooldown()
+        {
+            Run run = FreePlay(Skills(0, 1, 2, 4).Append("PlayerMaxExperience0\ti\t100").ToArray()).Do("wait 16", "walk Enemy");
+            TerritoryEnemyScript enemy = Nearest();
+            run.Do("InGameButtonScript.PointerDownSkillShortcut 2", "wait 0.5", "InGameButtonScript.PointerDownSkillShortcut 2", "wait 0.5");
+            // Stun: 30 * 0.75 + 5 * 0.5 = 25 against defense 20 takes 31.
+            Assert.Equal((69, "Stun"), (Health(enemy), Run.Field<string>(enemy, "status")));
+            Assert.Equal(1, Count(run, "Stun"));
+            // Three blades, 20, 20 and 31.
+            run.Do("InGameButtonScript.PointerDownSkillShortcut 3", "wait 2");
+            Assert.False(enemy);
+            run.Do("walk Enemy", "InGameButtonScript.PointerDownSkillShortcut 1", "wait 0.5");
+            Assert.Contains("[Text] DamageTakenTxt: 211", run.Output);
+            run.Do("walk PoisonEnemy", "InGameButtonScript.PointerDownSkillShortcut 0", "wait 0.5");
+            Assert.Contains("[Text] DamageTakenTxt: 101", run.Output);
+            Assert.DoesNotContain("[Exception]", run.Output);
+
+            // War cry, in the stun's slot when only it is unlocked, provokes without a cut.
+            run = FreePlay(Skills(3)).Do("walk Enemy", "InGameButtonScript.PointerDownSkillShortcut 2", "wait 0.5");
+            Assert.True(Run.Field<bool>(Nearest(), "isProvoked"));
+            Assert.Equal(100, Health(Nearest()));
+        }
+
         [Fact]
         public void TerritoryKeepsThreeEnemiesThatChaseAndHitThePlayerOnceProvokedAndPoisonWhereTheirAttackDoes()
         {
