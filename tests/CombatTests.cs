@@ -85,6 +85,35 @@ namespace Tests
         }
 
         [Fact]
+        public void ArcherSkillsBuffWebCutAndFrighten()
+        {
+            Run run = FreePlay(Skills(0, 1, 2).Concat(new[] { "PlayerClass0\ts\tArcher", "PlayerMaxExperience0\ti\t100" }).ToArray())
+                .Do("InGameButtonScript.PointerDownSkillShortcut 0", "wait 0.5");
+            Assert.True(InGameManager.manager.Player.ArcherSkill.IsWindAuraActive);
+            run.Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "stick -1 -1", "wait 0.5", "stick 0 0");
+            TerritoryEnemyScript enemy = Nearest();
+            void Shoot(int slot)
+            {
+                Vector3 aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
+                run.Do("InGameButtonScript.PointerDownSkillShortcut " + slot, $"stick {aim.x} {aim.z} shortcutJoystick{slot}",
+                    "InGameButtonScript.ClickSkillShortcut " + slot, $"stick 0 0 shortcutJoystick{slot}", "wait 0.5");
+            }
+            Shoot(2);
+            Assert.Equal("Stun", Run.Field<string>(enemy, "status"));
+            // Longshot: 30 * 0.5 + 60 = 75 against defense 20 takes 281.
+            Shoot(1);
+            Assert.Contains("[Text] DamageTakenTxt: 281", run.Output);
+            Assert.DoesNotContain("[Exception]", run.Output);
+
+            // The fear bomb, in the web's slot when only it is unlocked, sends the enemy fleeing.
+            run = FreePlay(Skills(3).Append("PlayerClass0\ts\tArcher").ToArray()).Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "wait 0.5");
+            enemy = Nearest();
+            Shoot(2);
+            run.Do("wait 1");
+            Assert.True(Run.Field<bool>(enemy, "isFear"));
+        }
+
+        [Fact]
         public void TerritoryKeepsThreeEnemiesThatChaseAndHitThePlayerOnceProvokedAndPoisonWhereTheirAttackDoes()
         {
             Run run = FreePlay().Do("wait 25");
