@@ -116,10 +116,10 @@ namespace Tests
         [Fact]
         public void TerritoryKeepsThreeEnemiesThatChaseAndHitThePlayerOnceProvokedAndPoisonWhereTheirAttackDoes()
         {
-            Run run = FreePlay().Do("wait 25");
+            Run run = FreePlay().Do("wait 16");
             int Alive() => GameObject.Find("TerritorySpawner").transform.childCount;
             Assert.Equal(3, Alive());
-            run.Do("wait 10");
+            run.Do("wait 8");
             Assert.Equal(3, Alive());
 
             PlayerScript player = InGameManager.manager.Player;
