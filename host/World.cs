@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -29,6 +30,11 @@ namespace Host
             Gate("NextArea-MainBuilding1", new Vector3(15.05f, -11.8f, 0f), map);
             Gate("NextArea-MainBuilding2", new Vector3(20f, -11.8f, 0f), map);
             WorldCombat(map);
+            // The manager's territory zones are the world's own: the story's zones wait for the
+            // story, which shows and hides them with their story objects.
+            Set(manager.GetComponent<InGameManager>(), "territoryEnemyScript", Engine.LiveObjects()
+                .Select(o => o.GetComponent<SpawnEnemyTerritorialScript>())
+                .Where(z => z != null && !story.Any(s => z.transform.IsChildOf(s.transform))).ToArray());
         }
 
         /// <summary>A gate trigger that PlayerDetectionColliderScript knows by its name.</summary>
@@ -41,7 +47,8 @@ namespace Host
         }
 
         /// <summary>The UI objects InGameUIScript reaches beyond their own component: animated
-        /// texts, the sticks with their knobs, the shortcut aims inside their frames.</summary>
+        /// texts, the sticks with their knobs, the shortcut aims inside their frames, the skill
+        /// tree's nodes, the quest marker; and the story's arrow and smoke prefabs.</summary>
         static void WorldUI(InGameUIScript ui)
         {
             Transform canvas = Obj("Canvas", null, typeof(Canvas)).transform;
@@ -69,18 +76,27 @@ namespace Host
             Set(ui, "imgAimShortcutSkill", aims);
             Set(ui, "imgAimShortcutIcon", icons);
             Set(ui, "shortcutJoystick", sticks);
+            // The quest marker on the small map knows when the map's mask covers it.
+            GameObject questIcon = UI("questIconMapV1", typeof(QuestIconScript));
+            Set(ui, "questIconMapV1", questIcon.transform);
+            Set(ui, "questIconMapV1Script", questIcon.GetComponent<QuestIconScript>());
+            Set(ui, "bullet", Prefab("Arrow", typeof(BulletScript)));
+            Set(ui, "smoke", Prefab("Smoke", typeof(ParticleSystem)));
+            Image[] skillTree = new Image[9];
+            for (int i = 0; i < skillTree.Length; i++)
+                skillTree[i] = UI("imgSkillTree" + i, typeof(Image), typeof(Button), typeof(Animator)).GetComponent<Image>();
+            Set(ui, "imgSkillTree", skillTree);
         }
 
-        /// <summary>InGameManager.StoryObjectChapter1 (0-13), each with the children the story coroutines reach by index: actors (a
-        /// NavMeshAgent and StoryNPCScript with its speech bubble), waypoints and camera points,
-        /// enemy spawners, the hero's starting gear.</summary>
+        /// <summary>InGameManager.StoryObjectChapter1 (0-13), each with the children the story
+        /// coroutines reach by index: actors (a NavMeshAgent and StoryNPCScript with its speech
+        /// bubble), waypoints and camera points, enemy spawners, the hero's starting gear.</summary>
         static GameObject[] StoryObjectsChapter1(Transform map)
         {
             GameObject[] story = new GameObject[14];
             for (int i = 0; i < story.Length; i++)
             {
                 story[i] = Obj("StoryObjectChapter1-" + i, map);
-                story[i].tag = "Story";
                 // The story shows the others when it needs them; these it only keeps or hides.
                 story[i].SetActive(i == 4 || i == 5 || i == 8 || i == 9 || i == 10);
             }
@@ -142,6 +158,7 @@ namespace Host
             At(12, 1, 0, 0).gameObject.AddComponent<DamienTrevilScript>();
             At(12, 1, 0, 0).gameObject.AddComponent<NavMeshObstacle>();
             Actor(12, 1, 1, 0);                                               // Estella
+            At(12, 1, 1, 1);                                                  // where her arrow and smoke go
             Points(12, 2, 2);
             for (int i = 0; i < 4; i++) Actor(13, 0, i);                      // Godfrey and his troops
             Points(13, 1, 1);
