@@ -113,6 +113,35 @@ namespace Tests
             Assert.True(Run.Field<bool>(enemy, "isFear"));
         }
 
+        static TowerScript[] Towers => Engine.LiveObjects().Select(o => o.GetComponent<TowerScript>()).Where(t => t != null).ToArray();
+
+        [Fact]
+        public void TowerSpotBuildsATowerThatConfirmPaysForAndCancelTakesBack()
+        {
+            Run run = FreePlay("ResourceWood0\ti\t100", "ResourceStone0\ti\t100", "ResourceMetal0\ti\t10")
+                .Do("tap TowerPlace1", "wait 1", "InGameButtonScript.ClickBuildingImage 1", "wait 1");
+            Assert.Empty(Towers);
+            Assert.Equal((100, 100, 10), (Hero.Wood, Hero.Stone, Hero.Metal));
+            run.Do("InGameButtonScript.ClickBuildingImage 0", "wait 1");
+            TowerScript tower = Towers.Single();
+            Assert.Equal(("Arrow Tower", false), (tower.TowerName, tower.IsReady));
+            run.Do("tap ConfirmButton", "wait 0.2");
+            Assert.Equal((90, 70), (Hero.Wood, Hero.Stone));
+            Assert.False(tower.IsReady);
+            run.Do("wait 0.5");
+            Assert.True(tower.IsReady);
+            Assert.Equal(new[] { "Tower0" }, Hero.TotalTowerID);
+            Assert.Equal(new[] { true }, Hero.TotalTowerReady);
+
+            run.Do("tap TowerPlace2", "wait 1", "InGameButtonScript.ClickBuildingImage 0", "wait 1", "tap CancelButton", "wait 0.5");
+            Assert.Single(Towers);
+            Assert.Equal(new[] { "Tower0" }, Hero.TotalTowerID);
+            Assert.True(GameObject.Find("TowerPlace2").GetComponent<Collider>().enabled);
+            Assert.Equal((90, 70), (Hero.Wood, Hero.Stone));
+            Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
         [Fact]
         public void TerritoryKeepsThreeEnemiesThatChaseAndHitThePlayerOnceProvokedAndPoisonWhereTheirAttackDoes()
         {
