@@ -9,11 +9,12 @@ namespace Host
 {
     static partial class Scenes
     {
-        // Where the world's fights stand: the territory enemies' area, the tower spots, the castle
-        // and the wave's spawn point with its waypoints.
+        // Where the world's fights stand: the territory enemies' areas, the tower spots beside and
+        // on the wave's road (a tower stands 0.7 further along z than its spot), the castle and
+        // the wave's spawn point with its waypoints.
         static readonly Vector3 TerritoryArea = new Vector3(20f, 0f, 0f);
         static readonly Vector3 PoisonTerritoryArea = new Vector3(20f, 0f, 20f);
-        static readonly Vector3[] TowerSpots = { new Vector3(-10f, 0f, 5f), new Vector3(-10f, 0f, -5f) };
+        static readonly Vector3[] TowerSpots = { new Vector3(-10f, 0f, 5f), new Vector3(-15f, 0f, -0.7f) };
         static readonly Vector3 CastlePosition = new Vector3(-20f, 0f, 0f);
         static readonly Vector3 WaveStart = new Vector3(0f, 0f, 20f);
         static readonly Vector3[] WavePath = { new Vector3(-10f, 0f, 20f), new Vector3(-10f, 0f, 0f), CastlePosition };
@@ -124,6 +125,7 @@ namespace Host
                 Set(spawner, "Enemy", new[] { waveEnemy });
                 Set(spawner, "Boss", new[] { waveEnemy });
                 Set(spawner, "destinationPoint1", path);
+                Set(spawner, "maxEnemy", 5);
             }
         }
 
@@ -183,9 +185,10 @@ namespace Host
                 typeof(EnemyColliderDetectionScript));
             enemy.tag = "Enemy";
             enemy.GetComponent<Rigidbody>().isKinematic = true;
-            enemy.GetComponent<NavMeshAgent>().speed = 5f;
+            enemy.GetComponent<NavMeshAgent>().speed = 2f;
             Box(enemy, new Vector3(1.5f, 2f, 1.5f), false);
             EnemyScript script = enemy.GetComponent<EnemyScript>();
+            Set(script, "damage", 50);
             Set(script, "defense", 20);
             Set(script, "gold", 10);
             Set(script, "isTargetTower", true);

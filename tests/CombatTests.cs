@@ -142,6 +142,51 @@ namespace Tests
             Assert.DoesNotContain("[Exception]", run.Output);
         }
 
+        // Chapter 1 scene 6 part 2 from a saved slot: the soldier's talk and the two tutorials
+        // tapped through, the wave under way.
+        static Run Wave(params string[] more)
+        {
+            Run run = Run.ToMainMenu(Run.SavedGame("InGame-Greenland", 1, 6, 2, more)).Do("MainMenuUIScript.ContinueFromLoadData 0", "wait 9");
+            for (int i = 0; i < 12; i++) run.Do("tap", "wait 2.5");
+            return run;
+        }
+
+        static EnemyScript[] WaveEnemies => Engine.LiveObjects().Select(o => o.GetComponent<EnemyScript>()).Where(e => e != null).ToArray();
+        static int CastleHealth => Run.Field<int>(GameObject.Find("Castle").GetComponent<InGameMainBuildingScript>(), "health");
+
+        [Fact]
+        public void WaveWalksItsWaypointsToTheCastleWhoseFallEndsTheGame()
+        {
+            Run run = Wave();
+            int spawned = WaveEnemies.Length;
+            Assert.InRange(spawned, 1, 4);
+            // The first has turned at the first waypoint, down the road to the castle.
+            Assert.Contains(WaveEnemies, e => Mathf.Abs(e.transform.position.x + 10f) < 0.1f && e.transform.position.z < 19f);
+            run.Do("wait 2");
+            Assert.Equal(spawned + 1, WaveEnemies.Length);
+            run.Do("wait 11");
+            // Each enemy at the castle takes four times its damage, 200, off its 1000.
+            Assert.Equal(1000 - 200 * (5 - WaveEnemies.Length), CastleHealth);
+            Assert.True(CastleHealth < 1000);
+            run.Do("wait 8");
+            Assert.Equal("GameOver", InGameManager.manager.MenuStatus);
+            Assert.Contains("[Scene] load additive GameOverScreen", run.Output);
+            run.Do("wait 12");
+            Assert.Equal("MainMenu", run.Scene);
+        }
+
+        [Fact]
+        public void ArrowTowerShootsTheWaveDownWithoutExperienceAndTheStoryMovesOn()
+        {
+            Run run = Wave("ResourceWood0\ti\t100", "ResourceStone0\ti\t100")
+                .Do("tap TowerPlace1", "wait 1", "InGameButtonScript.ClickBuildingImage 0", "wait 1", "tap ConfirmButton", "wait 20");
+            // A bullet's 50 against defense 20 takes 125: one shot each.
+            Assert.Contains("[Text] DamageTakenTxt: 125", run.Output);
+            Assert.Equal(1000, CastleHealth);
+            Assert.Equal((0, 50), (Hero.Experience, Hero.Gold));
+            Assert.Equal((1, 6, 3), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
+        }
+
         [Fact]
         public void TerritoryKeepsThreeEnemiesThatChaseAndHitThePlayerOnceProvokedAndPoisonWhereTheirAttackDoes()
         {
