@@ -107,6 +107,20 @@ namespace Host
             Set(build, "ListTowerObj", towerPrefabs);
             Set(build, "towerBuildPlace", spots);
 
+            // The building status panel's costs: one icon (inside its frame) and amount per
+            // resource a tower asks for.
+            InGameUIScript ui = GameObject.Find("InGame-Greenland").GetComponent<InGameUIScript>();
+            Image[] costIcons = new Image[2];
+            Text[] costAmounts = new Text[2];
+            for (int i = 0; i < costIcons.Length; i++)
+            {
+                Transform cost = Obj("ResourceCost" + i).transform;
+                costIcons[i] = Obj("resourceIcon" + i, cost, typeof(Image)).GetComponent<Image>();
+                costAmounts[i] = Obj("resourceAmountTxt" + i, cost, typeof(Text)).GetComponent<Text>();
+            }
+            Set(ui, "resourceIcon", costIcons);
+            Set(ui, "resourceAmountTxt", costAmounts);
+
             GameObject castle = Obj("Castle", CastlePosition, root, typeof(InGameMainBuildingScript));
             castle.tag = "MainBuilding";
             Box(castle, new Vector3(3f, 3f, 3f));

@@ -188,6 +188,45 @@ namespace Tests
         }
 
         [Fact]
+        public void SpikeTowerHurtsTheEnemiesOnItAndItsStatusRepairsForStoneAndDestroysWithoutRefund()
+        {
+            Run run = Wave("ResourceWood0\ti\t100", "ResourceStone0\ti\t100", "ResourceMetal0\ti\t100")
+                .Do("tap TowerPlace2", "wait 1", "InGameButtonScript.ClickBuildingImage 1", "wait 1", "tap ConfirmButton", "wait 20");
+            // Spikes: half the tower's 50, 25 against defense 20 takes 31.
+            Assert.Contains("[Text] DamageTakenTxt: 31", run.Output);
+            TowerScript tower = Towers.Single();
+            Assert.Contains("[Text] TowerDamageTakenTxt: 50", run.Output);
+            Assert.True(tower.Health < tower.MaxHealth);
+            Assert.Equal((50, 70), (Hero.Stone, Hero.Metal));
+
+            run.Do("tap Spike Tower(Clone)", "wait 1", "InGameButtonScript.ClickRepairBuilding", "wait 0.5");
+            Assert.Equal(("Pause", 1000, 38), (InGameManager.manager.MenuStatus, tower.Health, Hero.Stone));
+            Assert.Contains("[Text] buildingNameTxt: Spike Tower", run.Output);
+            Assert.EndsWith("[Text] buildingHealthTxt: 1000 / 1000", run.Output);
+            run.Do("InGameButtonScript.ClickDestroyBuilding", "wait 1");
+            Assert.Empty(Towers);
+            Assert.Empty(Hero.TotalTowerID);
+            Assert.Equal((38, 70), (Hero.Stone, Hero.Metal));
+            Assert.True(GameObject.Find("TowerPlace2").GetComponent<Collider>().enabled);
+            Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+        }
+
+        [Fact]
+        public void ASavedTowerStandsAgainOnItsSpotReady()
+        {
+            Run run = FreePlay("TotalTowerAmount0\ti\t1", "TotalTowerID0-0\ts\tTower0", "TotalTowerType0-0\ti\t0",
+                "TotalTowerPlaceName0-0\ts\tTowerPlace1", "TotalTowerHealth0-0\ti\t300", "TotalTowerActive0-0\ts\ttrue");
+            TowerScript tower = Towers.Single();
+            Assert.Equal(("Arrow Tower", true), (tower.TowerName, tower.IsReady));
+            GameObject spot = GameObject.Find("TowerPlace1");
+            Assert.Equal(spot.transform.position + new Vector3(0f, 0f, 0.7f), tower.transform.position);
+            Assert.False(spot.GetComponent<Collider>().enabled);
+            Assert.Equal(new[] { "Tower0" }, Hero.TotalTowerID);
+            Assert.Equal((0, 0), (Hero.Wood, Hero.Stone));
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
         public void TerritoryKeepsThreeEnemiesThatChaseAndHitThePlayerOnceProvokedAndPoisonWhereTheirAttackDoes()
         {
             Run run = FreePlay().Do("wait 16");
