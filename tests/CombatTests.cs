@@ -173,6 +173,7 @@ namespace Tests
             Assert.Contains("[Scene] load additive GameOverScreen", run.Output);
             run.Do("wait 12");
             Assert.Equal("MainMenu", run.Scene);
+            Assert.DoesNotContain("[Exception]", run.Output);
         }
 
         [Fact]
@@ -185,6 +186,7 @@ namespace Tests
             Assert.Equal(1000, CastleHealth);
             Assert.Equal((0, 50), (Hero.Experience, Hero.Gold));
             Assert.Equal((1, 6, 3), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
+            Assert.DoesNotContain("[Exception]", run.Output);
         }
 
         [Fact]
@@ -209,6 +211,7 @@ namespace Tests
             Assert.Equal((38, 70), (Hero.Stone, Hero.Metal));
             Assert.True(GameObject.Find("TowerPlace2").GetComponent<Collider>().enabled);
             Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
         }
 
         [Fact]
