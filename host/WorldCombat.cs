@@ -121,7 +121,7 @@ namespace Host
             Set(ui, "resourceIcon", costIcons);
             Set(ui, "resourceAmountTxt", costAmounts);
 
-            GameObject castle = Obj("Castle", CastlePosition, root, typeof(InGameMainBuildingScript));
+            GameObject castle = Obj("Castle", CastlePosition, null, typeof(InGameMainBuildingScript));
             castle.tag = "MainBuilding";
             Box(castle, new Vector3(3f, 3f, 3f));
             Set(castle.GetComponent<InGameMainBuildingScript>(), "indexMainBuilding", 1);
@@ -182,7 +182,8 @@ namespace Host
             return Box(weapon, new Vector3(size, size, size));
         }
 
-        // A shot: a trigger moved by its Rigidbody.
+        // A shot: a trigger moved by its Rigidbody, tall enough to meet a body from the aim
+        // point, which lies a unit below the pivot.
         static GameObject Projectile(string name, Type script)
         {
             GameObject shot = Prefab(name, script, typeof(Rigidbody));

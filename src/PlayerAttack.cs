@@ -810,7 +810,7 @@ public class PlayerAttack : MonoBehaviour
             _enemy.Hitted(Mathf.RoundToInt(Damage(true) * 0.75f + _skillDamage),
                 _force * 0.75f, true, true, true, _stunDuration);
         else
-            _enemy.Hitted(Mathf.RoundToInt(Damage(false) * 0.75f + (_skillDamage * 0.5f)),
+            _enemy.Hitted(Mathf.RoundToInt(Damage(false) * 0.5f + (_skillDamage * 0.5f)),
                 _force * 0.75f, true, false, true, _stunDuration);
     }
 

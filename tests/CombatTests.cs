@@ -63,17 +63,18 @@ namespace Tests
         [Fact]
         public void SwordmanSkillsFromTheirShortcutsStunCutAndProvokeAndWaitOutTheirCooldown()
         {
-            Run run = FreePlay(Skills(0, 1, 2, 4).Append("PlayerMaxExperience0\ti\t100").ToArray()).Do("wait 16", "walk Enemy");
+            Run run = FreePlay(Skills(0, 1, 2, 4).Append("PlayerMaxExperience0\ti\t100").ToArray()).Do("walk Enemy");
             TerritoryEnemyScript enemy = Nearest();
             run.Do("InGameButtonScript.PointerDownSkillShortcut 2", "wait 0.5", "InGameButtonScript.PointerDownSkillShortcut 2", "wait 0.5");
-            // Stun: 30 * 0.75 + 5 * 0.5 = 25 against defense 20 takes 31.
-            Assert.Equal((69, "Stun"), (Health(enemy), Run.Field<string>(enemy, "status")));
+            // Stun: 30 * 0.5 + 5 * 0.5 = 17.5, rounded to 18, against defense 20 takes 16.
+            Assert.Equal((84, "Stun"), (Health(enemy), Run.Field<string>(enemy, "status")));
             Assert.Equal(1, Count(run, "Stun"));
-            // Three blades, 20, 20 and 31.
-            run.Do("InGameButtonScript.PointerDownSkillShortcut 3", "wait 2");
-            Assert.False(enemy);
-            run.Do("walk Enemy", "InGameButtonScript.PointerDownSkillShortcut 1", "wait 0.5");
+            // Three blades, 20, 20 and 31, then a stab of 211.
+            run.Do("InGameButtonScript.PointerDownSkillShortcut 3", "wait 1.5");
+            Assert.Equal(13, Health(enemy));
+            run.Do("InGameButtonScript.PointerDownSkillShortcut 1", "wait 1");
             Assert.Contains("[Text] DamageTakenTxt: 211", run.Output);
+            Assert.False(enemy);
             run.Do("walk PoisonEnemy", "InGameButtonScript.PointerDownSkillShortcut 0", "wait 0.5");
             Assert.Contains("[Text] DamageTakenTxt: 101", run.Output);
             Assert.DoesNotContain("[Exception]", run.Output);
