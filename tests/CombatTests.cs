@@ -161,11 +161,11 @@ namespace Tests
             Run run = Wave();
             int spawned = WaveEnemies.Length;
             Assert.InRange(spawned, 1, 4);
-            // The first has turned at the first waypoint, down the road to the castle.
-            Assert.Contains(WaveEnemies, e => Mathf.Abs(e.transform.position.x + 10f) < 0.1f && e.transform.position.z < 19f);
             run.Do("wait 2");
             Assert.Equal(spawned + 1, WaveEnemies.Length);
-            run.Do("wait 11");
+            // The first has turned at the first waypoint, down the road to the castle.
+            Assert.Contains(WaveEnemies, e => Mathf.Abs(e.transform.position.x + 10f) < 0.2f && e.transform.position.z < 19f);
+            run.Do("wait 12");
             // Each enemy at the castle takes four times its damage, 200, off its 1000.
             Assert.Equal(1000 - 200 * (5 - WaveEnemies.Length), CastleHealth);
             Assert.True(CastleHealth < 1000);

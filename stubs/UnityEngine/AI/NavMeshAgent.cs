@@ -1,5 +1,6 @@
 // Stand-in for Unity's NavMeshAgent, written from how src/ calls it: no nav mesh; each frame the
-// agent moves straight toward its destination at its speed.
+// agent moves straight toward its destination at its speed, unless a script has just set its
+// velocity.
 namespace UnityEngine.AI
 {
     public class NavMeshAgent : MonoBehaviour
@@ -12,7 +13,15 @@ namespace UnityEngine.AI
         public float stoppingDistance;
         public bool updateRotation = true;
         public bool autoBraking = true;
-        public Vector3 velocity { get; set; }
+        Vector3 vel;
+        bool held;
+        /// <summary>Set from outside (the scripts set zero to stop an agent), it is the agent's
+        /// velocity until its next move: zero holds it where it stands for that frame.</summary>
+        public Vector3 velocity
+        {
+            get => vel;
+            set { vel = value; held = true; }
+        }
 
         public Vector3 destination
         {
@@ -33,15 +42,21 @@ namespace UnityEngine.AI
         // Moved by the player loop once a frame, like a script.
         void Update()
         {
+            if (held)
+            {
+                held = false;
+                transform.position += vel * Time.deltaTime;
+                return;
+            }
             if (!hasPath || stopped || remainingDistance <= stoppingDistance)
             {
-                velocity = Vector3.zero;
+                vel = Vector3.zero;
                 return;
             }
             Vector3 here = transform.position;
             Vector3 target = new Vector3(dest.x, here.y, dest.z);
             Vector3 next = Vector3.MoveTowards(here, target, speed * Time.deltaTime);
-            velocity = Time.deltaTime > 0f ? (next - here) / Time.deltaTime : Vector3.zero;
+            vel = Time.deltaTime > 0f ? (next - here) / Time.deltaTime : Vector3.zero;
             transform.position = next;
         }
     }
