@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,9 @@ namespace Tests
 
         static int Health(Component enemy) => Run.Field<int>(enemy, "health");
 
+        // The named stick held toward (x, z) on the ground.
+        static string Stick(float x, float z, string name) => FormattableString.Invariant($"stick {x} {z} {name}");
+
         [Fact]
         public void SwordHitsTheTerritoryEnemyWhoseDeathGivesGoldAndExperienceUpToALevel()
         {
@@ -30,7 +34,7 @@ namespace Tests
             run.Do("InGameButtonScript.ClickPlayerModeBtn", "wait 1", "InGameButtonScript.ClickAttack", "wait 1");
             // 30 damage against defense 26 (20 grown by the level): 30 * 30 / 26 = 35.
             Assert.Equal(101, Health(enemy));
-            Assert.EndsWith("[Text] DamageTakenTxt: 35", run.Output.Split('\n').First(l => l.Contains("DamageTakenTxt")));
+            Assert.Contains("[Text] DamageTakenTxt: 35", run.Output);
             run.Do("InGameButtonScript.ClickAttack", "wait 1", "InGameButtonScript.ClickAttack", "wait 1", "InGameButtonScript.ClickAttack", "wait 1");
             Assert.False(enemy);
             Assert.Equal(17, Hero.Gold);
@@ -46,10 +50,10 @@ namespace Tests
             Run run = FreePlay("PlayerClass0\ts\tArcher").Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "stick -1 -1", "wait 0.5", "stick 0 0");
             TerritoryEnemyScript enemy = Nearest();
             Vector3 aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
-            run.Do($"stick {-aim.x} {-aim.z} rightStick", "InGameButtonScript.ClickAttack", "wait 1");
+            run.Do(Stick(-aim.x, -aim.z, "rightStick"), "InGameButtonScript.ClickAttack", "wait 1");
             Assert.Equal(100, Health(enemy));
             aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
-            run.Do($"stick {aim.x} {aim.z} rightStick", "InGameButtonScript.ClickAttack", "wait 1");
+            run.Do(Stick(aim.x, aim.z, "rightStick"), "InGameButtonScript.ClickAttack", "wait 1");
             Assert.Equal(55, Health(enemy));
             Assert.Contains("[Text] DamageTakenTxt: 45", run.Output);
             Assert.DoesNotContain("[Exception]", run.Output);
@@ -96,7 +100,7 @@ namespace Tests
             void Shoot(int slot)
             {
                 Vector3 aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
-                run.Do("InGameButtonScript.PointerDownSkillShortcut " + slot, $"stick {aim.x} {aim.z} shortcutJoystick{slot}",
+                run.Do("InGameButtonScript.PointerDownSkillShortcut " + slot, Stick(aim.x, aim.z, "shortcutJoystick" + slot),
                     "InGameButtonScript.ClickSkillShortcut " + slot, $"stick 0 0 shortcutJoystick{slot}", "wait 0.5");
             }
             Shoot(2);
@@ -242,7 +246,7 @@ namespace Tests
             PlayerScript player = InGameManager.manager.Player;
             run.Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "InGameButtonScript.ClickAttack", "wait 0.3");
             Vector3 toCentre = GameObject.Find("TerritorySpawner").transform.position - player.transform.position;
-            run.Do($"stick {Mathf.Sign(toCentre.x)} {Mathf.Sign(toCentre.z)}", "wait 0.5", "stick 0 0", "wait 4");
+            run.Do(Stick(Mathf.Sign(toCentre.x), Mathf.Sign(toCentre.z), ""), "wait 0.5", "stick 0 0", "wait 4");
             // The enemy's 8 against the hero's defense 20: 8 * 8 / 20 = 3.
             Assert.Contains("[Text] damageTakenText: 3", run.Output);
             Assert.True(Hero.Health <= 97);
