@@ -10,12 +10,6 @@ namespace Host
 {
     static partial class Scenes
     {
-        /// <summary>The world's tower prefabs (GetCharacterAssetsScript.ListTower).</summary>
-        static GameObject[] TowerPrefabs()
-        {
-            return new GameObject[] { Prefab("Arrow Tower"), Prefab("Spike Tower") };
-        }
-
         static void InGameGreenland()
         {
             Persistent();
