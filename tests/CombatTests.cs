@@ -32,9 +32,9 @@ namespace Tests
             TerritoryEnemyScript enemy = Nearest();
             Assert.Equal(136, Health(enemy));
             run.Do("InGameButtonScript.ClickPlayerModeBtn", "wait 1", "InGameButtonScript.ClickAttack", "wait 1");
-            // 30 damage against defense 26 (20 grown by the level): 30 * 30 / 26 = 35.
-            Assert.Equal(101, Health(enemy));
-            Assert.Contains("[Text] DamageTakenTxt: 35", run.Output);
+            // 33 damage (30 grown by the level) against defense 26 (20 grown likewise): 33 * 33 / 26 = 42.
+            Assert.Equal(94, Health(enemy));
+            Assert.Contains("[Text] DamageTakenTxt: 42", run.Output);
             run.Do("InGameButtonScript.ClickAttack", "wait 1", "InGameButtonScript.ClickAttack", "wait 1", "InGameButtonScript.ClickAttack", "wait 1");
             Assert.False(enemy);
             Assert.Equal(17, Hero.Gold);
