@@ -44,7 +44,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal int framesLoaded;
-        internal bool activated;
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
