@@ -18,6 +18,7 @@ namespace Host
             WorldUI(manager.GetComponent<InGameUIScript>());
             Set(manager.GetComponent<InGameManager>(), "storyObjectChapter1", StoryObjectsChapter1());
             WorldCombat(manager.transform);
+            WorldStory(manager.transform);
         }
 
         /// <summary>The UI objects InGameUIScript reaches beyond their own component: animated
