@@ -11,8 +11,9 @@ namespace Host
         /// story triggers, signs, Dorzan's and Damien Trevil's fights.</summary>
         static void WorldStory(Transform root)
         {
-            GameObject[] story = root.GetComponent<InGameManager>().StoryObjectChapter1;
-            foreach (int i in new[] { 4, 5, 8, 9, 10, 12, 13 }) story[i].SetActive(true);
+            foreach (int i in new[] { 4, 5, 8, 9, 10, 12, 13 }) Story(root, i).SetActive(true);
         }
+
+        static GameObject Story(Transform map, int index) => map.Find("StoryObjectChapter1-" + index).gameObject;
     }
 }
