@@ -1,5 +1,7 @@
 using System;
 using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
 using static Host.Build;
 
 namespace Host
@@ -8,12 +10,95 @@ namespace Host
     {
         /// <summary>What the world's story chain needs beyond the scene's core: the story objects
         /// the chain keeps shown (the scene file holds them active; each step hides the others),
-        /// story triggers, signs, Dorzan's and Damien Trevil's fights.</summary>
-        static void WorldStory(Transform root)
+        /// the story triggers PlayerDetectionColliderScript knows by name, Dorzan's and Damien
+        /// Trevil's fights, and the player that Godfrey's slashes home on.</summary>
+        static void WorldStory(Transform map)
         {
-            foreach (int i in new[] { 4, 5, 8, 9, 10, 12, 13 }) Story(root, i).SetActive(true);
+            foreach (int i in new[] { 4, 5, 8, 9, 10, 12, 13 }) Story(map, i).SetActive(true);
+
+            StoryTrigger("Collider-BasicWeapon", Story(map, 1), new Vector3(-5.264f, 15.491f, 0f));
+            StoryTrigger("Collider-Chapter1Scene3", Story(map, 2), new Vector3(0.11f, 16.018f, 0f));
+            StoryTrigger("Collider-Flower", Story(map, 6), new Vector3(17.83f, -1.08f, 0f));
+            StoryTrigger("Collider-Chapter1Scene11bPart2", Story(map, 7), new Vector3(17.83f, -1.08f, 0f));
+            StoryTrigger("Collider-Chapter1Scene28Part2", Story(map, 12), new Vector3(9.3f, 8.73f, 0f));
+
+            foreach (int i in new[] { 8, 9 }) Dorzan(Story(map, i).transform.GetChild(0).GetChild(0).GetChild(0).gameObject, map);
+            Damien(Story(map, 12).transform.GetChild(1).GetChild(0).GetChild(0).gameObject);
+            Transform player = map.Find("Player");
+            foreach (GodfreySlashAttackScript slash in Story(map, 13).GetComponentsInChildren<GodfreySlashAttackScript>(true))
+                Set(slash, "player", player);
         }
 
         static GameObject Story(Transform map, int index) => map.Find("StoryObjectChapter1-" + index).gameObject;
+
+        // A trigger that the player walks into, where the step's quest marker points.
+        static void StoryTrigger(string name, GameObject story, Vector3 position)
+        {
+            GameObject trigger = Obj(name, story.transform);
+            trigger.transform.localPosition = position;
+            trigger.tag = "Story";
+            Box(trigger, new Vector3(1f, 2f, 1f));
+        }
+
+        /// <summary>Dorzan: a body the player's weapons hit (tag Dorzan), the ranges of his melee
+        /// (EnemyAttackScript) and of his slash (DorzanAttackScript), the pivot the slash leaves
+        /// from turned toward the player, the slash prefab, his detection area. He is aggressive
+        /// within his area, as the scene sets him.</summary>
+        static void Dorzan(GameObject dorzan, Transform map)
+        {
+            DorzanScript script = dorzan.GetComponent<DorzanScript>();
+            Boss(dorzan, "Dorzan", script);
+            Set(script, "isAggresive", true);
+            Set(script, "enemyAttack", Range("MeleeRange", dorzan.transform, 2f).AddComponent<EnemyAttackScript>());
+            Set(script, "dorzanAttack", Range("SlashRange", dorzan.transform, 8f).AddComponent<DorzanAttackScript>());
+            GameObject aim = Range("SlashAim", dorzan.transform, 8f);
+            aim.AddComponent<EnemyAttackRotationScript>();
+            Set(script, "bulletPivot", Obj("SlashPivot", aim.transform).transform);
+            Set(script, "bulletParent", map);
+            GameObject slash = Prefab("DorzanSlash", typeof(DorzanSlashAttackScript), typeof(Rigidbody));
+            Box(slash, new Vector3(1.5f, 1.5f, 1.5f));
+            Set(script, "bullet", slash);
+            Set(script, "bulletForce", 5f);
+            EnemyDetectionScript detection = Range("DetectionArea", dorzan.transform, 10f).AddComponent<EnemyDetectionScript>();
+            Set(detection, "dorzanScript", script);
+            Set(script, "detectionCollider", detection.GetComponent<Collider>());
+        }
+
+        /// <summary>Damien Trevil: his body (tag DamienTrevil), the reach of his slash and of his
+        /// thrust.</summary>
+        static void Damien(GameObject damien)
+        {
+            DamienTrevilScript script = damien.GetComponent<DamienTrevilScript>();
+            Boss(damien, "DamienTrevil", script);
+            Set(script, "damienSlashAttack", Range("SlashRange", damien.transform, 2.5f).AddComponent<EnemyAttackScript>());
+            Set(script, "damienThrustAttack", Range("ThrustRange", damien.transform, 3f).AddComponent<EnemyAttackScript>());
+        }
+
+        // What both bosses carry: the script off until the story starts his fight, a Rigidbody that hits push (no drift: the agent moves him), the
+        // body collider the player's weapons know by tag, the floating damage texts, an area as
+        // wide as the map.
+        static void Boss(GameObject boss, string tag, MonoBehaviour script)
+        {
+            script.enabled = false;
+            boss.AddComponent<Rigidbody>().isKinematic = true;
+            GameObject body = Obj(tag + "Body", boss.transform, typeof(TerritoryEnemyColliderDetectionScript));
+            body.tag = tag;
+            Box(body, new Vector3(1f, 2f, 1f));
+            Set(body.GetComponent<TerritoryEnemyColliderDetectionScript>(), tag == "Dorzan" ? "dorzan" : "damien", script);
+            EnemyUserInterface ui = Add<EnemyUserInterface>("EnemyUI", boss.transform);
+            foreach (string texts in new[] { "damageTakenText", "criticalDamageTakenText" })
+                Set(ui, texts, new[] { Obj(texts, ui.transform, typeof(Text), typeof(Animator)).GetComponent<Text>() });
+            Set(script, "uiEnemy", ui);
+            foreach (string bound in new[] { "minXPosMove", "minYPosMove" }) Set(script, bound, -50f);
+            foreach (string bound in new[] { "maxXPosMove", "maxYPosMove" }) Set(script, bound, 50f);
+        }
+
+        // A trigger area around an actor (collider sizes are in world axes: y is height).
+        static GameObject Range(string name, Transform parent, float size)
+        {
+            GameObject range = Obj(name, parent);
+            Box(range, new Vector3(size, 2f, size));
+            return range;
+        }
     }
 }
