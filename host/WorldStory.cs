@@ -8,13 +8,13 @@ namespace Host
 {
     static partial class Scenes
     {
-        /// <summary>What the world's story chain needs beyond the scene's core: the story objects
-        /// the chain keeps shown (the scene file holds them active; each step hides the others),
+        /// <summary>What the world's story chain needs beyond the scene's core: Damien Trevil's
+        /// story object shown from the start (28/1 only keeps it, for a game saved in town then),
         /// the story triggers PlayerDetectionColliderScript knows by name, Dorzan's and Damien
         /// Trevil's fights, and the player that Godfrey's slashes home on.</summary>
         static void WorldStory(Transform map)
         {
-            foreach (int i in new[] { 4, 5, 8, 9, 10, 12, 13 }) Story(map, i).SetActive(true);
+            Story(map, 12).SetActive(true);
 
             StoryTrigger("Collider-BasicWeapon", Story(map, 1), new Vector3(-5.264f, 15.491f, 0f));
             StoryTrigger("Collider-Chapter1Scene3", Story(map, 2), new Vector3(0.11f, 16.018f, 0f));
@@ -26,7 +26,10 @@ namespace Host
             Damien(Story(map, 12).transform.GetChild(1).GetChild(0).GetChild(0).gameObject);
             Transform player = map.Find("Player");
             foreach (GodfreySlashAttackScript slash in Story(map, 13).GetComponentsInChildren<GodfreySlashAttackScript>(true))
+            {
                 Set(slash, "player", player);
+                slash.enabled = false;                                        // until Godfrey slashes (30/1)
+            }
         }
 
         static GameObject Story(Transform map, int index) => map.Find("StoryObjectChapter1-" + index).gameObject;
@@ -87,7 +90,7 @@ namespace Host
             Set(body.GetComponent<TerritoryEnemyColliderDetectionScript>(), tag == "Dorzan" ? "dorzan" : "damien", script);
             EnemyUserInterface ui = Add<EnemyUserInterface>("EnemyUI", boss.transform);
             foreach (string texts in new[] { "damageTakenText", "criticalDamageTakenText" })
-                Set(ui, texts, new[] { Obj(texts, ui.transform, typeof(Text), typeof(Animator)).GetComponent<Text>() });
+                Set(ui, texts, new[] { Obj("Boss" + texts, ui.transform, typeof(Text), typeof(Animator)).GetComponent<Text>() });
             Set(script, "uiEnemy", ui);
             foreach (string bound in new[] { "minXPosMove", "minYPosMove" }) Set(script, bound, -50f);
             foreach (string bound in new[] { "maxXPosMove", "maxYPosMove" }) Set(script, bound, 50f);
