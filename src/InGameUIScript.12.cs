@@ -615,7 +615,7 @@ public partial class InGameUIScript : MonoBehaviour
         // Skipping the text does not affect the amounts.
         InGameManager.manager.Player.CharacterInfo.Wood += 25;
         InGameManager.manager.Player.CharacterInfo.Stone += 50;
-        InGameManager.manager.Player.CharacterInfo.Wood += 10;
+        InGameManager.manager.Player.CharacterInfo.Metal += 10;
         textStory = "You got 25 Woods, 50 Stone, and 10 Metal.";
         txtDialogText.text = string.Empty;
 
