@@ -19,7 +19,8 @@ namespace Host
             StoryTrigger("Collider-BasicWeapon", Story(map, 1), new Vector3(-5.264f, 15.491f, 0f));
             StoryTrigger("Collider-Chapter1Scene3", Story(map, 2), new Vector3(0.11f, 16.018f, 0f));
             StoryTrigger("Collider-Flower", Story(map, 6), new Vector3(17.83f, -1.08f, 0f));
-            StoryTrigger("Collider-Chapter1Scene11bPart2", Story(map, 7), new Vector3(17.83f, -1.08f, 0f));
+            StoryTrigger("Collider-Chapter1Scene11bPart2", Story(map, 7), new Vector3(14f, 2f, 0f));
+            StoryTrigger("Collider-Flower", Story(map, 7), new Vector3(20f, 3f, 0f));     // the fire flower, shown with 7
             StoryTrigger("Collider-Chapter1Scene28Part2", Story(map, 12), new Vector3(9.3f, 8.73f, 0f));
 
             foreach (int i in new[] { 8, 9 }) Dorzan(Story(map, i).transform.GetChild(0).GetChild(0).GetChild(0).gameObject, map);
