@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -25,6 +26,11 @@ namespace Host
 
             foreach (int i in new[] { 8, 9 }) Dorzan(Story(map, i).transform.GetChild(0).GetChild(0).GetChild(0).gameObject, map);
             Damien(Story(map, 12).transform.GetChild(1).GetChild(0).GetChild(0).gameObject);
+            // InGameManager hides and shows only the territories where enemies come back; the story's
+            // enemy zones are the story's own (9/1 hides the territories and then fills Rondo's zone).
+            Set(GameObject.Find("InGame-Greenland").GetComponent<InGameManager>(), "territoryEnemyScript", Engine.LiveObjects()
+                .Select(o => o.GetComponent<SpawnEnemyTerritorialScript>()).Where(s => s != null && !InStory(s.transform)).ToArray());
+
             Transform player = map.Find("Player");
             foreach (GodfreySlashAttackScript slash in Story(map, 13).GetComponentsInChildren<GodfreySlashAttackScript>(true))
             {
@@ -32,6 +38,8 @@ namespace Host
                 slash.enabled = false;                                        // until Godfrey slashes (30/1)
             }
         }
+
+        static bool InStory(Transform t) => t != null && (t.CompareTag("Story") || InStory(t.parent));
 
         static GameObject Story(Transform map, int index) => map.Find("StoryObjectChapter1-" + index).gameObject;
 
