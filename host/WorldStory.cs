@@ -9,12 +9,13 @@ namespace Host
 {
     static partial class Scenes
     {
-        /// <summary>What the world's story chain needs beyond the scene's core: Damien Trevil's
-        /// story object shown from the start (28/1 only keeps it, for a game saved in town then),
-        /// the story triggers PlayerDetectionColliderScript knows by name, Dorzan's and Damien
+        /// <summary>What the world's story chain needs beyond the scene's core: the story objects
+        /// shown from the start that the chain only keeps (2: the yard's enemy zone, filled at
+        /// 2/1; 12: Damien Trevil's, kept at 28/1 by a game saved in town then), the story triggers PlayerDetectionColliderScript knows by name, Dorzan's and Damien
         /// Trevil's fights, and the player that Godfrey's slashes home on.</summary>
         static void WorldStory(Transform map)
         {
+            Story(map, 2).SetActive(true);
             Story(map, 12).SetActive(true);
 
             StoryTrigger("Collider-BasicWeapon", Story(map, 1), new Vector3(-5.264f, 15.491f, 0f));
