@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -12,7 +13,7 @@ namespace Host
         static void InGameGreenland()
         {
             Persistent();
-            Basics(typeof(CameraScript), typeof(CameraControlScript));
+            Camera camera = Basics(typeof(CameraScript), typeof(CameraControlScript));
             // The map lies on the ground: the game places things by local x, y, which this
             // rotation lays out on the world's x, z where the player walks.
             Transform map = Obj("Map").transform;
@@ -22,13 +23,19 @@ namespace Host
             GameObject[] story = StoryObjectsChapter1(map);
             GameObject manager = Obj("InGame-Greenland", null, typeof(InGameManager), typeof(InGameUIScript), typeof(InGameButtonScript));
             Set(manager.GetComponent<InGameManager>(), "storyObjectChapter1", story);
-            Player(Vector3.zero, map);
+            // The camera follows the player.
+            Set(camera.GetComponent<CameraScript>(), "target", Player(Vector3.zero, map).transform);
             WorldUI(manager.GetComponent<InGameUIScript>());
             // The town gates, a little past where InGameManager.SetPlayerLocation puts a player
             // back from the town.
             Gate("NextArea-MainBuilding1", new Vector3(15.05f, -11.8f, 0f), map);
             Gate("NextArea-MainBuilding2", new Vector3(20f, -11.8f, 0f), map);
             WorldCombat(map);
+            // The manager's territory zones are the world's own: the story's zones wait for the
+            // story, which shows and hides them with their story objects.
+            Set(manager.GetComponent<InGameManager>(), "territoryEnemyScript", Engine.LiveObjects()
+                .Select(o => o.GetComponent<SpawnEnemyTerritorialScript>())
+                .Where(z => z != null && !story.Any(s => z.transform.IsChildOf(s.transform))).ToArray());
             WorldStory(map);
         }
 
@@ -42,7 +49,8 @@ namespace Host
         }
 
         /// <summary>The UI objects InGameUIScript reaches beyond their own component: animated
-        /// texts, the sticks with their knobs, the shortcut aims inside their frames.</summary>
+        /// texts, the sticks with their knobs, the shortcut aims inside their frames, the skill
+        /// tree's nodes, the quest marker; and the story's arrow and smoke prefabs.</summary>
         static void WorldUI(InGameUIScript ui)
         {
             Transform canvas = Obj("Canvas", null, typeof(Canvas)).transform;
@@ -67,23 +75,30 @@ namespace Host
                 icons[i] = Obj("imgAimShortcutIcon" + i, frame, typeof(Image)).GetComponent<Image>();
                 sticks[i] = Obj("shortcutJoystick" + i, frame, typeof(Joystick));
             }
-            Set(ui, "bullet", Prefab("Arrow", typeof(BulletScript)));
-            Set(ui, "smoke", Prefab("Smoke", typeof(ParticleSystem)));
             Set(ui, "imgAimShortcutSkill", aims);
             Set(ui, "imgAimShortcutIcon", icons);
             Set(ui, "shortcutJoystick", sticks);
+            // The quest marker on the small map knows when the map's mask covers it.
+            GameObject questIcon = UI("questIconMapV1", typeof(QuestIconScript));
+            Set(ui, "questIconMapV1", questIcon.transform);
+            Set(ui, "questIconMapV1Script", questIcon.GetComponent<QuestIconScript>());
+            Set(ui, "bullet", Prefab("Arrow", typeof(BulletScript)));
+            Set(ui, "smoke", Prefab("Smoke", typeof(ParticleSystem)));
+            Image[] skillTree = new Image[9];
+            for (int i = 0; i < skillTree.Length; i++)
+                skillTree[i] = UI("imgSkillTree" + i, typeof(Image), typeof(Button), typeof(Animator)).GetComponent<Image>();
+            Set(ui, "imgSkillTree", skillTree);
         }
 
-        /// <summary>InGameManager.StoryObjectChapter1 (0-13), each with the children the story coroutines reach by index: actors (a
-        /// NavMeshAgent and StoryNPCScript with its speech bubble), waypoints and camera points,
-        /// enemy spawners, the hero's starting gear.</summary>
+        /// <summary>InGameManager.StoryObjectChapter1 (0-13), each with the children the story
+        /// coroutines reach by index: actors (a NavMeshAgent and StoryNPCScript with its speech
+        /// bubble), waypoints and camera points, enemy spawners, the hero's starting gear.</summary>
         static GameObject[] StoryObjectsChapter1(Transform map)
         {
             GameObject[] story = new GameObject[14];
             for (int i = 0; i < story.Length; i++)
             {
                 story[i] = Obj("StoryObjectChapter1-" + i, map);
-                story[i].tag = "Story";
                 // The story shows the others when it needs them; these it only keeps or hides.
                 story[i].SetActive(i == 4 || i == 5 || i == 8 || i == 9 || i == 10);
             }
