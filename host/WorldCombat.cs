@@ -107,7 +107,21 @@ namespace Host
             Set(build, "ListTowerObj", towerPrefabs);
             Set(build, "towerBuildPlace", spots);
 
-            GameObject castle = Obj("Castle", CastlePosition, root, typeof(InGameMainBuildingScript));
+            // The building status panel's costs: one icon (inside its frame) and amount per
+            // resource a tower asks for.
+            InGameUIScript ui = GameObject.Find("InGame-Greenland").GetComponent<InGameUIScript>();
+            Image[] costIcons = new Image[2];
+            Text[] costAmounts = new Text[2];
+            for (int i = 0; i < costIcons.Length; i++)
+            {
+                Transform cost = Obj("ResourceCost" + i).transform;
+                costIcons[i] = Obj("resourceIcon" + i, cost, typeof(Image)).GetComponent<Image>();
+                costAmounts[i] = Obj("resourceAmountTxt" + i, cost, typeof(Text)).GetComponent<Text>();
+            }
+            Set(ui, "resourceIcon", costIcons);
+            Set(ui, "resourceAmountTxt", costAmounts);
+
+            GameObject castle = Obj("Castle", CastlePosition, null, typeof(InGameMainBuildingScript));
             castle.tag = "MainBuilding";
             Box(castle, new Vector3(3f, 3f, 3f));
             Set(castle.GetComponent<InGameMainBuildingScript>(), "indexMainBuilding", 1);
@@ -168,7 +182,8 @@ namespace Host
             return Box(weapon, new Vector3(size, size, size));
         }
 
-        // A shot: a trigger moved by its Rigidbody.
+        // A shot: a trigger moved by its Rigidbody, tall enough to meet a body from the aim
+        // point, which lies a unit below the pivot.
         static GameObject Projectile(string name, Type script)
         {
             GameObject shot = Prefab(name, script, typeof(Rigidbody));

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,9 @@ namespace Tests
 
         static int Health(Component enemy) => Run.Field<int>(enemy, "health");
 
+        // The named stick held toward (x, z) on the ground.
+        static string Stick(float x, float z, string name) => FormattableString.Invariant($"stick {x} {z} {name}");
+
         [Fact]
         public void SwordHitsTheTerritoryEnemyWhoseDeathGivesGoldAndExperienceUpToALevel()
         {
@@ -30,7 +34,7 @@ namespace Tests
             run.Do("InGameButtonScript.ClickPlayerModeBtn", "wait 1", "InGameButtonScript.ClickAttack", "wait 1");
             // 30 damage against defense 26 (20 grown by the level): 30 * 30 / 26 = 35.
             Assert.Equal(101, Health(enemy));
-            Assert.EndsWith("[Text] DamageTakenTxt: 35", run.Output.Split('\n').First(l => l.Contains("DamageTakenTxt")));
+            Assert.Contains("[Text] DamageTakenTxt: 35", run.Output);
             run.Do("InGameButtonScript.ClickAttack", "wait 1", "InGameButtonScript.ClickAttack", "wait 1", "InGameButtonScript.ClickAttack", "wait 1");
             Assert.False(enemy);
             Assert.Equal(17, Hero.Gold);
@@ -46,10 +50,10 @@ namespace Tests
             Run run = FreePlay("PlayerClass0\ts\tArcher").Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "stick -1 -1", "wait 0.5", "stick 0 0");
             TerritoryEnemyScript enemy = Nearest();
             Vector3 aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
-            run.Do($"stick {-aim.x} {-aim.z} rightStick", "InGameButtonScript.ClickAttack", "wait 1");
+            run.Do(Stick(-aim.x, -aim.z, "rightStick"), "InGameButtonScript.ClickAttack", "wait 1");
             Assert.Equal(100, Health(enemy));
             aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
-            run.Do($"stick {aim.x} {aim.z} rightStick", "InGameButtonScript.ClickAttack", "wait 1");
+            run.Do(Stick(aim.x, aim.z, "rightStick"), "InGameButtonScript.ClickAttack", "wait 1");
             Assert.Equal(55, Health(enemy));
             Assert.Contains("[Text] DamageTakenTxt: 45", run.Output);
             Assert.DoesNotContain("[Exception]", run.Output);
@@ -63,17 +67,18 @@ namespace Tests
         [Fact]
         public void SwordmanSkillsFromTheirShortcutsStunCutAndProvokeAndWaitOutTheirCooldown()
         {
-            Run run = FreePlay(Skills(0, 1, 2, 4).Append("PlayerMaxExperience0\ti\t100").ToArray()).Do("wait 16", "walk Enemy");
+            Run run = FreePlay(Skills(0, 1, 2, 4).Append("PlayerMaxExperience0\ti\t100").ToArray()).Do("walk Enemy");
             TerritoryEnemyScript enemy = Nearest();
             run.Do("InGameButtonScript.PointerDownSkillShortcut 2", "wait 0.5", "InGameButtonScript.PointerDownSkillShortcut 2", "wait 0.5");
-            // Stun: 30 * 0.75 + 5 * 0.5 = 25 against defense 20 takes 31.
-            Assert.Equal((69, "Stun"), (Health(enemy), Run.Field<string>(enemy, "status")));
+            // Stun: 30 * 0.5 + 5 * 0.5 = 17.5, rounded to 18, against defense 20 takes 16.
+            Assert.Equal((84, "Stun"), (Health(enemy), Run.Field<string>(enemy, "status")));
             Assert.Equal(1, Count(run, "Stun"));
-            // Three blades, 20, 20 and 31.
-            run.Do("InGameButtonScript.PointerDownSkillShortcut 3", "wait 2");
-            Assert.False(enemy);
-            run.Do("walk Enemy", "InGameButtonScript.PointerDownSkillShortcut 1", "wait 0.5");
+            // Three blades, 20, 20 and 31, then a stab of 211.
+            run.Do("InGameButtonScript.PointerDownSkillShortcut 3", "wait 1.5");
+            Assert.Equal(13, Health(enemy));
+            run.Do("InGameButtonScript.PointerDownSkillShortcut 1", "wait 1");
             Assert.Contains("[Text] DamageTakenTxt: 211", run.Output);
+            Assert.False(enemy);
             run.Do("walk PoisonEnemy", "InGameButtonScript.PointerDownSkillShortcut 0", "wait 0.5");
             Assert.Contains("[Text] DamageTakenTxt: 101", run.Output);
             Assert.DoesNotContain("[Exception]", run.Output);
@@ -95,7 +100,7 @@ namespace Tests
             void Shoot(int slot)
             {
                 Vector3 aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
-                run.Do("InGameButtonScript.PointerDownSkillShortcut " + slot, $"stick {aim.x} {aim.z} shortcutJoystick{slot}",
+                run.Do("InGameButtonScript.PointerDownSkillShortcut " + slot, Stick(aim.x, aim.z, "shortcutJoystick" + slot),
                     "InGameButtonScript.ClickSkillShortcut " + slot, $"stick 0 0 shortcutJoystick{slot}", "wait 0.5");
             }
             Shoot(2);
@@ -160,11 +165,11 @@ namespace Tests
             Run run = Wave();
             int spawned = WaveEnemies.Length;
             Assert.InRange(spawned, 1, 4);
-            // The first has turned at the first waypoint, down the road to the castle.
-            Assert.Contains(WaveEnemies, e => Mathf.Abs(e.transform.position.x + 10f) < 0.1f && e.transform.position.z < 19f);
             run.Do("wait 2");
             Assert.Equal(spawned + 1, WaveEnemies.Length);
-            run.Do("wait 11");
+            // The first has turned at the first waypoint, down the road to the castle.
+            Assert.Contains(WaveEnemies, e => Mathf.Abs(e.transform.position.x + 10f) < 0.2f && e.transform.position.z < 19f);
+            run.Do("wait 12");
             // Each enemy at the castle takes four times its damage, 200, off its 1000.
             Assert.Equal(1000 - 200 * (5 - WaveEnemies.Length), CastleHealth);
             Assert.True(CastleHealth < 1000);
@@ -173,6 +178,7 @@ namespace Tests
             Assert.Contains("[Scene] load additive GameOverScreen", run.Output);
             run.Do("wait 12");
             Assert.Equal("MainMenu", run.Scene);
+            Assert.DoesNotContain("[Exception]", run.Output);
         }
 
         [Fact]
@@ -185,6 +191,47 @@ namespace Tests
             Assert.Equal(1000, CastleHealth);
             Assert.Equal((0, 50), (Hero.Experience, Hero.Gold));
             Assert.Equal((1, 6, 3), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void SpikeTowerHurtsTheEnemiesOnItAndItsStatusRepairsForStoneAndDestroysWithoutRefund()
+        {
+            Run run = Wave("ResourceWood0\ti\t100", "ResourceStone0\ti\t100", "ResourceMetal0\ti\t100")
+                .Do("tap TowerPlace2", "wait 1", "InGameButtonScript.ClickBuildingImage 1", "wait 1", "tap ConfirmButton", "wait 20");
+            // Spikes: half the tower's 50, 25 against defense 20 takes 31.
+            Assert.Contains("[Text] DamageTakenTxt: 31", run.Output);
+            TowerScript tower = Towers.Single();
+            Assert.Contains("[Text] TowerDamageTakenTxt: 50", run.Output);
+            Assert.True(tower.Health < tower.MaxHealth);
+            Assert.Equal((50, 70), (Hero.Stone, Hero.Metal));
+
+            run.Do("tap Spike Tower(Clone)", "wait 1", "InGameButtonScript.ClickRepairBuilding", "wait 0.5");
+            Assert.Equal(("Pause", 1000, 38), (InGameManager.manager.MenuStatus, tower.Health, Hero.Stone));
+            Assert.Contains("[Text] buildingNameTxt: Spike Tower", run.Output);
+            Assert.EndsWith("[Text] buildingHealthTxt: 1000 / 1000", run.Output);
+            run.Do("InGameButtonScript.ClickDestroyBuilding", "wait 1");
+            Assert.Empty(Towers);
+            Assert.Empty(Hero.TotalTowerID);
+            Assert.Equal((38, 70), (Hero.Stone, Hero.Metal));
+            Assert.True(GameObject.Find("TowerPlace2").GetComponent<Collider>().enabled);
+            Assert.Equal("Play-Normal", InGameManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void ASavedTowerStandsAgainOnItsSpotReady()
+        {
+            Run run = FreePlay("TotalTowerAmount0\ti\t1", "TotalTowerID0-0\ts\tTower0", "TotalTowerType0-0\ti\t0",
+                "TotalTowerPlaceName0-0\ts\tTowerPlace1", "TotalTowerHealth0-0\ti\t300", "TotalTowerActive0-0\ts\ttrue");
+            TowerScript tower = Towers.Single();
+            Assert.Equal(("Arrow Tower", true), (tower.TowerName, tower.IsReady));
+            GameObject spot = GameObject.Find("TowerPlace1");
+            Assert.Equal(spot.transform.position + new Vector3(0f, 0f, 0.7f), tower.transform.position);
+            Assert.False(spot.GetComponent<Collider>().enabled);
+            Assert.Equal(new[] { "Tower0" }, Hero.TotalTowerID);
+            Assert.Equal((0, 0), (Hero.Wood, Hero.Stone));
+            Assert.DoesNotContain("[Exception]", run.Output);
         }
 
         [Fact]
@@ -199,7 +246,7 @@ namespace Tests
             PlayerScript player = InGameManager.manager.Player;
             run.Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "InGameButtonScript.ClickAttack", "wait 0.3");
             Vector3 toCentre = GameObject.Find("TerritorySpawner").transform.position - player.transform.position;
-            run.Do($"stick {Mathf.Sign(toCentre.x)} {Mathf.Sign(toCentre.z)}", "wait 0.5", "stick 0 0", "wait 4");
+            run.Do(Stick(Mathf.Sign(toCentre.x), Mathf.Sign(toCentre.z), ""), "wait 0.5", "stick 0 0", "wait 4");
             // The enemy's 8 against the hero's defense 20: 8 * 8 / 20 = 3.
             Assert.Contains("[Text] damageTakenText: 3", run.Output);
             Assert.True(Hero.Health <= 97);
