@@ -47,13 +47,12 @@ namespace Host
 
         /// <summary>Dorzan: a body the player's weapons hit (tag Dorzan), the ranges of his melee
         /// (EnemyAttackScript) and of his slash (DorzanAttackScript), the pivot the slash leaves
-        /// from turned toward the player, the slash prefab, his detection area. He is aggressive
-        /// within his area, as the scene sets him.</summary>
+        /// from turned toward the player, the slash prefab, his detection area. Struck, he fights
+        /// back.</summary>
         static void Dorzan(GameObject dorzan, Transform map)
         {
             DorzanScript script = dorzan.GetComponent<DorzanScript>();
             Boss(dorzan, "Dorzan", script);
-            Set(script, "isAggresive", true);
             Set(script, "enemyAttack", Range("MeleeRange", dorzan.transform, 2f).AddComponent<EnemyAttackScript>());
             Set(script, "dorzanAttack", Range("SlashRange", dorzan.transform, 8f).AddComponent<DorzanAttackScript>());
             GameObject aim = Range("SlashAim", dorzan.transform, 8f);
@@ -75,16 +74,16 @@ namespace Host
         {
             DamienTrevilScript script = damien.GetComponent<DamienTrevilScript>();
             Boss(damien, "DamienTrevil", script);
+            script.enabled = false;                                           // until his fight (29/1)
             Set(script, "damienSlashAttack", Range("SlashRange", damien.transform, 2.5f).AddComponent<EnemyAttackScript>());
             Set(script, "damienThrustAttack", Range("ThrustRange", damien.transform, 3f).AddComponent<EnemyAttackScript>());
         }
 
-        // What both bosses carry: the script off until the story starts his fight, a Rigidbody that hits push (no drift: the agent moves him), the
+        // What both bosses carry: a Rigidbody that hits push (no drift: the agent moves him), the
         // body collider the player's weapons know by tag, the floating damage texts, an area as
-        // wide as the map.
+        // wide as the map to roam and fight in.
         static void Boss(GameObject boss, string tag, MonoBehaviour script)
         {
-            script.enabled = false;
             boss.AddComponent<Rigidbody>().isKinematic = true;
             GameObject body = Obj(tag + "Body", boss.transform, typeof(TerritoryEnemyColliderDetectionScript));
             body.tag = tag;

@@ -73,15 +73,14 @@ namespace Tests
         {
             Run run = At(14, 2).Do(Taps(36));
             Assert.Equal(((1, 16, 2), "Play-Attack"), (Step, Menu));
-            run.Do("wait 3");
-            // From afar only his slash reaches: 20 * 0.75 = 15 against defense 20 is 11.
-            Assert.Contains("[Text] damageTakenText: 11", run.Output);
-            Assert.DoesNotContain("[Text] damageTakenText: 20", run.Output);
-            // At his side his blade cuts too: 20 against 20.
-            run.Do("walk " + Dorzan1, "wait 2");
+            // Struck, he fights back: his blade (20 against defense 20) and his slash (20 * 0.75
+            // = 15 against 20 is 11) until the hero is down to a quarter of his health.
+            run.Do(Strike(Dorzan1, 1)).Do("wait 8");
             Assert.Contains("[Text] damageTakenText: 20", run.Output);
-            run.Do("wait 4");
-            Assert.Equal(((1, 16, 3), 25, "Pause"), (Step, Hero.Health, Menu));
+            Assert.Contains("[Text] damageTakenText: 11", run.Output);
+            Assert.Equal(((1, 16, 3), "Pause"), (Step, Menu));
+            // Held at the floor (25 of 100), give or take a second's regeneration.
+            Assert.InRange(Hero.Health, 25, 26);
             run.Do(Taps(20));
             Assert.Equal(((1, 17, 1), "Play-Normal"), (Step, Menu));
             Assert.DoesNotContain("[Exception]", run.Output);
