@@ -10,19 +10,26 @@ namespace Host
     {
         /// <summary>What the world's story chain needs beyond the scene's core: the story objects
         /// shown from the start that the chain only keeps (2: the yard's enemy zone, filled at
-        /// 2/1; 12: Damien Trevil's, kept at 28/1 by a game saved in town then), the story triggers PlayerDetectionColliderScript knows by name, Dorzan's and Damien
+        /// 2/1; 12: Damien Trevil's, kept at 28/1 by a game saved in town then), the story
+        /// triggers PlayerDetectionColliderScript knows by name, the signs, Dorzan's and Damien
         /// Trevil's fights, and the player that Godfrey's slashes home on.</summary>
         static void WorldStory(Transform map)
         {
             Story(map, 2).SetActive(true);
             Story(map, 12).SetActive(true);
 
-            StoryTrigger("Collider-BasicWeapon", Story(map, 1), new Vector3(-5.264f, 15.491f, 0f));
+            StoryTrigger("Collider-BasicWeapon", Story(map, 0), new Vector3(-5.264f, 15.491f, 0f));
+            StoryTrigger("Collider-Trunk", Story(map, 1), new Vector3(-2.5f, 16f, 0f));    // the trunk a weapon breaks
             StoryTrigger("Collider-Chapter1Scene3", Story(map, 2), new Vector3(0.11f, 16.018f, 0f));
             StoryTrigger("Collider-Flower", Story(map, 6), new Vector3(17.83f, -1.08f, 0f));
             StoryTrigger("Collider-Chapter1Scene11bPart2", Story(map, 7), new Vector3(14f, 2f, 0f));
             StoryTrigger("Collider-Flower", Story(map, 7), new Vector3(20f, 3f, 0f));     // the fire flower, shown with 7
             StoryTrigger("Collider-Chapter1Scene28Part2", Story(map, 12), new Vector3(9.3f, 8.73f, 0f));
+            Sign("Sign-Trunk", "Chapter1Scene2Trunk", Story(map, 1).transform, new Vector3(-2.5f, 15f, 0f));
+            Sign("Sign-Soldier", "Chapter1Scene7Part1-Soldier", Story(map, 4).transform.GetChild(0), new Vector3(8.84f, -4.13f, 0f));
+            string[] signs = { "Greenland->Winterland", "Beware", "PondInteract", "Picnic", "TreeSwing", "ShopInteract", "Waterfall",
+                "Well", "Shrine", "Rock", "Garden1", "Garden2", "HouseDoor" };
+            for (int i = 0; i < signs.Length; i++) Sign("Sign-" + signs[i], signs[i], map, new Vector3(-30f + 5f * i, -30f, 0f));
 
             foreach (int i in new[] { 8, 9 }) Dorzan(Story(map, i).transform.GetChild(0).GetChild(0).GetChild(0).gameObject, map);
             Damien(Story(map, 12).transform.GetChild(1).GetChild(0).GetChild(0).gameObject);
@@ -43,6 +50,17 @@ namespace Host
             trigger.transform.localPosition = position;
             trigger.tag = "Story";
             Box(trigger, new Vector3(1f, 2f, 1f));
+        }
+
+        // A sign the player reads (InGameButtonScript.ClickInteractButton) while standing at it.
+        static void Sign(string name, string type, Transform parent, Vector3 position)
+        {
+            GameObject sign = Obj(name, parent, typeof(InteractAreaScript));
+            sign.transform.localPosition = position;
+            sign.tag = "InteractArea";
+            Box(sign, new Vector3(1f, 2f, 1f));
+            Set(sign.GetComponent<InteractAreaScript>(), "interactKind", "Sign");
+            Set(sign.GetComponent<InteractAreaScript>(), "interactType", type);
         }
 
         /// <summary>Dorzan: a body the player's weapons hit (tag Dorzan), the ranges of his melee
