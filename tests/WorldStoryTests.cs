@@ -31,6 +31,7 @@ namespace Tests
             // After the tower wave: the soldier's 2000 gold at 7/1, then 7/2.
             Run run = At(6, 3).Do(Taps(16));
             Assert.Equal(((1, 7, 2), 2000, "Play-Normal"), (Step, Hero.Gold, Menu));
+            Assert.DoesNotContain("[Exception]", run.Output);
 
             // Rondo's zone cleared before his timer: rescued at 10/1 with his 500 gold, on to 11/2.
             run = At(9, 1).Do(Taps(13)).Do("InGameButtonScript.ClickPlayerModeBtn").Do(Strike("Enemy", 4)).Do(Taps(22));
@@ -39,6 +40,7 @@ namespace Tests
             // The flower by the river: 11/3, then 11/4.
             run.Do("walk Collider-Flower").Do(Taps(6));
             Assert.Equal(((1, 11, 4), "Play-Normal"), (Step, Menu));
+            Assert.DoesNotContain("[Exception]", run.Output);
 
             // The soldier's resources (the metal his line promises), then the wave of 27/1.
             run = At(26, 1, "ResourceWood0\ti\t100", "ResourceStone0\ti\t100").Do(Taps(16));
