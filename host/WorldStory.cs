@@ -87,7 +87,7 @@ namespace Host
         }
 
         /// <summary>Damien Trevil: his body (tag DamienTrevil), the reach of his slash and of his
-        /// thrust.</summary>
+        /// thrust, the area his death switches off. Struck, he fights back.</summary>
         static void Damien(GameObject damien)
         {
             DamienTrevilScript script = damien.GetComponent<DamienTrevilScript>();
@@ -95,6 +95,7 @@ namespace Host
             script.enabled = false;                                           // until his fight (29/1)
             Set(script, "damienSlashAttack", Range("SlashRange", damien.transform, 2.5f).AddComponent<EnemyAttackScript>());
             Set(script, "damienThrustAttack", Range("ThrustRange", damien.transform, 3f).AddComponent<EnemyAttackScript>());
+            Set(script, "detectionCollider", Range("DetectionArea", damien.transform, 10f).GetComponent<Collider>());
         }
 
         // What both bosses carry: a Rigidbody that hits push (no drift: the agent moves him), the
