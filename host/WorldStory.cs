@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using UnityEngine.AI;
 using UnityEngine.UI;
 using static Host.Build;
 
