@@ -36,6 +36,7 @@ namespace Host
             Set(manager.GetComponent<InGameManager>(), "territoryEnemyScript", Engine.LiveObjects()
                 .Select(o => o.GetComponent<SpawnEnemyTerritorialScript>())
                 .Where(z => z != null && !story.Any(s => z.transform.IsChildOf(s.transform))).ToArray());
+            WorldStory(map);
         }
 
         /// <summary>A gate trigger that PlayerDetectionColliderScript knows by its name.</summary>
