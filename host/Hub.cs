@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.CrossPlatformInput;
 using static Host.Build;
 
 namespace Host
@@ -107,24 +106,7 @@ namespace Host
             Transform canvas = Obj("Canvas", null, typeof(Canvas)).transform;
             GameObject UI(string name, params Type[] components) => Obj(name, canvas, components);
             Set(ui, "thisCanvas", canvas.GetComponent<Canvas>());
-            Joystick stick = UI("analogJoystick", typeof(Joystick)).GetComponent<Joystick>();
-            stick.transform.localPosition = new Vector3(stick.MovementRange, stick.MovementRange, 0f);
-            Set(ui, "analogJoystick", stick);
-            GameObject rightStick = UI("rightStick", typeof(Joystick), typeof(Image));
-            Obj("Knob", rightStick.transform, typeof(Image));
-            Set(ui, "rightStick", rightStick);
-            Image[] aims = new Image[5], icons = new Image[5];
-            GameObject[] sticks = new GameObject[5];
-            for (int i = 0; i < 5; i++)
-            {
-                Transform frame = UI("AimFrame" + i).transform;
-                aims[i] = Obj("imgAimShortcutSkill" + i, frame, typeof(Image)).GetComponent<Image>();
-                icons[i] = Obj("imgAimShortcutIcon" + i, frame, typeof(Image)).GetComponent<Image>();
-                sticks[i] = Obj("shortcutJoystick" + i, frame, typeof(Joystick));
-            }
-            Set(ui, "imgAimShortcutSkill", aims);
-            Set(ui, "imgAimShortcutIcon", icons);
-            Set(ui, "shortcutJoystick", sticks);
+            Sticks(ui, canvas);
 
             // The skill tree's buttons; the shop's four item lists in one scroll content.
             Image[] skills = new Image[9];

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 using static Host.Build;
 
 namespace Host
@@ -55,6 +56,33 @@ namespace Host
             Transform pivot = Obj(name, parent).transform;
             Obj(name + "Point", new Vector3(0f, 0f, 1f), pivot);
             return pivot;
+        }
+
+        /// <summary>The play UI's sticks, as both scenes' UI scripts reach them: the move stick,
+        /// the attack stick with its knob, and the five shortcut aims inside their frames.</summary>
+        static void Sticks(MonoBehaviour ui, Transform canvas)
+        {
+            GameObject UI(string name, params Type[] components) => Obj(name, canvas, components);
+            // PlayerMovementScript reads a drag as the knob's position less the stick's range, so
+            // the stick rests at (range, range) of its canvas.
+            Joystick stick = UI("analogJoystick", typeof(Joystick)).GetComponent<Joystick>();
+            stick.transform.localPosition = new Vector3(stick.MovementRange, stick.MovementRange, 0f);
+            Set(ui, "analogJoystick", stick);
+            GameObject rightStick = UI("rightStick", typeof(Joystick), typeof(Image));
+            Obj("Knob", rightStick.transform, typeof(Image));
+            Set(ui, "rightStick", rightStick);
+            Image[] aims = new Image[5], icons = new Image[5];
+            GameObject[] sticks = new GameObject[5];
+            for (int i = 0; i < 5; i++)
+            {
+                Transform frame = UI("AimFrame" + i).transform;
+                aims[i] = Obj("imgAimShortcutSkill" + i, frame, typeof(Image)).GetComponent<Image>();
+                icons[i] = Obj("imgAimShortcutIcon" + i, frame, typeof(Image)).GetComponent<Image>();
+                sticks[i] = Obj("shortcutJoystick" + i, frame, typeof(Joystick));
+            }
+            Set(ui, "imgAimShortcutSkill", aims);
+            Set(ui, "imgAimShortcutIcon", icons);
+            Set(ui, "shortcutJoystick", sticks);
         }
     }
 }

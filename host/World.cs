@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
-using UnityStandardAssets.CrossPlatformInput;
 using static Host.Build;
 
 namespace Host
@@ -58,26 +57,7 @@ namespace Host
             Set(ui, "txtPrologue", UI("txtPrologue", typeof(Text), typeof(Animator)).GetComponent<Text>());
             Set(ui, "buildUIObj", UI("buildUIObj", typeof(Animator)));
             Set(ui, "buildStatusUIObj", UI("buildStatusUIObj", typeof(Animator)));
-            // PlayerMovementScript reads a drag as the knob's position less the stick's range, so
-            // the stick rests at (range, range) of its canvas.
-            Joystick stick = UI("analogJoystick", typeof(Joystick)).GetComponent<Joystick>();
-            stick.transform.localPosition = new Vector3(stick.MovementRange, stick.MovementRange, 0f);
-            Set(ui, "analogJoystick", stick);
-            GameObject rightStick = UI("rightStick", typeof(Joystick), typeof(Image));
-            Obj("Knob", rightStick.transform, typeof(Image));
-            Set(ui, "rightStick", rightStick);
-            Image[] aims = new Image[5], icons = new Image[5];
-            GameObject[] sticks = new GameObject[5];
-            for (int i = 0; i < 5; i++)
-            {
-                Transform frame = UI("AimFrame" + i).transform;
-                aims[i] = Obj("imgAimShortcutSkill" + i, frame, typeof(Image)).GetComponent<Image>();
-                icons[i] = Obj("imgAimShortcutIcon" + i, frame, typeof(Image)).GetComponent<Image>();
-                sticks[i] = Obj("shortcutJoystick" + i, frame, typeof(Joystick));
-            }
-            Set(ui, "imgAimShortcutSkill", aims);
-            Set(ui, "imgAimShortcutIcon", icons);
-            Set(ui, "shortcutJoystick", sticks);
+            Sticks(ui, canvas);
             // The quest marker on the small map knows when the map's mask covers it.
             GameObject questIcon = UI("questIconMapV1", typeof(QuestIconScript));
             Set(ui, "questIconMapV1", questIcon.transform);
