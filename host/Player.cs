@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.UI;
 using static Host.Build;
 
 namespace Host
@@ -9,17 +10,26 @@ namespace Host
     {
         /// <summary>The player, as the world and the hub scenes hold it: PlayerScript with its
         /// movement, building and attack scripts, a Rigidbody, a NavMeshAgent, a trigger collider
-        /// tagged and named "Player" and the detection collider script.</summary>
-        static PlayerScript Player(Vector3 position)
+        /// tagged and named "Player" and the detection collider script. The game sets its local
+        /// x, y on the map (parent).</summary>
+        static PlayerScript Player(Vector3 position, Transform parent = null)
         {
-            GameObject player = Obj("Player", position, null, typeof(PlayerScript), typeof(Animator), typeof(NavMeshAgent),
+            GameObject player = Obj("Player", parent, typeof(PlayerScript), typeof(Animator), typeof(NavMeshAgent),
                 typeof(PlayerDetectionColliderScript), typeof(CharacterAudioScript));
+            player.transform.localPosition = position;
             player.tag = "Player";
             Box(player, new Vector3(1f, 2f, 1f));
             player.GetComponent<NavMeshAgent>().enabled = false;
             player.GetComponent<NavMeshAgent>().speed = 2.5f;
             PlayerScript script = player.GetComponent<PlayerScript>();
-            Obj("PlayerUI", player.transform, typeof(PlayerUserInterface));
+            // The scene's tower build spots; the world's combat builder gives them.
+            Set(player.GetComponent<PlayerBuildControlScript>(), "towerBuildPlace", new GameObject[0]);
+            // CharacterAnimation drives the Animator on the sprite's object.
+            Set(script, "characterSpriteRenderer", Obj("CharacterSprite", player.transform, typeof(SpriteRenderer), typeof(Animator)).GetComponent<SpriteRenderer>());
+            // Each floating text animates through its own Animator.
+            PlayerUserInterface ui = Add<PlayerUserInterface>("PlayerUI", player.transform);
+            foreach (string texts in new[] { "damageTakenText", "damagePoisonTakenText", "increaseHealthText", "increaseExperienceText", "increaseGoldText" })
+                Set(ui, texts, new[] { Obj(texts, ui.transform, typeof(Text), typeof(Animator)).GetComponent<Text>() });
 
             GameObject attack = Obj("PlayerAttack", player.transform, typeof(PlayerAttack), typeof(PlayerSwordmanSkillScript), typeof(PlayerArcherSkillScript));
             GameObject sword = Obj("SwordmanAttack", attack.transform, typeof(PlayerSwordmanAttackScript));
