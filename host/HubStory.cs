@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.UI;
 using static Host.Build;
 
 namespace Host
@@ -18,64 +19,74 @@ namespace Host
                 case "MainBuilding1": story = MainBuilding1Story(root); break;
                 case "MainBuilding1-AbrahamHouse": story = AbrahamHouseStory(root); break;
                 case "MainBuilding1-NadyaRosheHouse": story = new[] { FireLord(root) }; break;
-                case "MainBuilding1-Inn": story = new[] { Story("Ambush", root, Npcs(new Vector3(0f, 0f, 3f), "Dorzan"), Points(new Vector3(0f, 0f, 2f))) }; break;
+                case "MainBuilding1-Inn": story = new[] { Story("Ambush", root, Npcs(root, "Dorzan", At(0f, 2f)), Points(root, At(0f, 1f))) }; break;
                 default: return;
             }
             Set(GameObject.Find(scene).GetComponent<MainBuildingManager>(), "storyObjectChapter1", story);
         }
 
-        // MainBuilding1: the story objects 0-16 (MainBuildingUIScript.4, .9-.25), the two story
-        // triggers PlayerDetectionColliderScript names, and the signs ShowSign reads.
-        static GameObject[] MainBuilding1Story(Transform root)
+        // MainBuilding1: the story objects 0-16 (MainBuildingUIScript.4, .9-.25) near the quest
+        // markers of their scenes, the two story triggers PlayerDetectionColliderScript names, and
+        // the signs ShowSign reads. Places are the map's local x, y.
+        static GameObject[] MainBuilding1Story(Transform map)
         {
-            Trigger("Collider-Chapter1Scene11aPart4", new Vector3(3f, 0f, -3f), root);
-            Trigger("Collider-Chapter1Scene13bPart2", new Vector3(-3f, 0f, -3f), root);
+            Trigger("Collider-Chapter1Scene11aPart4", At(1f, -1f), map);
+            Trigger("Collider-Chapter1Scene13bPart2", At(0f, -6f), map);
             return new[]
             {
-                Story("Welcome", root, Npcs(new Vector3(0f, 0f, 2f), "Devina", "Larry", "Abraham"),
-                    Points(new Vector3(1f, 0f, 1f), new Vector3(-1f, 0f, 1f), new Vector3(-2f, 0f, 0f), new Vector3(0f, 0f, 1.5f))),
-                Story("Scene5Walk", root, Points(new Vector3(-3f, 0f, 0f), new Vector3(-5f, 0f, 0f))),
-                Story("Soldiers", root),
-                Story("ResourceMan", root, Npcs(new Vector3(4f, 0f, 1f), "Man"), Obj("Board", root)),
-                Story("PotionMan", root, Obj("Man", root)),
-                Story("Rondo", root, Group("Markers", Obj("Marker", root)), Npcs(new Vector3(2f, 0f, -2f), "Rondo", "Flora"),
-                    Points(new Vector3(1f, 0f, -2f), new Vector3(2f, 0f, -3f)), Sign("Sign-Flora", "Tiverton-Chapter1Scene13aPart2-Flora", new Vector3(2.5f, 0f, -4f), root)),
-                Story("Flora", root, Npcs(new Vector3(2.5f, 0f, -3.5f), "Flora"), Group("Markers", Obj("Marker", root), Obj("MarkerDead", root)),
-                    Group("Signs", Sign("Sign-Flora", "Tiverton-Chapter1Scene13bPart2-Flora", new Vector3(2.5f, 0f, -4f), root))),
-                Story("Unused", root),
-                Story("Dorzan", root, Group("Dorzan", Npc("Dorzan", new Vector3(2f, 0f, 5f), root), Group("Arrow", Obj("Arrow", root))),
-                    Points(new Vector3(2f, 0f, 4f), new Vector3(2f, 0f, 6f), new Vector3(2f, 0f, 8f))),
-                Story("AbrahamDorzan", root, Npcs(new Vector3(-5f, 0f, -1f), "Abraham"),
-                    Group("Signs", Sign("Sign-Abraham", "Tiverton-Chapter1Scene17Part1-Abraham", new Vector3(-5f, 0f, -2f), root))),
-                Story("Athlor", root, Npcs(new Vector3(6f, 0f, 5f), "Athlor"), Points(new Vector3(6f, 0f, 4f), new Vector3(6f, 0f, 7f)),
-                    Group("Territory", Spawner(new Vector3(6f, 0f, 8f), root)), Group("Smoke", Obj("Smoke", root, typeof(ParticleSystem)))),
-                Story("NadyaRoshe", root, Npcs(new Vector3(-6f, 0f, 1f), "NadyaRoshe"),
-                    Group("Signs", Sign("Sign-NadyaRoshe", "Tiverton-Chapter1Scene19Part1-NadyaRoshe", new Vector3(-6f, 0f, 0f), root)),
-                    Points(new Vector3(-6f, 0f, 2f))),
-                Story("Courir", root, Npcs(new Vector3(-10f, 0f, -3f), "Courir"), Points(new Vector3(-11f, 0f, -3f), new Vector3(-14f, 0f, -3f))),
-                Story("Larry", root, Npcs(new Vector3(3f, 0f, -4f), "Fernando", "Larry"),
-                    Group("Signs", Sign("Sign-Fernando", "Tiverton-Chapter1Scene20Part2-Fernando", new Vector3(3f, 0f, -5f), root)),
-                    Points(new Vector3(3f, 0f, -6f)), Group("Territory", Spawner(new Vector3(3f, 0f, -9f), root))),
-                Story("Fernando", root, Npcs(new Vector3(4f, 0f, 0f), "Fernando"),
-                    Group("Signs", Sign("Sign-Fernando", "Tiverton-Chapter1Scene24Part2-Fernando", new Vector3(4f, 0f, -1f), root))),
-                Story("AthlorInn", root, Npcs(new Vector3(6f, 0f, 5f), "Athlor"),
-                    Group("Signs", Sign("Sign-Athlor", "Tiverton-Chapter1Scene24Part4-Athlor", new Vector3(6f, 0f, 4f), root))),
-                Story("AbrahamZone", root, Npcs(new Vector3(-5f, 0f, -1f), "Abraham"),
-                    Group("Signs", Sign("Sign-Abraham", "Tiverton-Chapter1Scene25Part2-Abraham", new Vector3(-5f, 0f, -2f), root))),
+                Story("Welcome", map, Npcs(map, "Devina", At(0f, -1f), "Larry", At(1f, -1f), "Abraham", At(2f, -1f)),
+                    Points(map, At(0.5f, -0.5f), At(-1f, -0.5f), At(-2f, -1.2f), At(1f, -0.5f))),
+                Story("Scene5Walk", map, Points(map, At(-3f, -1.4f), At(-5.5f, -1.4f))),
+                Story("Soldiers", map),
+                Story("ResourceMan", map, Npcs(map, "Man", At(4.6f, 1.6f)), Obj("Board", map)),
+                Story("PotionMan", map, Obj("Man", map)),
+                Story("Rondo", map, Group("Markers", Obj("Marker", map)), Npcs(map, "Rondo", At(2.05f, -1.85f), "Flora", At(3f, -2.5f)),
+                    Points(map, At(1.3f, -1.85f), At(2.4f, -3.2f)), Sign("Sign-Flora", "Tiverton-Chapter1Scene13aPart2-Flora", At(2.4f, -4f), map)),
+                Story("Flora", map, Npcs(map, "Flora", At(2.57f, -3.75f)), Group("Markers", Obj("Marker", map), Obj("MarkerDead", map)),
+                    Group("Signs", Sign("Sign-Flora", "Tiverton-Chapter1Scene13bPart2-Flora", At(2.4f, -4f), map))),
+                Story("Unused", map),
+                Story("Dorzan", map, Group("Dorzan", Npc("Dorzan", At(2.16f, 5.24f), map), Group("Arrow", Obj("Arrow", map))),
+                    Points(map, At(2.16f, 4.5f), At(2.16f, 6.5f), At(2.16f, 8f))),
+                Story("AbrahamDorzan", map, Npcs(map, "Abraham", At(-5.84f, -0.5f)),
+                    Group("Signs", Sign("Sign-Abraham", "Tiverton-Chapter1Scene17Part1-Abraham", At(-5.84f, -1.44f), map))),
+                Story("Athlor", map, Npcs(map, "Athlor", At(6.59f, 5.54f)), Points(map, At(5.8f, 5.54f), At(6.59f, 7f)),
+                    Group("Territory", Spawner(At(6.59f, 8.5f), map)), Group("Smoke", Obj("Smoke", map, typeof(ParticleSystem)))),
+                Story("NadyaRoshe", map, Npcs(map, "NadyaRoshe", At(-5.9f, 1.4f)),
+                    Group("Signs", Sign("Sign-NadyaRoshe", "Tiverton-Chapter1Scene19Part1-NadyaRoshe", At(-5.9f, 0.63f), map)),
+                    Points(map, At(-6.69f, 0.63f))),
+                Story("Courir", map, Npcs(map, "Courir", At(-10.4f, -3.6f)), Points(map, At(-11f, -3.6f), At(-14f, -3.6f))),
+                Story("Larry", map, Npcs(map, "Fernando", At(4.26f, 0.5f), "Larry", At(2.78f, -3.86f)),
+                    Group("Signs", Sign("Sign-Fernando", "Tiverton-Chapter1Scene20Part2-Fernando", At(4.26f, -0.02f), map)),
+                    Points(map, At(3.3f, -3f)), Group("Territory", Spawner(At(2.78f, -5f), map))),
+                Story("Fernando", map, Npcs(map, "Fernando", At(4.37f, 0.5f)),
+                    Group("Signs", Sign("Sign-Fernando", "Tiverton-Chapter1Scene24Part2-Fernando", At(4.37f, -0.07f), map))),
+                Story("AthlorInn", map, Npcs(map, "Athlor", At(6.41f, 6f)),
+                    Group("Signs", Sign("Sign-Athlor", "Tiverton-Chapter1Scene24Part4-Athlor", At(6.41f, 5.37f), map))),
+                Story("AbrahamZone", map, Npcs(map, "Abraham", At(-5.34f, -0.9f)),
+                    Group("Signs", Sign("Sign-Abraham", "Tiverton-Chapter1Scene25Part2-Abraham", At(-5.34f, -1.49f), map))),
             };
         }
 
         // Abraham's house: 0 Abraham and his spot (5/2, 6/1, 6/2), 1 the soldier (6/1), 2 Abraham
         // with the sign of 12/2 (child 2/0, switched on at 12/1).
-        static GameObject[] AbrahamHouseStory(Transform root)
+        static GameObject[] AbrahamHouseStory(Transform map)
         {
             return new[]
             {
-                Story("Abraham", root, Npcs(new Vector3(2f, 0f, 0f), "Abraham"), Points(new Vector3(1f, 0f, 0f))),
-                Story("Soldier", root, Npcs(new Vector3(0f, 0f, 1f), "Soldier")),
-                Story("AbrahamTalk", root, Npcs(new Vector3(0f, 0f, 1f), "Abraham"), Points(new Vector3(0f, 0f, 0f)),
-                    Group("Signs", Sign("Sign-Abraham", "Tiverton-Chapter1Scene12Part2-Abraham", new Vector3(0f, 0f, 0.5f), root))),
+                Story("Abraham", map, Npcs(map, "Abraham", At(0f, 1f)), Points(map, At(1f, 0.42f))),
+                Story("Soldier", map, Npcs(map, "Soldier", At(2f, 1f))),
+                Story("AbrahamTalk", map, Npcs(map, "Abraham", At(0f, 1f)), Points(map, At(1f, 0.42f)),
+                    Group("Signs", Sign("Sign-Abraham", "Tiverton-Chapter1Scene12Part2-Abraham", At(0f, 0.42f), map))),
             };
+        }
+
+        static Vector3 At(float x, float y) => new Vector3(x, y, 0f);
+
+        static GameObject Place(GameObject go, Vector3 at, Transform map)
+        {
+            go.transform.SetParent(map, false);
+            go.transform.localPosition = at;
+            return go;
         }
 
         // A story object: its children in the order the coroutines index them.
@@ -93,34 +104,34 @@ namespace Host
             return group;
         }
 
-        // The actors of a story object, side by side from the given spot.
-        static GameObject Npcs(Vector3 at, params string[] names)
+        // The actors of a story object: name, place, name, place...
+        static GameObject Npcs(Transform map, params object[] actors)
         {
             GameObject group = Obj("NPC");
-            for (int i = 0; i < names.Length; i++) Npc(names[i], at + new Vector3(i, 0f, 0f), group.transform);
+            for (int i = 0; i < actors.Length; i += 2) Npc((string)actors[i], (Vector3)actors[i + 1], map).transform.SetParent(group.transform, true);
             return group;
         }
 
         // A story NPC: walked by its NavMeshAgent, with its own speech bubble.
-        static GameObject Npc(string name, Vector3 at, Transform parent)
+        static GameObject Npc(string name, Vector3 at, Transform map)
         {
-            GameObject npc = Obj(name, at, parent, typeof(NavMeshAgent), typeof(StoryNPCScript), typeof(Animator));
+            GameObject npc = Place(Obj(name, null, typeof(NavMeshAgent), typeof(StoryNPCScript), typeof(Animator)), at, map);
             npc.tag = "NPC";
             Obj("NPCUI", npc.transform, typeof(NPCUIScript));
             return npc;
         }
 
         // Spots the actors walk to.
-        static GameObject Points(params Vector3[] at)
+        static GameObject Points(Transform map, params Vector3[] at)
         {
             GameObject group = Obj("Points");
-            for (int i = 0; i < at.Length; i++) Obj("Point" + i, at[i], group.transform);
+            for (int i = 0; i < at.Length; i++) Place(Obj("Point" + i), at[i], map).transform.SetParent(group.transform, true);
             return group;
         }
 
         static GameObject Sign(string name, string type, Vector3 at, Transform parent)
         {
-            GameObject sign = Obj(name, at, parent, typeof(InteractAreaScript));
+            GameObject sign = Place(Obj(name, null, typeof(InteractAreaScript)), at, parent);
             sign.tag = "InteractArea";
             Box(sign, new Vector3(1f, 2f, 1f));
             Set(sign.GetComponent<InteractAreaScript>(), "interactKind", "Sign");
@@ -130,7 +141,7 @@ namespace Host
 
         static void Trigger(string name, Vector3 at, Transform parent)
         {
-            GameObject trigger = Obj(name, at, parent);
+            GameObject trigger = Place(Obj(name), at, parent);
             trigger.tag = "Story";
             Box(trigger, new Vector3(1f, 2f, 1f));
         }
@@ -138,7 +149,7 @@ namespace Host
         // A story territory: idle until a coroutine sets IsSpawn, then three aggressive enemies.
         static GameObject Spawner(Vector3 at, Transform parent)
         {
-            GameObject zone = Obj("SpawnEnemyTerritorial", at, parent, typeof(SpawnEnemyTerritorialScript));
+            GameObject zone = Place(Obj("SpawnEnemyTerritorial", null, typeof(SpawnEnemyTerritorialScript)), at, parent);
             Box(zone, new Vector3(4f, 4f, 4f));
             Set(zone.GetComponent<SpawnEnemyTerritorialScript>(), "isStory", true);
             Set(zone.GetComponent<SpawnEnemyTerritorialScript>(), "enemyKind", new[] { TerritoryEnemyPrefab() });
@@ -168,13 +179,23 @@ namespace Host
             Set(detection.GetComponent<EnemyDetectionScript>(), detectionField, enemy);
             Set(enemy, "detectionCollider", Box(detection, new Vector3(8f, 4f, 8f)));
             Box(Obj("Attack", parts, typeof(EnemyAttackScript)), new Vector3(2.5f, 4f, 2.5f));
-            Obj("EnemyUI", parts, typeof(EnemyUserInterface));
+            EnemyUserInterface ui = Obj("EnemyUI", parts, typeof(EnemyUserInterface)).GetComponent<EnemyUserInterface>();
+            Set(ui, "damageTakenText", Labels("DamageTaken", ui.transform));
+            Set(ui, "criticalDamageTakenText", Labels("CriticalDamageTaken", ui.transform));
+        }
+
+        // Floating numbers: texts whose Animator shows them (EnemyUserInterface, PlayerUserInterface).
+        static Text[] Labels(string name, Transform parent)
+        {
+            Text[] labels = new Text[3];
+            for (int i = 0; i < labels.Length; i++) labels[i] = Obj(name + i, parent, typeof(Text), typeof(Animator)).GetComponent<Text>();
+            return labels;
         }
 
         // Nadya Roshe's house, story object 0: child 0/0 is the Fire Lord, switched on at 19/3.
         static GameObject FireLord(Transform root)
         {
-            GameObject boss = Obj("FireLord", new Vector3(0f, 0f, 6f), null, typeof(FireLordScript), typeof(NavMeshAgent), typeof(Rigidbody), typeof(Animator));
+            GameObject boss = Place(Obj("FireLord", null, typeof(FireLordScript), typeof(NavMeshAgent), typeof(Rigidbody), typeof(Animator)), At(0f, 8.5f), root);
             FireLordScript script = boss.GetComponent<FireLordScript>();
             GameObject parts = Obj("EnemyComponent", boss.transform);
             EnemyParts(parts.transform, script, "FireLord", "firelord", "firelordScript");
