@@ -31,7 +31,6 @@ namespace Host
         static GameObject[] MainBuilding1Story(Transform map)
         {
             Trigger("Collider-Chapter1Scene11aPart4", At(1f, -1f), map);
-            Trigger("Collider-Chapter1Scene13bPart2", At(0f, -6f), map);
             return new[]
             {
                 Story("Welcome", map, Npcs(map, "Devina", At(0f, -1f), "Larry", At(1f, -1f), "Abraham", At(2f, -1f)),
@@ -41,9 +40,10 @@ namespace Host
                 Story("ResourceMan", map, Npcs(map, "Man", At(4.6f, 1.6f)), Obj("Board", map)),
                 Story("PotionMan", map, Obj("Man", map)),
                 Story("Rondo", map, Group("Markers", Obj("Marker", map)), Npcs(map, "Rondo", At(2.05f, -1.85f), "Flora", At(3f, -2.5f)),
-                    Points(map, At(1.3f, -1.85f), At(2.4f, -3.2f)), Sign("Sign-Flora", "Tiverton-Chapter1Scene13aPart2-Flora", At(2.4f, -4f), map)),
+                    Points(map, At(1.3f, -1.85f), At(2.4f, -3.2f)), Hidden(Sign("Sign-Flora", "Tiverton-Chapter1Scene13aPart2-Flora", At(2.4f, -4f), map))),
                 Story("Flora", map, Npcs(map, "Flora", At(2.57f, -3.75f)), Group("Markers", Obj("Marker", map), Obj("MarkerDead", map)),
-                    Group("Signs", Sign("Sign-Flora", "Tiverton-Chapter1Scene13bPart2-Flora", At(2.4f, -4f), map))),
+                    Group("Signs", Hidden(Group("RondoDead", Sign("Sign-Flora", "Tiverton-Chapter1Scene13bPart2-Flora", At(2.4f, -4f), map),
+                        Trigger("Collider-Chapter1Scene13bPart2", At(1f, -5.5f), map))))),
                 Story("Unused", map),
                 Story("Dorzan", map, Group("Dorzan", Npc("Dorzan", At(2.16f, 5.24f), map), Group("Arrow", Obj("Arrow", map))),
                     Points(map, At(2.16f, 4.5f), At(2.16f, 6.5f), At(2.16f, 8f))),
@@ -73,10 +73,11 @@ namespace Host
         {
             return new[]
             {
-                Story("Abraham", map, Npcs(map, "Abraham", At(0f, 1f)), Points(map, At(1f, 0.42f))),
-                Story("Soldier", map, Npcs(map, "Soldier", At(2f, 1f))),
+                Story("Abraham", map, Npcs(map, "Abraham", At(0f, 1f)), Points(map, At(1f, 0.42f)),
+                    Group("Signs", Hidden(Sign("Sign-Abraham", "Tiverton-AbrahamChapter1Scene6", At(0f, 0.42f), map)))),
+                Story("Soldier", map, Npcs(map, "Soldier", At(4f, 1f)), Points(map, At(2f, 0.42f), At(4f, 0.42f))),
                 Story("AbrahamTalk", map, Npcs(map, "Abraham", At(0f, 1f)), Points(map, At(1f, 0.42f)),
-                    Group("Signs", Sign("Sign-Abraham", "Tiverton-Chapter1Scene12Part2-Abraham", At(0f, 0.42f), map))),
+                    Group("Signs", Hidden(Sign("Sign-Abraham", "Tiverton-Chapter1Scene12Part2-Abraham", At(0f, 0.42f), map)))),
             };
         }
 
@@ -139,11 +140,19 @@ namespace Host
             return sign;
         }
 
-        static void Trigger(string name, Vector3 at, Transform parent)
+        static GameObject Trigger(string name, Vector3 at, Transform parent)
         {
             GameObject trigger = Place(Obj(name), at, parent);
             trigger.tag = "Story";
             Box(trigger, new Vector3(1f, 2f, 1f));
+            return trigger;
+        }
+
+        // An object the scene keeps off until a story step shows it.
+        static GameObject Hidden(GameObject go)
+        {
+            go.SetActive(false);
+            return go;
         }
 
         // A story territory: idle until a coroutine sets IsSpawn, then three aggressive enemies.
