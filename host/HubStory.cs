@@ -13,6 +13,9 @@ namespace Host
         /// Fire Lord in Nadya Roshe's house.</summary>
         static void HubStory(string scene, Transform root)
         {
+            MainBuildingManager manager = GameObject.Find(scene).GetComponent<MainBuildingManager>();
+            StoryUI(manager.GetComponent<MainBuildingUIScript>());
+            Sword(root.GetComponentInChildren<PlayerScript>());
             GameObject[] story;
             switch (scene)
             {
@@ -22,7 +25,28 @@ namespace Host
                 case "MainBuilding1-Inn": story = new[] { Story("Ambush", root, Npcs(root, "Dorzan", At(0f, 2f)), Points(root, At(0f, 1f))) }; break;
                 default: return;
             }
-            Set(GameObject.Find(scene).GetComponent<MainBuildingManager>(), "storyObjectChapter1", story);
+            Set(manager, "storyObjectChapter1", story);
+        }
+
+        // The UI the story steps reach beyond a component: the chapter title's animation and the
+        // quest icon of the big map (child 1/0, whose position animation scenes 11-19 set).
+        static void StoryUI(MainBuildingUIScript ui)
+        {
+            Set(ui, "txtPrologue", Obj("txtPrologue", null, typeof(Text), typeof(Animator)).GetComponent<Text>());
+            Transform map = Obj("questIconMapV2").transform;
+            Obj("PlayerIcon", map);
+            Obj("QuestIcon", Obj("QuestIconFrame", map).transform, typeof(IconInformationScript), typeof(Animator));
+            Set(ui, "questIconMapV2", map);
+        }
+
+        // The player's sword for the story fights (territory enemies, the Fire Lord): a trigger
+        // with SwordScript on the swing's pivot, off until a swing turns it on.
+        static void Sword(PlayerScript player)
+        {
+            PlayerSwordmanAttackScript swordman = player.GetComponentInChildren<PlayerSwordmanAttackScript>();
+            GameObject sword = Obj("Sword", Get<Transform>(swordman, "pivot"), typeof(SwordScript));
+            Set(swordman, "sword", Box(sword, new Vector3(3f, 3f, 3f)));
+            sword.GetComponent<Collider>().enabled = false;
         }
 
         // MainBuilding1: the story objects 0-16 (MainBuildingUIScript.4, .9-.25) near the quest
@@ -51,8 +75,8 @@ namespace Host
                     Group("Signs", Sign("Sign-Abraham", "Tiverton-Chapter1Scene17Part1-Abraham", At(-5.84f, -1.44f), map))),
                 Story("Athlor", map, Npcs(map, "Athlor", At(6.59f, 5.54f)), Points(map, At(5.8f, 5.54f), At(6.59f, 7f)),
                     Group("Territory", Spawner(At(6.59f, 8.5f), map)), Group("Smoke", Obj("Smoke", map, typeof(ParticleSystem)))),
-                Story("NadyaRoshe", map, Npcs(map, "NadyaRoshe", At(-5.9f, 1.4f)),
-                    Group("Signs", Sign("Sign-NadyaRoshe", "Tiverton-Chapter1Scene19Part1-NadyaRoshe", At(-5.9f, 0.63f), map)),
+                Story("NadyaRoshe", map, Npcs(map, "NadyaRoshe", At(-6.2f, 2.6f)),
+                    Group("Signs", Sign("Sign-NadyaRoshe", "Tiverton-Chapter1Scene19Part1-NadyaRoshe", At(-6.2f, 1.8f), map)),
                     Points(map, At(-6.69f, 0.63f))),
                 Story("Courir", map, Npcs(map, "Courir", At(-10.4f, -3.6f)), Points(map, At(-11f, -3.6f), At(-14f, -3.6f))),
                 Story("Larry", map, Npcs(map, "Fernando", At(4.26f, 0.5f), "Larry", At(2.78f, -3.86f)),
