@@ -34,7 +34,7 @@ namespace Tests
             run.Scene + " " + Hero.Chapter + "/" + Hero.Scene + "/" + Hero.StoryPart + (MainBuildingManager.manager != null ? " " + MainBuildingManager.manager.MenuStatus : "");
 
         [Theory]
-        [InlineData("MainBuilding1-AbrahamHouse", 5, 2, "", "\"You got 10 Woods and 30 Stone.\"", "MainBuilding1-AbrahamHouse 1/6/2 Play-Normal")]
+        [InlineData("MainBuilding1", 4, 1, "", "\"You got 10 Woods and 30 Stone.\"", "MainBuilding1-AbrahamHouse 1/6/2 Play-Normal")]
         [InlineData("MainBuilding1", 11, 4, "walk Collider-Chapter1Scene11aPart4", "\"You give Crystalake flower to Rondo\".", "MainBuilding1 1/12/1 Play-Normal")]
         [InlineData("MainBuilding1-AbrahamHouse", 12, 1, "walk Sign-Abraham", "I understand now. Thank you old man.", "MainBuilding1-AbrahamHouse 1/13/2 Play-Normal")]
         [InlineData("MainBuilding1", 13, 2, "walk Collider-Chapter1Scene13bPart2", "\"You loss connection with Flora\".", "InGame-Greenland 1/14/2")]
@@ -46,10 +46,10 @@ namespace Tests
             Run run = Talk(Load(place, scene, part, "Player0_StoryIsRondoAlive\ti\t0"));
             if (step != "") Talk(run.Do(step, "MainBuildingButtonScript.ClickInteractButton"));
             if (Hero.Scene == 18) Talk(Fight(run, "Enemy"));
-            run.Do("wait 5");
+            Talk(run.Do("wait 5"));
             Assert.Equal(end, Story(run));
             Assert.Contains("[Text] txtInteractDialogText: " + line, run.Lines);
-            if (scene == 5) Assert.Equal((10, 30), (Hero.Wood, Hero.Stone));
+            if (scene == 4) Assert.Equal((10, 30), (Hero.Wood, Hero.Stone));
         }
 
         [Theory]
