@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -18,7 +19,11 @@ namespace Tests
                 "PlayerStrength0\ti\t9", "PlayerAgility0\ti\t2", "PlayerSkillPoint0\ti\t1", "ResourceGold0\ti\t1000",
                 "ResourceWood0\ti\t20", "Player0_PotionHealth\ti\t2", "Player0_WeaponName\ts\tLong Sword",
                 "Player0_LastSaveDate\ts\tMon, 01-Jan-2024 (10:00:00)", "Player0_LastTimeCount\ti\t125",
-                "Player0_CountComeToSavePlace\ti\t1" }.Concat(more).ToArray());
+                "TotalTowerAmount0\ti\t1", "TotalTowerID0-0\ts\tTower-A", "TotalTowerHealth0-0\ti\t300", "TotalTowerActive0-0\ts\ttrue",
+                "Player0_CountComeToSavePlace\ti\t1", "Player0_CountComeToPotionShop\ti\t1", "Player0_CountComeToResourceShop\ti\t1",
+                "Player0_CountComeToWeaponShop\ti\t1", "Player0_CountComeToArmorShop\ti\t1" }.Concat(more).ToArray());
+
+        static Animator SaveGate => GameObject.Find("NextArea-SaveGate").GetComponent<NextAreaScript>().GateAnim;
 
         /// <summary>The saved game of slot 0 continued from the main menu, in the hub.</summary>
         static Run Continue(string prefs) =>
@@ -39,11 +44,218 @@ namespace Tests
             Assert.Equal(("Aria", 5, 4, 9, 1000, 20, 2, "Long Sword"),
                 (Hero.PlayerName, Hero.Level, Hero.Point, Hero.Strength, Hero.Gold, Hero.Wood, Hero.PotionHealth, Hero.Weapon));
             Assert.Equal((1, 30, 1), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
-            Assert.Equal(new Vector3(0f, 11.43f, 0f), Player.transform.localPosition);
+            At(0f, 11.43f);
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             int played = Hero.LastTimeCount;
             run.Do("wait 3");
             Assert.Equal(played + 3, Hero.LastTimeCount);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+    
+        [Fact]
+        public void SaveGateShowsItsTutorialOnceAndSavesAnUnusedSlotAtOnce()
+        {
+            Run run = Continue(Saved("MainBuilding1", "Player0_CountComeToSavePlace\ti\t0")).Do("walk NextArea-SaveGate", "wait 4");
+            Assert.True(SaveGate.GetBool("IsOpen"));
+            Assert.EndsWith("[Text] txtTutorial: Click on the slot to save the game there\nTouch the screen to close", run.Output);
+            run.Do("tap", "wait 1");
+            Assert.Equal("SaveGame", MainBuildingManager.manager.MenuStatus);
+
+            run.Do("MainBuildingButtonScript.ClickShowSlotSaveGameBtn", "wait 2", "MainBuildingButtonScript.ClickSlotSaveGameBtn 1", "wait 2");
+            Assert.Contains("[Text] txtSaveGameQuestionText: Your game has been saved.", run.Output);
+            Assert.Equal(("Aria", 5, 1000, "MainBuilding1", Hero.LastSaveDate),
+                (PlayerPrefs.GetString("PlayerName1"), PlayerPrefs.GetInt("PlayerLevel1"), PlayerPrefs.GetInt("ResourceGold1"),
+                 PlayerPrefs.GetString("Player1_LastLocation"), PlayerPrefs.GetString("Player1_LastSaveDate")));
+            Assert.Equal("Tower-A", PlayerPrefs.GetString("TotalTowerID1-0"));
+
+            run.Do("MainBuildingButtonScript.ClickConfirmSaveGameBtn", "wait 1", "MainBuildingButtonScript.ClickBackSlotSaveGameBtn", "wait 2",
+                "MainBuildingButtonScript.ClickCloseSaveGame", "wait 4");
+            Assert.False(SaveGate.GetBool("IsOpen"));
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void UsedSlotIsOverwrittenOnlyAfterTheQuestion()
+        {
+            Run run = Continue(Saved()).Do("walk NextArea-SaveGate", "wait 4", "MainBuildingButtonScript.ClickShowSlotSaveGameBtn", "wait 2",
+                "MainBuildingButtonScript.ClickSlotSaveGameBtn 0", "wait 2");
+            Assert.EndsWith("[Text] txtSaveGameQuestionText: Do you want to save in this slot?", run.Output);
+            run.Do("MainBuildingButtonScript.ClickCancelSaveGameBtn", "wait 1");
+            Assert.Equal("SaveGame", MainBuildingManager.manager.MenuStatus);
+            Assert.Equal("Mon, 01-Jan-2024 (10:00:00)", PlayerPrefs.GetString("Player0_LastSaveDate"));
+
+            run.Do("MainBuildingButtonScript.ClickSlotSaveGameBtn 0", "wait 2", "MainBuildingButtonScript.ClickOverwriteSaveGameBtn", "wait 2");
+            Assert.EndsWith("[Text] txtSaveGameQuestionText: Your data has been saved.", run.Output);
+            Assert.Equal(Hero.LastSaveDate, PlayerPrefs.GetString("Player0_LastSaveDate"));
+            Assert.True(PlayerPrefs.GetInt("Player0_LastTimeCount") > 125);
+        }
+
+        [Fact]
+        public void SavedGameComesBackAfterARestartWithItsGoldStrengthAndLevelStats()
+        {
+            Run run = Continue(Saved()).Do("walk NextArea-ItemShop", "wait 4", "MainBuildingButtonScript.ClickBuyPotion 1", "wait 1",
+                "MainBuildingButtonScript.ClickCloseShop", "wait 3", "MainBuildingButtonScript.ClickCharacterStatus", "wait 1",
+                "MainBuildingButtonScript.ClickAddStrengthPointBtn", "MainBuildingButtonScript.ClickAddStrengthPointBtn",
+                "MainBuildingButtonScript.ClickApplyPointBtn", "MainBuildingButtonScript.ClickHidePlayerStatus", "wait 2",
+                "walk NextArea-SaveGate", "wait 4", "MainBuildingButtonScript.ClickShowSlotSaveGameBtn", "wait 2",
+                "MainBuildingButtonScript.ClickSlotSaveGameBtn 2", "wait 2");
+            var before = (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.MaxDamage, Hero.Defense, Hero.AttackSpeed);
+            Assert.Equal((800, 11, 2, 3, 142, 40, 24), (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.Defense));
+
+            run = Run.ToMainMenu(File.ReadAllText(run.Prefs)).Do("MainMenuUIScript.ContinueFromLoadData 2", "wait 8");
+            Assert.Equal("MainBuilding1", run.Scene);
+            Assert.Equal(before, (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.MaxDamage, Hero.Defense, Hero.AttackSpeed));
+            At(0f, 11.43f);
+        }
+    
+        /// <summary>Walks into an exit and checks the scene reached and where the player stands.</summary>
+        static void Move(Run run, string exit, string scene, float x, float y)
+        {
+            run.Do("walk " + exit, "wait 5");
+            Assert.Equal(scene, run.Scene);
+            At(x, y);
+        }
+
+        /// <summary>The player stands at local x, y of the map.</summary>
+        static void At(float x, float y)
+        {
+            Assert.Equal(x, Player.transform.localPosition.x, 3);
+            Assert.Equal(y, Player.transform.localPosition.y, 3);
+        }
+
+        [Fact]
+        public void TownExitsLeadIntoEachHouseAndBackOutByItsDoor()
+        {
+            Run run = Continue(Saved());
+            Move(run, "NextArea-MainBuilding1Inn", "MainBuilding1-Inn", 0f, -1.44f);
+            Move(run, "NextArea-MainBuilding1", "MainBuilding1", 9.71f, 0.96f);
+            Move(run, "NextArea-MainBuilding1NadyaRosheHouse", "MainBuilding1-NadyaRosheHouse", 0.04f, -5.98f);
+            Move(run, "NextArea-SecondFloor", "MainBuilding1-NadyaRosheHouse", 3.09f, 7.12f);
+            Move(run, "NextArea-FirstFloor", "MainBuilding1-NadyaRosheHouse", 3.12f, -5.109f);
+            Move(run, "NextArea-MainBuilding1", "MainBuilding1", -11.2f, -3.68f);
+            Move(run, "NextArea-MainBuilding1AbrahamHouse", "MainBuilding1-AbrahamHouse", 4.08f, 0.31f);
+            Move(run, "NextArea-MainBuilding1", "MainBuilding1", -9.399f, -6.98f);
+            Assert.DoesNotContain("[Exception]", run.Output);
+            run.Do("walk NextArea-InGame", "wait 6");
+            Assert.Equal("InGame-Greenland", run.Scene);
+        }
+
+        [Fact]
+        public void SecondTownLoadsWhereSavedAndItsShopDistrictLeadsBack()
+        {
+            Run run = Continue(Saved("MainBuilding2", "Player0XPos\tf\t2", "Player0YPos\tf\t-1"));
+            Assert.Equal("MainBuilding2", run.Scene);
+            At(2f, -1f);
+            Move(run, "NextArea-ShopMainBuilding2", "ShopMainBuilding2", 6.42f, -0.12f);
+            Move(run, "NextArea-MainBuilding2", "MainBuilding2", 9.416f, -3.061f);
+        }
+    
+        [Fact]
+        public void StatusPointsStayWhenAppliedAndComeBackOnCancelOrClose()
+        {
+            Run run = Continue(Saved()).Do("MainBuildingButtonScript.ClickCharacterStatus", "wait 1");
+            Assert.Equal("Pause", MainBuildingManager.manager.MenuStatus);
+            run.Do("MainBuildingButtonScript.ClickAddStrengthPointBtn", "MainBuildingButtonScript.ClickAddStrengthPointBtn",
+                "MainBuildingButtonScript.ClickAddStrengthPointBtn", "MainBuildingButtonScript.ClickAddAgilityPointBtn",
+                "MainBuildingButtonScript.ClickAddStrengthPointBtn");
+            Assert.Equal((0, 12, 3, 143), (Hero.Point, Hero.Strength, Hero.Agility, Hero.MaxHealth));
+            Assert.Contains("[Text] playerStrengthText: 12", run.Output);
+            run.Do("MainBuildingButtonScript.ClickCancelPointBtn");
+            Assert.Equal((4, 9, 2, 142), (Hero.Point, Hero.Strength, Hero.Agility, Hero.MaxHealth));
+
+            run.Do("MainBuildingButtonScript.ClickAddStrengthPointBtn", "MainBuildingButtonScript.ClickApplyPointBtn",
+                "MainBuildingButtonScript.ClickAddAgilityPointBtn", "MainBuildingButtonScript.ClickHidePlayerStatus", "wait 2");
+            Assert.Equal((3, 10, 2), (Hero.Point, Hero.Strength, Hero.Agility));
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+        }
+    
+        static Button SkillButton(int index) => Run.Field<Image[]>(UI, "imgSkillTree")[index].GetComponent<Button>();
+
+        [Fact]
+        public void SkillTreeUnlocksTheFirstSkillWithThePointOntoTheShortcutBar()
+        {
+            Run run = Continue(Saved()).Do("MainBuildingButtonScript.ClickCharacterStatus", "wait 1",
+                "MainBuildingButtonScript.ClickRightsideBtn Skill");
+            Assert.Equal((true, false), (SkillButton(0).interactable, SkillButton(1).interactable));
+            run.Do("MainBuildingButtonScript.ClickSkillTreeBtn 0");
+            Assert.Equal((true, 0), (Hero.SkillUnlocked[0], Hero.SkillPoint));
+            Assert.Same(Run.Field<Sprite[]>(UI, "spriteSwordmanSkillList")[0], Run.Field<Image[]>(UI, "imgSkillShortcut")[0].sprite);
+            Assert.False(SkillButton(0).enabled);
+
+            run.Do("MainBuildingButtonScript.ClickSkillTreeBtn 1");
+            Assert.False(Hero.SkillUnlocked[1]);
+            Assert.Contains("[Text] txtSkillTreeAvailablePoint: 0", run.Output);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void SkillTreeOpensOnlyTheChildrenOfTheLastSkillAndClosesTheOtherBranch()
+        {
+            Run run = Continue(Saved("MainBuilding1", "PlayerSkillPoint0\ti\t2", "PlayerSkillUnlocked0Index0\ti\t1", "PlayerSkillUnlocked0Index1\ti\t1"))
+                .Do("MainBuildingButtonScript.ClickCharacterStatus", "wait 1");
+            Assert.Equal((true, true, false), (SkillButton(2).interactable, SkillButton(3).interactable, SkillButton(4).interactable));
+            run.Do("MainBuildingButtonScript.ClickSkillTreeBtn 2");
+            Assert.Equal((true, 1), (Hero.SkillUnlocked[2], Hero.SkillPoint));
+            Assert.Equal((false, true), (SkillButton(3).interactable, SkillButton(4).interactable));
+        }
+    
+        [Fact]
+        public void ShopsSellWeaponArmorPotionAndResourcesForTheirPrice()
+        {
+            Run run = Continue(Saved("MainBuilding1", "ResourceGold0\ti\t5000")).Do("walk NextArea-WeaponShop", "wait 3",
+                "MainBuildingButtonScript.ClickOpenItemsList", "wait 1", "MainBuildingButtonScript.ClickChooseWeapon 1", "wait 1",
+                "MainBuildingButtonScript.ClickBuyItem", "wait 3");
+            Assert.Equal(("Iron Sword", 4500), (Hero.Weapon, Hero.Gold));
+            Assert.Contains("[Text] txtDialogText: Enjoy with your new weapon.", run.Output);
+            run.Do("MainBuildingButtonScript.ClickCloseShop", "wait 3");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+
+            run.Do("walk NextArea-ArmorShop", "wait 3", "MainBuildingButtonScript.ClickOpenItemsList", "wait 1",
+                "MainBuildingButtonScript.ClickChooseArmor 2", "wait 1", "MainBuildingButtonScript.ClickBuyItem", "wait 3",
+                "MainBuildingButtonScript.ClickCloseShop", "wait 3");
+            Assert.Equal(("Leather Armor", 3500), (Hero.Armor, Hero.Gold));
+            run.Do("walk NextArea-ItemShop", "wait 3", "MainBuildingButtonScript.ClickBuyPotion 1", "wait 1",
+                "MainBuildingButtonScript.ClickCloseShop", "wait 3");
+            Assert.Equal((3, 3300), (Hero.PotionHealth, Hero.Gold));
+            run.Do("walk NextArea-ResourceShop", "wait 3", "MainBuildingButtonScript.ClickBuyResource 0", "wait 1",
+                "MainBuildingButtonScript.ClickCloseShop", "wait 3");
+            Assert.Equal((30, 3200), (Hero.Wood, Hero.Gold));
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void ShopRefusesWhatTheGoldCannotPay()
+        {
+            Run run = Continue(Saved()).Do("walk NextArea-WeaponShop", "wait 3", "MainBuildingButtonScript.ClickOpenItemsList", "wait 1",
+                "MainBuildingButtonScript.ClickChooseWeapon 3", "wait 1", "MainBuildingButtonScript.ClickBuyItem", "wait 1");
+            Assert.EndsWith("[Text] txtDialogText: You can't buy that.", run.Output);
+            Assert.Equal(("Long Sword", 1000), (Hero.Weapon, Hero.Gold));
+        }
+
+        [Fact]
+        public void PotionShopSellsNoTenthPotion()
+        {
+            Run run = Continue(Saved("MainBuilding1", "Player0_PotionHealth\ti\t9")).Do("walk NextArea-ItemShop", "wait 3",
+                "MainBuildingButtonScript.ClickBuyPotion 1", "wait 2");
+            Assert.Contains("[Text] txtDialogText: It Seems your Health Potion is full.", run.Output);
+            Assert.Equal((9, 1000), (Hero.PotionHealth, Hero.Gold));
+        }
+    
+        [Fact]
+        public void InnRestFillsHealthForFiftyGold()
+        {
+            Run run = Continue(Saved("MainBuilding1-Inn"));
+            Assert.Equal("MainBuilding1-Inn", run.Scene);
+            Hero.Health = 50;
+            run.Do("walk NextArea-RestArea", "wait 3");
+            Assert.Equal("InnGame", MainBuildingManager.manager.MenuStatus);
+            run.Do("MainBuildingButtonScript.ClickRestGameBtn", "wait 5");
+            Assert.Equal((950, 142), (Hero.Gold, Hero.Health));
+            Assert.Contains("[Text] txtInnLossMoney: -50", run.Output);
+            run.Do("MainBuildingButtonScript.ClickCloseInnGame", "wait 3");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
     }
