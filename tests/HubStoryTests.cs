@@ -33,23 +33,25 @@ namespace Tests
         static string Story(Run run) =>
             run.Scene + " " + Hero.Chapter + "/" + Hero.Scene + "/" + Hero.StoryPart + (MainBuildingManager.manager != null ? " " + MainBuildingManager.manager.MenuStatus : "");
 
+        const string Read = ";MainBuildingButtonScript.ClickInteractButton";
+
         [Theory]
-        [InlineData("MainBuilding1", 4, 1, "", "\"You got 10 Woods and 30 Stone.\"", "MainBuilding1-AbrahamHouse 1/6/2 Play-Normal")]
-        [InlineData("MainBuilding1", 11, 4, "walk Collider-Chapter1Scene11aPart4", "\"You give Crystalake flower to Rondo\".", "MainBuilding1 1/12/1 Play-Normal")]
-        [InlineData("MainBuilding1-AbrahamHouse", 12, 1, "walk Sign-Abraham", "I understand now. Thank you old man.", "MainBuilding1-AbrahamHouse 1/13/2 Play-Normal")]
-        [InlineData("MainBuilding1", 13, 2, "walk Collider-Chapter1Scene13bPart2", "\"You loss connection with Flora\".", "InGame-Greenland 1/14/2")]
-        [InlineData("MainBuilding1", 17, 1, "walk Sign-Abraham", "Nope, well is nice to meet you but I got some duty to do, farewell then.", "MainBuilding1 1/19/1 Play-Normal")]
-        [InlineData("MainBuilding1", 19, 1, "walk Sign-NadyaRoshe", "Ahh... There is no time to wonder. I need to slay the spirit inside this house!", "MainBuilding1 1/19/3 Play-Normal")]
-        [InlineData("MainBuilding1", 24, 1, "walk Sign-Fernando", "*glup* No I don't.", "MainBuilding1 1/24/3 Play-Normal")]
+        [InlineData("MainBuilding1", 4, 1, "", "\"You got 10 Woods and 30 Stone.\"", "MainBuilding1-AbrahamHouse 1/6/2 Play-Normal g0 w20 s60")]
+        [InlineData("MainBuilding1", 7, 2, "walk NextArea-ResourceShop;wait 4;tap;wait 1;MainBuildingButtonScript.ClickCloseShop", "\"You got 500 gold.\"", "MainBuilding1 1/8/2 Play-Normal g500 w10 s30")]
+        [InlineData("MainBuilding1", 11, 4, "walk Collider-Chapter1Scene11aPart4", "\"You give Crystalake flower to Rondo\".", "MainBuilding1 1/12/1 Play-Normal g0 w10 s30")]
+        [InlineData("MainBuilding1-AbrahamHouse", 12, 1, "walk Sign-Abraham" + Read, "I understand now. Thank you old man.", "MainBuilding1-AbrahamHouse 1/13/2 Play-Normal g0 w10 s30")]
+        [InlineData("MainBuilding1", 13, 2, "walk Collider-Chapter1Scene13bPart2", "\"You loss connection with Flora\".", "InGame-Greenland 1/14/2 g0 w10 s30")]
+        [InlineData("MainBuilding1", 17, 1, "walk Sign-Abraham" + Read, "Nope, well is nice to meet you but I got some duty to do, farewell then.", "MainBuilding1 1/19/1 Play-Normal g30 w10 s30")]
+        [InlineData("MainBuilding1", 19, 1, "walk Sign-NadyaRoshe" + Read, "Ahh... There is no time to wonder. I need to slay the spirit inside this house!", "MainBuilding1 1/19/3 Play-Normal g0 w10 s30")]
+        [InlineData("MainBuilding1", 24, 1, "walk Sign-Fernando" + Read, "*glup* No I don't.", "MainBuilding1 1/24/3 Play-Normal g0 w10 s30")]
         public void HubStoryRowRunsFromItsSavedPointToTheNextOne(string place, int scene, int part, string step, string line, string end)
         {
-            Run run = Talk(Load(place, scene, part, "Player0_StoryIsRondoAlive\ti\t0"));
-            if (step != "") Talk(run.Do(step, "MainBuildingButtonScript.ClickInteractButton"));
+            Run run = Talk(Load(place, scene, part, "Player0_StoryIsRondoAlive\ti\t0", "ResourceWood0\ti\t10", "ResourceStone0\ti\t30"));
+            if (step != "") Talk(run.Do(step.Split(';')));
             if (Hero.Scene == 18) Talk(Fight(run, "Enemy"));
             Talk(run.Do("wait 5"));
-            Assert.Equal(end, Story(run));
+            Assert.Equal(end, Story(run) + " g" + Hero.Gold + " w" + Hero.Wood + " s" + Hero.Stone);
             Assert.Contains("[Text] txtInteractDialogText: " + line, run.Lines);
-            if (scene == 4) Assert.Equal((10, 30), (Hero.Wood, Hero.Stone));
         }
 
         [Theory]
