@@ -22,7 +22,7 @@ namespace Host
                 case "MainBuilding1": story = MainBuilding1Story(root); break;
                 case "MainBuilding1-AbrahamHouse": story = AbrahamHouseStory(root); break;
                 case "MainBuilding1-NadyaRosheHouse": story = new[] { FireLord(root) }; break;
-                case "MainBuilding1-Inn": story = new[] { Story("Ambush", root, Npcs(root, "Dorzan", At(0f, 2f)), Points(root, At(0f, 1f))) }; break;
+                case "MainBuilding1-Inn": story = new[] { Story("Ambush", root, Npcs(root, "Dorzan", At(-2f, 0.5f)), Points(root, At(-1.2f, 0.5f))) }; break;
                 default: return;
             }
             Set(manager, "storyObjectChapter1", story);
@@ -217,7 +217,7 @@ namespace Host
             Set(ui, "criticalDamageTakenText", Labels("CriticalDamageTaken", ui.transform));
         }
 
-        // Floating numbers: texts whose Animator shows them (EnemyUserInterface, PlayerUserInterface).
+        // An enemy's floating numbers: texts whose Animator shows them.
         static Text[] Labels(string name, Transform parent)
         {
             Text[] labels = new Text[3];
@@ -237,7 +237,7 @@ namespace Host
             Set(script, "enemyComponentObj", parts);
             Set(script, "isAggresive", true);
             Set(script, "skillDamage", 5);
-            script.InitiatePosition(-10f, 10f, -10f, 10f);
+            script.InitiatePosition(-20f, 20f, -20f, 20f);
             Set(script, "bulletPivot", Obj("BulletPivot", boss.transform).transform);
             Set(script, "bulletParent", root);
             GameObject fireBall = Prefab("FireBall", typeof(FireBallAttack));
