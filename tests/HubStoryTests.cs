@@ -63,6 +63,7 @@ namespace Tests
             Assert.Equal("MainBuilding1 1/20/2 Play-Normal", Story(run));
             Talk(run.Do("walk Sign-Fernando", "MainBuildingButtonScript.ClickInteractButton"));
             Assert.Equal("MainBuilding1 1/20/3 Play-Attack", Story(run));
+            Assert.False(GameObject.Find("Courir"));
             Assert.Equal(3, Engine.LiveObjects().Count(o => o.name == "Enemy"));
             if (fight) Fight(run, "Enemy"); else run.Do("wait 30");
             Assert.Equal(fight ? "MainBuilding1 1/20/4 Pause" : "MainBuilding1 1/20/5 Pause", Story(run));
