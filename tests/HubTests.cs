@@ -32,7 +32,8 @@ namespace Tests
         [Fact]
         public void LoadListsTheSlotsAndContinuesAsTheSavedCharacterAtTheSaveGate()
         {
-            Run run = Run.ToMainMenu(Saved()).Do("MainMenuUIScript.ShowLoadMenu", "wait 3");
+            Run run = Run.ToMainMenu(Saved("MainBuilding1", "Player0_ArmorName\ts\tBrigandine", "PlayerSkillUnlocked0Index0\ti\t1"))
+                .Do("MainMenuUIScript.ShowLoadMenu", "wait 3");
             Assert.Contains("[Text] txtLoadName0: Name\t\t: Aria", run.Output);
             Assert.Contains("[Text] txtLoadLevel0: Level\t\t: 5", run.Output);
             Assert.Contains("[Text] txtLoadDate0: Date\t\t: Mon, 01-Jan-2024 (10:00:00)\n\t\t\t\t(Duration : 2 m, 5 s)", run.Output);
@@ -41,8 +42,10 @@ namespace Tests
 
             run.Do("MainMenuUIScript.ContinueFromLoadData 0", "wait 8");
             Assert.Equal("MainBuilding1", run.Scene);
-            Assert.Equal(("Aria", 5, 4, 9, 1000, 20, 2, "Long Sword"),
-                (Hero.PlayerName, Hero.Level, Hero.Point, Hero.Strength, Hero.Gold, Hero.Wood, Hero.PotionHealth, Hero.Weapon));
+            Assert.Equal(("Aria", 5, 3, 4, 9, 2, 1, true, false), (Hero.PlayerName, Hero.Level, Hero.Experience, Hero.Point,
+                Hero.Strength, Hero.Agility, Hero.SkillPoint, Hero.SkillUnlocked[0], Hero.SkillUnlocked[1]));
+            Assert.Equal((1000, 20, 2, "Long Sword", "Brigandine", "Tower-A", 300), (Hero.Gold, Hero.Wood, Hero.PotionHealth,
+                Hero.Weapon, Hero.Armor, Hero.TotalTowerID[0], Hero.TotalTowerHealth[0]));
             Assert.Equal((1, 30, 1), (Hero.Chapter, Hero.Scene, Hero.StoryPart));
             At(0f, 11.43f);
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
@@ -51,7 +54,7 @@ namespace Tests
             Assert.Equal(played + 3, Hero.LastTimeCount);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
-    
+
         [Fact]
         public void SaveGateShowsItsTutorialOnceAndSavesAnUnusedSlotAtOnce()
         {
@@ -108,7 +111,7 @@ namespace Tests
             Assert.Equal(before, (Hero.Gold, Hero.Strength, Hero.Point, Hero.PotionHealth, Hero.MaxHealth, Hero.Damage, Hero.MaxDamage, Hero.Defense, Hero.AttackSpeed));
             At(0f, 11.43f);
         }
-    
+
         /// <summary>Walks into an exit and checks the scene reached and where the player stands.</summary>
         static void Move(Run run, string exit, string scene, float x, float y)
         {
@@ -149,8 +152,9 @@ namespace Tests
             At(2f, -1f);
             Move(run, "NextArea-ShopMainBuilding2", "ShopMainBuilding2", 6.42f, -0.12f);
             Move(run, "NextArea-MainBuilding2", "MainBuilding2", 9.416f, -3.061f);
+            Assert.DoesNotContain("[Exception]", run.Output);
         }
-    
+
         [Fact]
         public void StatusPointsStayWhenAppliedAndComeBackOnCancelOrClose()
         {
@@ -169,7 +173,7 @@ namespace Tests
             Assert.Equal((3, 10, 2), (Hero.Point, Hero.Strength, Hero.Agility));
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
         }
-    
+
         static Button SkillButton(int index) => Run.Field<Image[]>(UI, "imgSkillTree")[index].GetComponent<Button>();
 
         [Fact]
@@ -199,7 +203,7 @@ namespace Tests
             Assert.Equal((true, 1), (Hero.SkillUnlocked[2], Hero.SkillPoint));
             Assert.Equal((false, true), (SkillButton(3).interactable, SkillButton(4).interactable));
         }
-    
+
         [Fact]
         public void ShopsSellWeaponArmorPotionAndResourcesForTheirPrice()
         {
@@ -242,7 +246,7 @@ namespace Tests
             Assert.Contains("[Text] txtDialogText: It Seems your Health Potion is full.", run.Output);
             Assert.Equal((9, 1000), (Hero.PotionHealth, Hero.Gold));
         }
-    
+
         [Fact]
         public void InnRestFillsHealthForFiftyGold()
         {
@@ -257,6 +261,97 @@ namespace Tests
             run.Do("MainBuildingButtonScript.ClickCloseInnGame", "wait 3");
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void HealthPotionHealsFortyUpToTheMaximumWhileOneIsLeft()
+        {
+            Run run = Continue(Saved());
+            Hero.Health = 50;
+            run.Do("MainBuildingButtonScript.ClickPotionBtn HealthPotion");
+            Assert.Equal((90, 1), (Hero.Health, Hero.PotionHealth));
+            Hero.Health = 130;
+            run.Do("MainBuildingButtonScript.ClickPotionBtn HealthPotion");
+            Assert.Equal((142, 0), (Hero.Health, Hero.PotionHealth));
+            Assert.EndsWith("[Text] healthPotionTxt: x 0", run.Output);
+            Hero.Health = 100;
+            run.Do("MainBuildingButtonScript.ClickPotionBtn HealthPotion");
+            Assert.Equal((100, 0), (Hero.Health, Hero.PotionHealth));
+        }
+
+        [Fact]
+        public void MinimapStepsThroughItsSizesAndThePauseScreenShowsHelpAndIconPanels()
+        {
+            Run run = Continue(Saved()).Do("MainBuildingButtonScript.ClickMinimapBtn");
+            Assert.True(UI.IsShowMinimap);
+            run.Do("MainBuildingButtonScript.ClickMinimapBtn", "wait 0.5");
+            Assert.Equal("Pause", MainBuildingManager.manager.MenuStatus);
+            run.Do("MainBuildingButtonScript.ClickMinimapBtn", "wait 0.5");
+            Assert.Equal((false, "Play-Normal"), (UI.IsShowMinimap, MainBuildingManager.manager.MenuStatus));
+
+            run.Do("MainBuildingButtonScript.ClickPauseBtn", "MainBuildingButtonScript.ClickHelpButton", "MainBuildingButtonScript.ClickHelpContentButton 2");
+            GameObject[] pages = Run.Field<GameObject[]>(UI, "helpContentDetail");
+            Assert.Equal((false, true), (pages[0].activeSelf, pages[2].activeSelf));
+            run.Do("MainBuildingButtonScript.ClickHelpButton");
+            Assert.False(Run.Field<Animator>(UI, "helpUIAnim").GetBool("IsShow"));
+            Animator[] icons = Run.Field<Animator[]>(UI, "iconInformationAnim");
+            run.Do("MainBuildingButtonScript.ClickIconInformation 1", "MainBuildingButtonScript.ClickIconInformation 2");
+            Assert.Equal((false, true), (icons[0].GetBool("IsShow"), icons[1].GetBool("IsShow")));
+            run.Do("MainBuildingButtonScript.ClickIconInformation 2");
+            Assert.False(icons[1].GetBool("IsShow"));
+            run.Do("MainBuildingButtonScript.ClickResumeBtn");
+            Assert.Equal((1f, "Play-Normal"), (Time.timeScale, MainBuildingManager.manager.MenuStatus));
+            Assert.DoesNotContain("[Exception]", run.Output);
+        }
+
+        [Fact]
+        public void SignShowsItsTextAndATapClosesIt()
+        {
+            Run run = Continue(Saved()).Do("walk Sign-Fountain");
+            Assert.True(Run.Field<Animator>(UI, "shortcutAnim").GetBool("IsInteract"));
+            run.Do("MainBuildingButtonScript.ClickInteractButton", "wait 1");
+            Assert.EndsWith("[Text] txtInteractDialogText: Such a wonderful fountain.", run.Output);
+            Assert.Equal("Pause", MainBuildingManager.manager.MenuStatus);
+            run.Do("tap", "wait 1");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            Assert.False(UI.DialogUIAnim.GetBool("IsShow"));
+        }
+
+        [Fact]
+        public void FirstWeaponShopVisitShowsTwoTutorialPagesEachClosedByATap()
+        {
+            Run run = Continue(Saved("MainBuilding1", "Player0_CountComeToWeaponShop\ti\t0")).Do("walk NextArea-WeaponShop", "wait 4");
+            Assert.EndsWith("[Text] txtTutorial: Choose a weapon to see more detail\nTouch the screen to close", run.Output);
+            run.Do("tap", "wait 3");
+            Assert.EndsWith("[Text] txtTutorial: Click at buy button to buy that weapon\nTouch the screen to close", run.Output);
+            run.Do("tap", "wait 1");
+            Assert.Equal("Shop", MainBuildingManager.manager.MenuStatus);
+            Assert.False(UI.TutorialAnim.GetBool("IsShow"));
+        }
+
+        [Fact]
+        public void PauseStopsTimeAndEscapeAsksBeforeGoingBackToTheMainMenu()
+        {
+            Run run = Continue(Saved()).Do("MainBuildingButtonScript.ClickPauseBtn");
+            Assert.Equal((0f, "Pause"), (Time.timeScale, MainBuildingManager.manager.MenuStatus));
+            run.Do("MainBuildingButtonScript.ClickResumeBtn");
+            Assert.Equal((1f, "Play-Normal"), (Time.timeScale, MainBuildingManager.manager.MenuStatus));
+
+            run.Do("key Escape", "wait 1.5");
+            Assert.Equal("ExitMenu", MainBuildingManager.manager.MenuStatus);
+            run.Do("MainBuildingButtonScript.ClickNoExitButton", "wait 1.5");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            run.Do("key Escape", "wait 1.5", "MainBuildingButtonScript.ClickYesExitButton", "wait 6");
+            Assert.Equal("MainMenu", run.Scene);
+        }
+
+        [Fact]
+        public void HitDuringASignDialogClosesItAndTurnsToAttackMode()
+        {
+            Run run = Continue(Saved()).Do("walk Sign-Fountain", "MainBuildingButtonScript.ClickInteractButton", "wait 1",
+                "PlayerScript.DecreaseHealth 10 False False", "wait 1");
+            Assert.False(Run.Field<GameObject>(UI, "dialogUIObj").activeSelf);
+            Assert.Equal("Play-Attack", MainBuildingManager.manager.MenuStatus);
         }
     }
 }
