@@ -40,13 +40,14 @@ namespace Tests
         [InlineData("MainBuilding1", 7, 2, "walk NextArea-ResourceShop;wait 4;tap;wait 1;MainBuildingButtonScript.ClickCloseShop", "\"You got 500 gold.\"", "MainBuilding1 1/8/2 Play-Normal g500 w10 s30")]
         [InlineData("MainBuilding1", 11, 4, "walk Collider-Chapter1Scene11aPart4", "\"You give Crystalake flower to Rondo\".", "MainBuilding1 1/12/1 Play-Normal g0 w10 s30")]
         [InlineData("MainBuilding1-AbrahamHouse", 12, 1, "walk Sign-Abraham" + Read, "I understand now. Thank you old man.", "MainBuilding1-AbrahamHouse 1/13/2 Play-Normal g0 w10 s30")]
+        [InlineData("MainBuilding1", 13, 2, "walk Collider-Chapter1Scene11aPart4", "Yes? What is it Flora?", "InGame-Greenland 1/14/2 g0 w10 s30", 1)]
         [InlineData("MainBuilding1", 13, 2, "walk Collider-Chapter1Scene13bPart2", "\"You loss connection with Flora\".", "InGame-Greenland 1/14/2 g0 w10 s30")]
         [InlineData("MainBuilding1", 17, 1, "walk Sign-Abraham" + Read, "Nope, well is nice to meet you but I got some duty to do, farewell then.", "MainBuilding1 1/19/1 Play-Normal g30 w10 s30")]
         [InlineData("MainBuilding1", 19, 1, "walk Sign-NadyaRoshe" + Read, "Ahh... There is no time to wonder. I need to slay the spirit inside this house!", "MainBuilding1 1/19/3 Play-Normal g0 w10 s30")]
         [InlineData("MainBuilding1", 24, 1, "walk Sign-Fernando" + Read, "*glup* No I don't.", "MainBuilding1 1/24/3 Play-Normal g0 w10 s30")]
-        public void HubStoryRowRunsFromItsSavedPointToTheNextOne(string place, int scene, int part, string step, string line, string end)
+        public void HubStoryRowRunsFromItsSavedPointToTheNextOne(string place, int scene, int part, string step, string line, string end, int rondoAlive = 0)
         {
-            Run run = Talk(Load(place, scene, part, "Player0_StoryIsRondoAlive\ti\t0", "ResourceWood0\ti\t10", "ResourceStone0\ti\t30"));
+            Run run = Talk(Load(place, scene, part, "Player0_StoryIsRondoAlive\ti\t" + rondoAlive, "ResourceWood0\ti\t10", "ResourceStone0\ti\t30"));
             if (step != "") Talk(run.Do(step.Split(';')));
             if (Hero.Scene == 18) Talk(Fight(run, "Enemy"));
             Talk(run.Do("wait 5"));
