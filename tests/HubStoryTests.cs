@@ -79,7 +79,7 @@ namespace Tests
         [Fact]
         public void TheFireLordsFireballsAndTrapsHurtThePlayerAndHisDeathMovesTheStoryOn()
         {
-            Run run = Load("MainBuilding1-NadyaRosheHouse", 19, 3).Do("walk FireLord", "wait 3");
+            Run run = Load("MainBuilding1", 19, 3).Do("walk NextArea-MainBuilding1NadyaRosheHouse", "wait 8", "walk FireLord", "wait 3");
             Assert.Equal("MainBuilding1-NadyaRosheHouse 1/19/3 Play-Attack", Story(run));
             int health = Hero.Health;
             Assert.True(health < Hero.MaxHealth);
