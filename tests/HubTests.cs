@@ -353,5 +353,15 @@ namespace Tests
             Assert.False(Run.Field<GameObject>(UI, "dialogUIObj").activeSelf);
             Assert.Equal("Play-Attack", MainBuildingManager.manager.MenuStatus);
         }
+
+        [Fact]
+        public void HealthAtZeroInTheTownShowsGameOverThenTheMainMenu()
+        {
+            Run run = Continue(Saved()).Do("PlayerScript.DecreaseHealth 1000 False False", "wait 4");
+            Assert.Contains("[Scene] load additive GameOverScreen", run.Output);
+            Assert.EndsWith("[Text] GameOverTxt: Game Over", run.Output);
+            run.Do("wait 8");
+            Assert.Equal("MainMenu", run.Scene);
+        }
     }
 }
