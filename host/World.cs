@@ -105,6 +105,8 @@ namespace Host
             void Zone(int index)
             {
                 GameObject zone = At(index, 0, 1).gameObject;
+                // Upright in the world, as the spawner turns each enemy to the zone's own axes.
+                zone.transform.rotation = Quaternion.identity;
                 Set(zone.AddComponent<SpawnEnemyTerritorialScript>(), "isStory", true);
                 Box(zone, new Vector3(4f, 4f, 1f));
             }

@@ -117,5 +117,22 @@ namespace Tests
             Assert.Equal("MainMenu", run.Scene);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
+
+        [Fact]
+        public void TheYardClearedAfterTheWeaponLeadsIntoTheTown()
+        {
+            Run run = Run.ToMainMenu().Do("MainMenuUIScript.StartGame", "wait 6", "type Aria", "CreateCharacterButtonScript.DoneTypeCharacterName",
+                "CreateCharacterButtonScript.ClickChangeButton 1", "CreateCharacterButtonScript.ClickSwordmanClassBtn",
+                "CreateCharacterButtonScript.ClickChangeButton 2", "CreateCharacterButtonScript.ClickMaleCharacterBtn",
+                "CreateCharacterButtonScript.ClickSignBtn", "wait 12", "tap", "wait 1", "tap", "wait 4").Do(Taps(6))
+                .Do("walk Collider-BasicWeapon").Do(Taps(8)).Do("walk Collider-Chapter1Scene3").Do(Taps(8));
+            Assert.Equal((1, 2, 3), Step);
+            // The yard's three enemies cut down: 3/1, the walk to the town, 4/1 there.
+            run.Do("InGameButtonScript.ClickPlayerModeBtn").Do(Strike("Enemy", 5));
+            Assert.Equal((1, 3, 1), Step);
+            run.Do(Taps(24)).Do("wait 15");
+            Assert.Equal("MainBuilding1", run.Scene);
+            Assert.Equal((1, 4, 1), (DatabaseManager.manager.Character.Chapter, DatabaseManager.manager.Character.Scene, DatabaseManager.manager.Character.StoryPart));
+        }
     }
 }
