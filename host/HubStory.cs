@@ -28,15 +28,10 @@ namespace Host
             Set(manager, "storyObjectChapter1", story);
         }
 
-        // The UI the story steps reach beyond a component: the chapter title's animation and the
-        // quest icon of the big map (child 1/0, whose position animation scenes 11-19 set).
+        // The UI the story steps reach beyond a component: the chapter title's animation.
         static void StoryUI(MainBuildingUIScript ui)
         {
             Set(ui, "txtPrologue", Obj("txtPrologue", null, typeof(Text), typeof(Animator)).GetComponent<Text>());
-            Transform map = Obj("questIconMapV2").transform;
-            Obj("PlayerIcon", map);
-            Obj("QuestIcon", Obj("QuestIconFrame", map).transform, typeof(IconInformationScript), typeof(Animator));
-            Set(ui, "questIconMapV2", map);
         }
 
         // The player's sword for the story fights (territory enemies, the Fire Lord): a trigger
