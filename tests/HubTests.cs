@@ -355,12 +355,11 @@ namespace Tests
         }
 
         [Fact]
-        public void HealthAtZeroInTheTownShowsGameOverThenTheMainMenu()
+        public void HealthAtZeroInTheTownShowsGameOverAndATapSkipsToTheMainMenu()
         {
-            Run run = Continue(Saved()).Do("PlayerScript.DecreaseHealth 1000 False False", "wait 4");
+            Run run = Continue(Saved()).Do("PlayerScript.DecreaseHealth 1000 False False", "wait 2");
             Assert.Contains("[Scene] load additive GameOverScreen", run.Output);
-            Assert.EndsWith("[Text] GameOverTxt: Game Over", run.Output);
-            run.Do("wait 8");
+            run.Do("tap", "wait 2");
             Assert.Equal("MainMenu", run.Scene);
         }
     }
