@@ -46,8 +46,6 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabledFlag && owner.activeInHierarchy;
     }
 
-    public enum Space { Self, World }
-
     public class Transform : Component, IEnumerable<Transform>
     {
         internal Transform parentT;
@@ -94,7 +92,6 @@ namespace UnityEngine
         public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformVector(Vector3 v) => rotation * Scale(v, lossyScale);
-        public Vector3 TransformDirection(Vector3 v) => rotation * v;
         public Vector3 InverseTransformVector(Vector3 v)
         {
             Vector3 r = Quaternion.Inverse(rotation) * v, s = lossyScale;
@@ -108,19 +105,8 @@ namespace UnityEngine
         }
         static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
-        public void Translate(Vector3 v) => localPos += localRot * v;
-        public void Translate(Vector3 v, Space space) { if (space == Space.World) position += v; else Translate(v); }
         public void Rotate(Vector3 euler) => localRot = localRot * Quaternion.Euler(euler);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void LookAt(Vector3 target)
-        {
-            Vector3 d = target - position;
-            if (d.magnitude < 1e-6f) return;
-            float yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
-            float pitch = -Mathf.Atan2(d.y, new Vector2(d.x, d.z).magnitude) * Mathf.Rad2Deg;
-            rotation = Quaternion.Euler(pitch, yaw, 0);
-        }
-        public void LookAt(Transform target) => LookAt(target.position);
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -135,8 +121,6 @@ namespace UnityEngine
             if (wasActive != isActive) Engine.ActiveChanged(owner, isActive);
         }
         public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
-        public void SetAsFirstSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(0, this); } }
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
 
         public Transform Find(string path)
         {

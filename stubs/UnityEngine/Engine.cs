@@ -42,7 +42,6 @@ namespace UnityEngine
         static bool IsPrefabbed(GameObject go) => go.transform.root.gameObject.isPrefab;
 
         public static IEnumerable<GameObject> LiveObjects() => objects.Where(o => !o.destroyed && !IsPrefabbed(o)).ToArray();
-        internal static IEnumerable<MonoBehaviour> LiveBehaviours() => behaviours.Where(b => !b.destroyed).ToArray();
 
         /// <summary>Resets everything (each test starts from an empty world).</summary>
         public static void Reset()

@@ -26,27 +26,22 @@ namespace UnityEngine
         public static bool touchSupported => true;
         public static int touchCount => touchList.Count;
         public static Touch[] touches => touchList.ToArray();
-        public static Touch GetTouch(int i) => touchList[i];
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetKey(KeyCode k) => held.Contains(k) || down.Contains(k);
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
         public static bool GetMouseButtonDown(int b) => b == 0 && mouseDown;
         public static bool GetMouseButtonUp(int b) => b == 0 && mouseUp;
-        public static bool GetMouseButton(int b) => b == 0 && mouseDown;
         public static float GetAxisRaw(string axis)
         {
             if (axis == "Horizontal") return (GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.A) ? 1 : 0);
             if (axis == "Vertical") return (GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.S) ? 1 : 0);
             return 0f;
         }
-        public static float GetAxis(string axis) => GetAxisRaw(axis);
 
         // ---------- host side ----------
         /// <summary>The key is down for the next frame.</summary>
         public static void PressKey(KeyCode k) => down.Add(k);
-        /// <summary>The key stays held until released.</summary>
-        public static void HoldKey(KeyCode k, bool hold) { if (hold) held.Add(k); else held.Remove(k); }
         /// <summary>One touch at a screen point: a touch Began and mouse button 0 down this frame, the button up the next.</summary>
         public static void Tap(Vector2 point)
         {

@@ -19,8 +19,6 @@ namespace UnityEngine
         public Vector3 size => extents * 2f;
         public bool Intersects(Bounds b) =>
             min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
-        public bool Contains(Vector3 p) =>
-            p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
     }
 
     public struct Ray
@@ -87,7 +85,6 @@ namespace UnityEngine
             else if (mode == ForceMode.Impulse) velocity += force / mass;
             else velocity += force;
         }
-        public void MovePosition(Vector3 p) => transform.position = p;
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) => AddForce(force, mode);
     }
 

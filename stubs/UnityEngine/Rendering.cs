@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
         public static Camera main
         {
             get
@@ -85,7 +83,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class ParticleSystem : Component

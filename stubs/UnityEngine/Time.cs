@@ -13,8 +13,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float deltaTime => inFixed ? fixedDeltaTime : delta;
-        public static float unscaledDeltaTime => Engine.FrameStep;
-        public static int frameCount => Engine.FrameCount;
 
         internal static void Advance()
         {
@@ -60,6 +58,5 @@ namespace UnityEngine
         public static string deviceModel => Environment.OSVersion.Platform.ToString();
         public static string operatingSystem => Environment.OSVersion.VersionString;
         public static DeviceType deviceType => DeviceType.Desktop;
-        public static string deviceUniqueIdentifier => Environment.MachineName;
     }
 }

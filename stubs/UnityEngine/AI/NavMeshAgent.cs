@@ -29,13 +29,8 @@ namespace UnityEngine.AI
             set { dest = value; hasPath = true; stopped = false; }
         }
         public bool SetDestination(Vector3 target) { destination = target; return true; }
-        public bool isStopped { get => stopped; set => stopped = value; }
-        public bool hasPathValue => hasPath;
         public float remainingDistance => hasPath ? Vector3.Distance(Flat(transform.position), Flat(dest)) : 0f;
         public void Stop() => stopped = true;
-        public void Resume() => stopped = false;
-        public void ResetPath() { hasPath = false; velocity = Vector3.zero; }
-        public bool Warp(Vector3 p) { transform.position = p; return true; }
 
         static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0f, v.z);
 

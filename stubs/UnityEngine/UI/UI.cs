@@ -1,7 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI), written from how src/ calls it: each element holds
 // its values. A Text reports every change of its text, which is how the host shows the screen.
 using System;
-using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
@@ -26,7 +25,6 @@ namespace UnityEngine.UI
                 Changed?.Invoke(this);
             }
         }
-        public int fontSize;
     }
 
     public class Image : Graphic
@@ -40,15 +38,10 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-    }
+    public class Button : Selectable { }
 
     public class Slider : Selectable
     {
-        public float minValue, maxValue = 1f;
         public float value;
     }
 
@@ -62,14 +55,8 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Events
 {
-    public class UnityEvent
-    {
-        event Action calls;
-        public void AddListener(UnityAction a) => calls += new Action(a);
-        public void RemoveAllListeners() => calls = null;
-        public void Invoke() => calls?.Invoke();
-    }
-    public delegate void UnityAction();
+    // src/ names this namespace and uses nothing from it.
+    static class NamespaceMarker { }
 }
 
 namespace UnityEngine.EventSystems
