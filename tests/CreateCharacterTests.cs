@@ -6,10 +6,6 @@ namespace Tests
     {
         static Run ToCreateCharacter() => Run.ToMainMenu().Do("MainMenuUIScript.StartGame", "wait 6");
 
-        static void SignAria(Run run, string classButton, string genderButton) =>
-            run.Do("type Aria", "CreateCharacterButtonScript.DoneTypeCharacterName", "CreateCharacterButtonScript.ClickChangeButton 1",
-                "CreateCharacterButtonScript." + classButton, "CreateCharacterButtonScript.ClickChangeButton 2",
-                "CreateCharacterButtonScript." + genderButton, "CreateCharacterButtonScript.ClickSignBtn", "wait 8");
 
         [Fact]
         public void EmptyNameIsRefusedThenASwordmanIsSignedIntoTheWorld()
@@ -20,7 +16,7 @@ namespace Tests
             Assert.Contains("[Text] validationText: Please Input Player Name", run.Output);
             Assert.Equal("CreateCharacter-Name", CreateCharacterManager.manager.MenuStatus);
 
-            SignAria(run, "ClickSwordmanClassBtn", "ClickMaleCharacterBtn");
+            run.SignAria("ClickSwordmanClassBtn", "ClickMaleCharacterBtn");
             Assert.Equal("InGame-Greenland", run.Scene);
             CharacterClass c = DatabaseManager.manager.Character;
             Assert.Equal(("Aria", "Swordman", "Male"), (c.PlayerName, c.PlayerClass, c.PlayerGender));
@@ -30,7 +26,7 @@ namespace Tests
         public void AnArcherIsSignedWithHerGender()
         {
             Run run = ToCreateCharacter();
-            SignAria(run, "ClickArcherClassBtn", "ClickFemaleCharacterBtn");
+            run.SignAria("ClickArcherClassBtn", "ClickFemaleCharacterBtn");
             Assert.Equal("InGame-Greenland", run.Scene);
             CharacterClass c = DatabaseManager.manager.Character;
             Assert.Equal(("Aria", "Archer", "Female"), (c.PlayerName, c.PlayerClass, c.PlayerGender));

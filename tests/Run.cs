@@ -53,6 +53,12 @@ namespace Tests
                 "Player0_StoryChapter\ti\t" + chapter, "Player0_StoryScene\ti\t" + scene, "Player0_StoryPart\ti\t" + part,
                 "Player0_LastLocation\ts\t" + location }.Concat(more));
 
+        /// <summary>On the creation page: the name Aria, that class and gender button, signed.</summary>
+        public Run SignAria(string classButton, string genderButton) =>
+            Do("type Aria", "CreateCharacterButtonScript.DoneTypeCharacterName", "CreateCharacterButtonScript.ClickChangeButton 1",
+                "CreateCharacterButtonScript." + classButton, "CreateCharacterButtonScript.ClickChangeButton 2",
+                "CreateCharacterButtonScript." + genderButton, "CreateCharacterButtonScript.ClickSignBtn", "wait 8");
+
         /// <summary>From the start to the main menu, shown (the intro skipped by two taps).</summary>
         public static Run ToMainMenu(string prefsContent = null) =>
             new Run(prefsContent).Do("wait 3", "tap", "wait 2", "tap", "wait 2");

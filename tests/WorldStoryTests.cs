@@ -121,10 +121,8 @@ namespace Tests
         [Fact]
         public void TheYardClearedAfterTheWeaponLeadsIntoTheTown()
         {
-            Run run = Run.ToMainMenu().Do("MainMenuUIScript.StartGame", "wait 6", "type Aria", "CreateCharacterButtonScript.DoneTypeCharacterName",
-                "CreateCharacterButtonScript.ClickChangeButton 1", "CreateCharacterButtonScript.ClickSwordmanClassBtn",
-                "CreateCharacterButtonScript.ClickChangeButton 2", "CreateCharacterButtonScript.ClickMaleCharacterBtn",
-                "CreateCharacterButtonScript.ClickSignBtn", "wait 12", "tap", "wait 1", "tap", "wait 4").Do(Taps(6))
+            Run run = Run.ToMainMenu().Do("MainMenuUIScript.StartGame", "wait 6").SignAria("ClickSwordmanClassBtn", "ClickMaleCharacterBtn")
+                .Do("wait 4", "tap", "wait 1", "tap", "wait 4").Do(Taps(6))
                 .Do("walk Collider-BasicWeapon").Do(Taps(8)).Do("walk Collider-Chapter1Scene3").Do(Taps(8));
             Assert.Equal((1, 2, 3), Step);
             // The yard's three enemies cut down: 3/1, the walk to the town, 4/1 there.

@@ -19,10 +19,7 @@ namespace Tests
         [Fact]
         public void NewGamePlaysThePrologueAndTwoTapsSkipItToTheYard()
         {
-            Run run = Run.ToMainMenu().Do("MainMenuUIScript.StartGame", "wait 6", "type Aria", "CreateCharacterButtonScript.DoneTypeCharacterName",
-                "CreateCharacterButtonScript.ClickChangeButton 1", "CreateCharacterButtonScript.ClickArcherClassBtn",
-                "CreateCharacterButtonScript.ClickChangeButton 2", "CreateCharacterButtonScript.ClickFemaleCharacterBtn",
-                "CreateCharacterButtonScript.ClickSignBtn", "wait 8");
+            Run run = Run.ToMainMenu().Do("MainMenuUIScript.StartGame", "wait 6").SignAria("ClickArcherClassBtn", "ClickFemaleCharacterBtn");
             Assert.Equal("InGame-Greenland", run.Scene);
             Assert.Equal(("Aria", "Archer", "Female"), (Hero.PlayerName, Hero.PlayerClass, Hero.PlayerGender));
             run.Do("wait 4");
