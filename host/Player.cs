@@ -50,11 +50,12 @@ namespace Host
             return script;
         }
 
-        // An aim pivot: its child 0 is the point a shot leaves from.
+        // An aim pivot: its child 0 is the point a shot leaves from, one unit out on the pivot's
+        // local x, along which the game turns the pivot's aim and pushes the shot.
         static Transform Pivot(string name, Transform parent)
         {
             Transform pivot = Obj(name, parent).transform;
-            Obj(name + "Point", new Vector3(0f, 0f, 1f), pivot);
+            Obj(name + "Point", pivot).transform.localPosition = Vector3.right;
             return pivot;
         }
 

@@ -182,12 +182,11 @@ namespace Host
             return Box(weapon, new Vector3(size, size, size));
         }
 
-        // A shot: a trigger moved by its Rigidbody, tall enough to meet a body from the aim
-        // point, which lies a unit below the pivot.
+        // A shot: a trigger moved by its Rigidbody.
         static GameObject Projectile(string name, Type script)
         {
             GameObject shot = Prefab(name, script, typeof(Rigidbody));
-            Box(shot, new Vector3(0.5f, 2f, 0.5f));
+            Box(shot, new Vector3(0.5f, 0.5f, 0.5f));
             return shot;
         }
 

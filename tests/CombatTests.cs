@@ -47,13 +47,12 @@ namespace Tests
         [Fact]
         public void ArcherArrowFliesWhereTheAimStickPointsAndHitsTheEnemyThere()
         {
-            Run run = FreePlay("PlayerClass0\ts\tArcher").Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "stick -1 -1", "wait 0.5", "stick 0 0");
+            // Walked off the enemy along x, so it follows on the player's x line.
+            Run run = FreePlay("PlayerClass0\ts\tArcher").Do("walk Enemy", "InGameButtonScript.ClickPlayerModeBtn", "stick 1 0", "wait 1.5", "stick 0 0");
             TerritoryEnemyScript enemy = Nearest();
-            Vector3 aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
-            run.Do(Stick(-aim.x, -aim.z, "rightStick"), "InGameButtonScript.ClickAttack", "wait 1");
+            run.Do("stick 1 0.05 rightStick", "InGameButtonScript.ClickAttack", "wait 1");
             Assert.Equal(100, Health(enemy));
-            aim = (enemy.transform.position - InGameManager.manager.Player.transform.position).normalized;
-            run.Do(Stick(aim.x, aim.z, "rightStick"), "InGameButtonScript.ClickAttack", "wait 1");
+            run.Do("stick -1 0.05 rightStick", "InGameButtonScript.ClickAttack", "wait 1");
             Assert.Equal(55, Health(enemy));
             Assert.Contains("[Text] DamageTakenTxt: 45", run.Output);
             Assert.DoesNotContain("[Exception]", run.Output);

@@ -315,6 +315,9 @@ namespace Tests
             run.Do("tap", "wait 1");
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             Assert.False(UI.DialogUIAnim.GetBool("IsShow"));
+            // Straight from one sign onto the next: the fountain is left before the barrel is met.
+            run.Do("walk Sign-Barrel", "MainBuildingButtonScript.ClickInteractButton", "wait 4");
+            Assert.EndsWith("[Text] txtInteractDialogText: These barrels looks empty. It must have been abandoned for a while. Even the color looks deteriorated.", run.Output);
         }
 
         [Fact]

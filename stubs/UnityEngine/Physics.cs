@@ -129,10 +129,11 @@ namespace UnityEngine
                     if (a.transform.root == b.transform.root && a.attachedRigidbody == b.attachedRigidbody) continue;
                     if (a.bounds.Intersects(b.bounds)) now.Add((a, b));
                 }
-            foreach (var pair in now)
-                Notify(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+            // Exits go first: what walks out of one area and into the next leaves before it enters.
             foreach (var pair in touching)
                 if (!now.Contains(pair) && pair.Item1 != null && pair.Item2 != null) Notify(pair, "OnTriggerExit");
+            foreach (var pair in now)
+                Notify(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
             touching = now;
         }
 
