@@ -4,6 +4,7 @@ using System.Collections;
 public class BoxSript : MonoBehaviour
 {
     private bool isForce=false;
+    private bool started=false;
     private Vector2 tempPos;
     [SerializeField]
     private float forceVectorX=-100f;
@@ -11,6 +12,7 @@ public class BoxSript : MonoBehaviour
     // Use this for initialization
     IEnumerator Start ()
     {
+        started = true;
         yield return new WaitForEndOfFrame();
         // Captured once, so every push acts at a fixed world point 10 units right of the starting
         // position, even after the box moves.
@@ -26,7 +28,11 @@ public class BoxSript : MonoBehaviour
     }
     void OnEnable()
     {
-        StartCoroutine(Start());
+        if (started)
+        {
+            StopAllCoroutines();
+            StartCoroutine(Start());
+        }
     }
 
     void FixedUpdate()
