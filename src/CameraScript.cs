@@ -69,14 +69,14 @@ public class CameraScript : MonoBehaviour {
             transform.localPosition = tempPos;
         }
 
-        if (transform.localPosition.y < minYPos) {
+        if (transform.localPosition.z < minYPos) {
             Vector3 tempPos = transform.localPosition;
-            tempPos.y = minYPos;
+            tempPos.z = minYPos;
             transform.localPosition = tempPos;
         }
-        else if (transform.localPosition.y > maxYPos) {
+        else if (transform.localPosition.z > maxYPos) {
             Vector3 tempPos = transform.localPosition;
-            tempPos.y = maxYPos;
+            tempPos.z = maxYPos;
             transform.localPosition = tempPos;
         }
     }
