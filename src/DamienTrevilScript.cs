@@ -77,6 +77,10 @@ public class DamienTrevilScript : MonoBehaviour {
 	[SerializeField]
 	private float attackDelay = 2f;
 	private float knockBackTime = 0.3f;
+	private bool isBaseStatStored;
+	private int baseMaxHealth;
+	private int baseDamage;
+	private int baseDefense;
 
 	public bool IsAggresive
 	{
@@ -120,13 +124,24 @@ public class DamienTrevilScript : MonoBehaviour {
 	{
 		enemyComponentObj.SetActive(true);
 
+		if(!isBaseStatStored)
+		{
+			baseMaxHealth = this.maxHealth;
+			baseDamage = this.damage;
+			baseDefense = this.defense;
+			isBaseStatStored = true;
+		}
+		this.maxHealth = baseMaxHealth;
+		this.damage = baseDamage;
+		this.defense = baseDefense;
+
 		if(InGameManager.manager != null)
 		{
 			if(InGameManager.manager.Player != null)
 			{
 				// Scales stats by player level using integer division before rounding: maxHealth
-				// 1000 at level 5 adds 4 * (1000 / 8) = 500, giving 1500. Because it adds to the
-				// current value, each re-enable compounds again. Stats below 8, such as defense 1,
+				// 1000 at level 5 adds 4 * (1000 / 8) = 500, giving 1500. The base values are
+				// restored first, so each re-enable scales from the base again. Stats below 8, such as defense 1,
 				// gain nothing.
 				this.maxHealth += Mathf.RoundToInt((InGameManager.manager.Player.CharacterInfo.Level - 1) * (this.maxHealth / 8));
 				this.damage += Mathf.RoundToInt((InGameManager.manager.Player.CharacterInfo.Level - 1) * (this.damage / 8));
@@ -162,6 +177,7 @@ public class DamienTrevilScript : MonoBehaviour {
 		if(enumEnemyChangeMovement != null)
 		{
 			StopCoroutine(enumEnemyChangeMovement);
+			enumEnemyChangeMovement = null;
 		}
 		if(enumEnemyMovement != null)
 		{
@@ -556,7 +572,8 @@ public class DamienTrevilScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// "Idle" zeroes velocity in FixedUpdate for knockBackTime, then movement resumes.
+	/// "Idle" zeroes velocity in FixedUpdate for knockBackTime, then movement resumes unless a
+	/// death or a stun came meanwhile.
 	/// </summary>
 	private IEnumerator ie_KnockBack()
 	{
@@ -564,7 +581,8 @@ public class DamienTrevilScript : MonoBehaviour {
 		{
 			this.status = "Idle";
 			yield return new WaitForSeconds(knockBackTime);
-			this.status = "Move";
+			if(this.status == "Idle")
+				this.status = "Move";
 		}
 		yield return null;
 	}
@@ -818,13 +836,14 @@ public class DamienTrevilScript : MonoBehaviour {
 	{
 		if(this.status != "Die")
 		{
-			// Restores the status saved at stun start. A second stun that overlaps the first saves
-			// "Stun" and can leave the enemy stuck in it.
+			// Returns to "Move" when the stun ends, unless the enemy died meanwhile or was already
+			// stunned at the start.
 			string tempStatus = this.status;
 			this.status = "Stun";
 			uiEnemy.ControlConfuseAnim(true);
 			yield return new WaitForSeconds(_duration);
-			this.status = tempStatus;
+			if(this.status == "Stun" && tempStatus != "Stun")
+				this.status = "Move";
 			uiEnemy.ControlConfuseAnim(false);
 		}
 		yield return null;
@@ -839,7 +858,7 @@ public class DamienTrevilScript : MonoBehaviour {
 			// 12.
 			tempDes.x = UnityEngine.Random.Range(this.minXPosMove, this.maxXPosMove);
 			tempDes.y = UnityEngine.Random.Range(this.minYPosMove, this.maxYPosMove);
-			this.GetComponent<UnityEngine.AI.NavMeshAgent>().destination = this.transform.TransformPoint(tempDes);
+			this.GetComponent<UnityEngine.AI.NavMeshAgent>().destination = (this.transform.parent != null) ? this.transform.parent.TransformPoint(tempDes) : tempDes;
 			yield return new WaitForSeconds(UnityEngine.Random.Range(8, 12));
 		}
 	}
@@ -865,7 +884,8 @@ public class DamienTrevilScript : MonoBehaviour {
 			this.status = "Stun";
 			uiEnemy.ControlWebAnim(true);
 			yield return new WaitForSeconds(_duration);
-			this.status = tempStatus;
+			if(this.status == "Stun" && tempStatus != "Stun")
+				this.status = "Move";
 			uiEnemy.ControlWebAnim(false);
 		}
 		yield return null;
