@@ -31,6 +31,9 @@ public class DorzanScript : MonoBehaviour
     private System.Collections.IEnumerator enumEnemyChangeMovement;
     private System.Collections.IEnumerator enumStart;
     private bool isDetectPlayer;
+    private int baseMaxHealth;
+    private int baseDamage;
+    private int baseDefense;
 
     //Attribute
     private bool isStory = true;
@@ -106,9 +109,19 @@ public class DorzanScript : MonoBehaviour
     }
 
     // Unity Method
+    void Awake()
+    {
+        baseMaxHealth = maxHealth;
+        baseDamage = damage;
+        baseDefense = defense;
+    }
+
     void OnEnable()
     {
         enemyComponentObj.SetActive(true);
+        maxHealth = baseMaxHealth;
+        damage = baseDamage;
+        defense = baseDefense;
 
         //Level Bonus
         if (InGameManager.manager != null)
@@ -117,8 +130,8 @@ public class DorzanScript : MonoBehaviour
             {
                 // Level scaling adds (Level - 1) * (stat / 8) with integer division, so the
                 // rounding does nothing. For maxHealth 1000 at level 3 the result is 1000 + 2 *
-                // 125 = 1250. A stat below 8 gets no bonus. The stats are never reset here, so
-                // each enable scales from the values left by the last one.
+                // 125 = 1250. A stat below 8 gets no bonus. The stats are reset to their base
+                // values first, so each enable scales from those.
                 maxHealth += Mathf.RoundToInt((InGameManager.manager.Player.CharacterInfo.Level - 1) * (maxHealth / 8));
                 damage += Mathf.RoundToInt((InGameManager.manager.Player.CharacterInfo.Level - 1) * (damage / 8));
                 defense += Mathf.RoundToInt((InGameManager.manager.Player.CharacterInfo.Level - 1) * (defense / 8));
@@ -155,7 +168,10 @@ public class DorzanScript : MonoBehaviour
         enemyComponentObj.SetActive(false);
 
         if (enumEnemyChangeMovement != null)
+        {
             StopCoroutine(enumEnemyChangeMovement);
+            enumEnemyChangeMovement = null;
+        }
 
         if (enumEnemyMovement != null)
             StopCoroutine(enumEnemyMovement);
@@ -406,8 +422,8 @@ public class DorzanScript : MonoBehaviour
         {
             print("Enemy Got Stun");
 
-            // StunDuration saves the status in place at its start and restores it at its end. A
-            // knockback still running from an earlier hit could set "Move" during the stun.
+            // StunDuration sets "Stun" at its start and returns the enemy to "Move" at its end
+            // if it is still stunned.
             StartCoroutine(StunDuration(statusDuration));
         }
     }
@@ -560,7 +576,8 @@ public class DorzanScript : MonoBehaviour
         {
             status = "Idle";
             yield return new WaitForSeconds(knockBackTime);
-            status = "Move";
+            if (status == "Idle")
+                status = "Move";
         }
         yield return null;
     }
@@ -861,13 +878,14 @@ public class DorzanScript : MonoBehaviour
     {
         if (status != "Die")
         {
-            // The status saved here is restored at the end, even if something else changed it in
-            // between.
+            // At the end the enemy moves again, unless it died or was already stunned at the
+            // start.
             string tempStatus = status;
             status = "Stun";
             uiEnemy.ControlConfuseAnim(true);
             yield return new WaitForSeconds(_duration);
-            status = tempStatus;
+            if (status == "Stun" && tempStatus != "Stun")
+                status = "Move";
             uiEnemy.ControlConfuseAnim(false);
         }
         yield return null;
@@ -878,8 +896,8 @@ public class DorzanScript : MonoBehaviour
         while (true)
         {
             Vector3 tempDes = transform.localPosition;
-            // The random target is in local coordinates, but TransformPoint turns it into world
-            // space through this object's own transform, not its parent's.
+            // The random target is in local coordinates, and the parent's TransformPoint turns it
+            // into world space.
             tempDes.x = Random.Range(minXPosMove, maxXPosMove);
             tempDes.y = Random.Range(minYPosMove, maxYPosMove);
 
@@ -887,14 +905,14 @@ public class DorzanScript : MonoBehaviour
             {
                 if (InGameManager.manager.MenuStatus != "Pause")
                 {
-                    GetComponent<NavMeshAgent>().destination = transform.TransformPoint(tempDes);
+                    GetComponent<NavMeshAgent>().destination = transform.parent != null ? transform.parent.TransformPoint(tempDes) : tempDes;
                 }
             }
             else if (MainBuildingManager.manager != null)
             {
                 if (MainBuildingManager.manager.MenuStatus != "Pause")
                 {
-                    GetComponent<NavMeshAgent>().destination = transform.TransformPoint(tempDes);
+                    GetComponent<NavMeshAgent>().destination = transform.parent != null ? transform.parent.TransformPoint(tempDes) : tempDes;
                 }
             }
 
@@ -923,7 +941,8 @@ public class DorzanScript : MonoBehaviour
             status = "Stun";
             uiEnemy.ControlWebAnim(true);
             yield return new WaitForSeconds(_duration);
-            status = tempStatus;
+            if (status == "Stun" && tempStatus != "Stun")
+                status = "Move";
             uiEnemy.ControlWebAnim(false);
         }
         yield return null;
