@@ -128,9 +128,10 @@ public class InGameManager : MonoBehaviour
         // 이미 있으면 기존 manager를 파괴한다.
         if(manager != null)
         {
-            // An older manager already exists, so Destroy removes only its component, while this
-            // instance never becomes manager.
+            // An older manager already exists, so Destroy removes only its component, and this
+            // instance becomes manager.
             Destroy(manager);
+            manager = this;
         }
         else
         {
