@@ -679,7 +679,7 @@ public partial class InGameUIScript : MonoBehaviour
 
         yield return new WaitForEndOfFrame();
 
-        InGameManager.manager.StoryObjectChapter1[7].SetActive(true);
+        InGameManager.manager.StoryObjectChapter1[7].transform.GetChild(1).GetChild(1).gameObject.SetActive(false);
 
         for (int a = 0; a < tutorialUIList.Length; a++)
         {
