@@ -25,11 +25,10 @@ public class LoadingScreenManager : MonoBehaviour
     void Awake()
     {
         // When an instance already exists, only that old component is destroyed, and the static
-        // reference keeps pointing at it.
+        // reference then points at this one.
         if (manager != null)
             Destroy(manager);
-        else
-            manager = this;
+        manager = this;
     }
 
     // Start is called before the first frame update
@@ -258,9 +257,8 @@ public class LoadingScreenManager : MonoBehaviour
         // move to prev location
         if (_nextScene == "InGame-Greenland")
         {
-            // Waits only one physics step. A manager that is still null after that throws on the
-            // next line.
-            if (InGameManager.manager == null)
+            // Waits one physics step at a time until the manager exists.
+            while (InGameManager.manager == null)
                 yield return new WaitForFixedUpdate();
 
             // The previous scene name tells the new scene where to place the player.
