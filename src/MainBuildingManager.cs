@@ -64,10 +64,11 @@ public class MainBuildingManager : MonoBehaviour
     void Awake()
     {
         // When an instance already exists, Destroy(manager) removes the existing component, not
-        // this one, and manager is left pointing at it.
+        // this one, and manager is then pointed at this one.
         if (manager != null)
         {
             Destroy(manager);
+            manager = this;
         }
         else
         {
