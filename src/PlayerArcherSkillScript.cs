@@ -15,8 +15,8 @@ public class PlayerArcherSkillScript : MonoBehaviour {
     float tempAttackSpeed;
     float windAuraCooldown = 10f;
     /// <summary>
-    /// Each cooldown counts down in 0.01 s steps, but WaitForSeconds cannot be shorter than one
-    /// frame, so at 60 fps the countdown runs slower than real time.
+    /// Each cooldown waits about 0.01 s between updates and subtracts the time that actually
+    /// passed, so the countdown follows real time at any frame rate.
     /// </summary>
     float windAuraDelay = 0.01f; //In Seconds, Delay between count down
     float windAuraDuration = 5f;
@@ -346,8 +346,9 @@ public class PlayerArcherSkillScript : MonoBehaviour {
         // Loops while the countdown is at or above 0, so it ends slightly below 0; the
         // end-of-frame wait then clears the flag.
         while(windAuraCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(windAuraDelay);
-            windAuraCountdown -= windAuraDelay;
+            windAuraCountdown -= Time.time - startTime;
         }
         yield return new WaitForEndOfFrame();
         isWindAuraInCooldown = false;
@@ -357,8 +358,9 @@ public class PlayerArcherSkillScript : MonoBehaviour {
         isLongshotInCooldown = true;
         longshotCountdown = longshotCooldown;
         while(longshotCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(longshotDelay);
-            longshotCountdown -= longshotDelay;
+            longshotCountdown -= Time.time - startTime;
         }
         yield return new WaitForEndOfFrame();
         isLongshotInCooldown = false;
@@ -368,8 +370,9 @@ public class PlayerArcherSkillScript : MonoBehaviour {
         isWebArrowInCooldown = true;
         webArrowCountdown = webArrowCooldown;
         while(webArrowCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(webArrowDelay);
-            webArrowCountdown -= webArrowDelay;
+            webArrowCountdown -= Time.time - startTime;
         }
         yield return new WaitForEndOfFrame();
         isWebArrowInCooldown = false;
@@ -379,8 +382,9 @@ public class PlayerArcherSkillScript : MonoBehaviour {
         isFearBombInCooldown = true;
         fearBombCountdown = fearBombCooldown;
         while(fearBombCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(fearBombDelay);
-            fearBombCountdown -= fearBombDelay;
+            fearBombCountdown -= Time.time - startTime;
         }
         yield return new WaitForEndOfFrame();
         isFearBombInCooldown = false;
