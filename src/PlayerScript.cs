@@ -509,27 +509,18 @@ public class PlayerScript : MonoBehaviour {
 			statusAilments += "Poison ";
 		}
 
-		// While playing, each pass applies two ticks, one before and one after a 1-second wait.
-		// When the menu is not in play, only the wait-a-frame branch pauses, but the unconditional
-		// tick still runs every frame.
+		// While playing, each pass applies one tick followed by a 1-second wait.
+		// When the menu is not in play, the loop waits a frame and applies no tick.
 		while (poisonDelayDuration < poisonDuration) {
 			if (InGameManager.manager != null) {
-				if (InGameManager.manager.MenuStatus.Contains ("Play")) {
-					DecreaseHealth (_damagePerSecond, true, false);
-
-					yield return new WaitForSeconds (1.0f);
-					poisonDelayDuration += 1.0f;
-				} else {
+				if (!InGameManager.manager.MenuStatus.Contains ("Play")) {
 					yield return new WaitForEndOfFrame ();
+					continue;
 				}
 			} else if (MainBuildingManager.manager != null) {
-				if (MainBuildingManager.manager.MenuStatus.Contains ("Play")) {
-					DecreaseHealth (_damagePerSecond, true, false);
-
-					yield return new WaitForSeconds (1.0f);
-					poisonDelayDuration += 1.0f;
-				} else {
+				if (!MainBuildingManager.manager.MenuStatus.Contains ("Play")) {
 					yield return new WaitForEndOfFrame ();
+					continue;
 				}
 			}
 
