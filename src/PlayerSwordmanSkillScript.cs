@@ -26,8 +26,8 @@ public class PlayerSwordmanSkillScript : MonoBehaviour
     private float slashAreaCooldown = 5;
     private float slashAreaCountdown;
     /// <summary>
-    /// Countdown step in seconds. The cooldown loop waits this long on each pass, but a wait can
-    /// never finish within a single frame, so the real cooldown depends on frame rate.
+    /// Countdown step in seconds. The cooldown loop waits about this long on each pass and
+    /// subtracts the time that actually passed, so the cooldown follows real time at any frame rate.
     /// </summary>
     private float slashAreaDelay = 0.01f;
     private bool isSlashAreaInCooldown;
@@ -617,9 +617,10 @@ public class PlayerSwordmanSkillScript : MonoBehaviour
         slashAreaCountdown = slashAreaCooldown;
         
         while (slashAreaCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(slashAreaDelay);
             
-            slashAreaCountdown -= slashAreaDelay;
+            slashAreaCountdown -= Time.time - startTime;
         }
         
         yield return new WaitForEndOfFrame();
@@ -632,9 +633,10 @@ public class PlayerSwordmanSkillScript : MonoBehaviour
         stabCountdown = stabCooldown;
         
         while (stabCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(stabDelay);
             
-            stabCountdown -= stabDelay;
+            stabCountdown -= Time.time - startTime;
         }
         
         isStabInCooldown = false;
@@ -645,9 +647,10 @@ public class PlayerSwordmanSkillScript : MonoBehaviour
         stunCountdown = stunCooldown;
         
         while (stunCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(stunDelay);
             
-            stunCountdown -= stunDelay;
+            stunCountdown -= Time.time - startTime;
         }
         
         isStunInCooldown = false;
@@ -658,9 +661,10 @@ public class PlayerSwordmanSkillScript : MonoBehaviour
         warCryCountdown = warCryCooldown;
         
         while (warCryCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(warCryDelay);
             
-            warCryCountdown -= warCryDelay;
+            warCryCountdown -= Time.time - startTime;
         }
         
         isWarCryInCooldown = false;
@@ -671,9 +675,10 @@ public class PlayerSwordmanSkillScript : MonoBehaviour
         dancingSwordCountdown = dancingSwordCooldown;
         
         while (dancingSwordCountdown >= 0) {
+            float startTime = Time.time;
             yield return new WaitForSeconds(dancingSwordDelay);
             
-            dancingSwordCountdown -= dancingSwordDelay;
+            dancingSwordCountdown -= Time.time - startTime;
         }
         
         isDancingSwordInCooldown = false;
