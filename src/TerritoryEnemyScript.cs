@@ -20,6 +20,7 @@ public class TerritoryEnemyScript : MonoBehaviour
 	private float minXPosMove, maxXPosMove, minYPosMove, maxYPosMove;
 	private bool isAttack;
 	private IEnumerator enumEnemyMovement, enumEnemyChangeMovement, enumStart;
+	private bool isLevelScaled;
 
 	private enum enemyAttackTypeList
 	{
@@ -106,7 +107,7 @@ public class TerritoryEnemyScript : MonoBehaviour
 	{
 		enumEnemyMovement = IeEnemyMovement();
 
-		if (InGameManager.manager != null)
+		if (!isLevelScaled && InGameManager.manager != null)
 		{
 			// Level scaling uses integer division, so each level above 1 adds maxHealth / 8
 			// rounded down. Example: maxHealth 100 at level 5 gives 100 + 4 * 12 = 148. A stat
@@ -115,13 +116,14 @@ public class TerritoryEnemyScript : MonoBehaviour
 			damage += Mathf.RoundToInt((InGameManager.manager.Player.CharacterInfo.Level - 1) * (damage / 8));
 			defense += Mathf.RoundToInt((InGameManager.manager.Player.CharacterInfo.Level - 1) * (defense / 8));
 		}
-		else if (MainBuildingManager.manager != null)
+		else if (!isLevelScaled && MainBuildingManager.manager != null)
 		{
 			maxHealth += Mathf.RoundToInt((MainBuildingManager.manager.Player.CharacterInfo.Level - 1) * (maxHealth / 8));
 			damage += Mathf.RoundToInt((MainBuildingManager.manager.Player.CharacterInfo.Level - 1) * (damage / 8));
 			defense += Mathf.RoundToInt((MainBuildingManager.manager.Player.CharacterInfo.Level - 1) * (defense / 8));
 		}
 
+		isLevelScaled = true;
 		health = maxHealth;
 		GetComponent<UnityEngine.AI.NavMeshAgent>().speed = movementSpeed;
 
@@ -514,7 +516,7 @@ public class TerritoryEnemyScript : MonoBehaviour
 
 	/// <summary>
 	/// Setting status to "Idle" stops movement in FixedUpdate for knockBackTime. After that, status
-	/// returns to "Move" unless the enemy died in the meantime.
+	/// returns to "Move" unless the enemy died or was stunned in the meantime.
 	/// </summary>
 	private IEnumerator IeKnockBack()
 	{
@@ -522,7 +524,10 @@ public class TerritoryEnemyScript : MonoBehaviour
 		{
 			status = "Idle";
 			yield return new WaitForSeconds(knockBackTime);
-			status = "Move";
+			if (status == "Idle")
+			{
+				status = "Move";
+			}
 		}
 		yield return null;
 	}
@@ -830,6 +835,7 @@ public class TerritoryEnemyScript : MonoBehaviour
 										}
 									}
 									MainBuildingManager.manager.Player.PoisonStatusAilments((int)(damage / 4.0f), 10);
+									yield return new WaitForSeconds(1);
 								}
 							}
 						}
@@ -923,13 +929,16 @@ public class TerritoryEnemyScript : MonoBehaviour
 	{
 		if (status != "Die")
 		{
-			// The previous status is saved and restored when the stun ends. A death during the
-			// stun is kept, because status is changed here only at the start and the end.
+			// The enemy moves again when the stun ends. A death during the stun is kept, and a
+			// stun that began during another one leaves the end to that one.
 			string tempStatus = status;
 			status = "Stun";
 			uiEnemy.ControlConfuseAnim(true);
 			yield return new WaitForSeconds(_duration);
-			status = tempStatus;
+			if (status == "Stun" && tempStatus != "Stun")
+			{
+				status = "Move";
+			}
 			uiEnemy.ControlConfuseAnim(false);
 		}
 		yield return null;
@@ -1097,7 +1106,10 @@ public class TerritoryEnemyScript : MonoBehaviour
 			status = "Stun";
 			uiEnemy.ControlWebAnim(true);
 			yield return new WaitForSeconds(_duration);
-			status = tempStatus;
+			if (status == "Stun" && tempStatus != "Stun")
+			{
+				status = "Move";
+			}
 			uiEnemy.ControlWebAnim(false);
 		}
 		yield return null;
