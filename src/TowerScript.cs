@@ -26,6 +26,7 @@ public class TowerScript : MonoBehaviour
     private float attackSpeed = 1.0f;
     private string towerID;
     private bool isReady;
+    private bool hasRestoredHealth;
     private List<GameObject> enemyList = new List<GameObject>();
     [SerializeField]
     private AudioSource[] audioSourceList;
@@ -94,10 +95,11 @@ public class TowerScript : MonoBehaviour
     {
         // Stats are reloaded here, so the serialized damage and maxHealth are always replaced by
         // database values at start.
+        int restoredHealth = health;
         SetTowerAttribute(DatabaseManager.manager.GetResourceList(TypeTowerByName()), DatabaseManager.manager.GetResourceAmount(TypeTowerByName()));
-        // Start resets health to full. A saved health value given to SetTowerStatus before Start
-        // is overwritten here.
-        health = maxHealth;
+        // Start resets health to full, unless a saved health value was given to SetTowerStatus
+        // before Start, in which case that value is kept.
+        health = hasRestoredHealth ? restoredHealth : maxHealth;
         enemyList = new List<GameObject>();
         // Hides the slot the tower occupies. placeableTower must be assigned before Start or this
         // throws.
@@ -208,6 +210,7 @@ public class TowerScript : MonoBehaviour
     {
         towerID = _id;
         health = _health;
+        hasRestoredHealth = true;
         isReady = _isReady;
 
         if (isReady)
