@@ -515,7 +515,7 @@ public class EnemyScript : MonoBehaviour {
 		if (status != "Die"){
 			status = "Idle";
 			yield return new WaitForSeconds(knockBackTime);
-			status = "Move";
+			if (status == "Idle") status = "Move";
 		}
 		yield return null;
 	}
@@ -844,13 +844,13 @@ public class EnemyScript : MonoBehaviour {
 	//CoRoutine Function
 	private IEnumerator StunDuration(float _duration) {
 		if (status != "Die") {
-			// Saves and restores the previous status. If another stun or knockback overlaps, the
-			// first one to finish can bring back an outdated state.
+			// The enemy moves again afterwards, unless it died meanwhile or was already stunned at
+			// the start.
 			string tempStatus = status;
 			status = "Stun";
 			uiEnemy.ControlConfuseAnim(true);
 			yield return new WaitForSeconds(_duration);
-			status = tempStatus;
+			if (status == "Stun" && tempStatus != "Stun") status = "Move";
 			uiEnemy.ControlConfuseAnim(false);
 		}
 		yield return null;
@@ -884,7 +884,7 @@ public class EnemyScript : MonoBehaviour {
 			status = "Stun";
 			uiEnemy.ControlWebAnim(true);
 			yield return new WaitForSeconds(_duration);
-			status = tempStatus;
+			if (status == "Stun" && tempStatus != "Stun") status = "Move";
 			uiEnemy.ControlWebAnim(false);
 		}
 		yield return null;
