@@ -58,6 +58,8 @@ public class FireLordScript : MonoBehaviour {
     [SerializeField]
     private int defense = 1;
 
+    private int baseMaxHealth, baseDamage, baseDefense;
+
     [SerializeField]
     private int experience = 20;
 
@@ -116,8 +118,17 @@ public class FireLordScript : MonoBehaviour {
         maxYPosMove = _maxYPosMove;
     }
 
+    private void Awake() {
+        baseMaxHealth = maxHealth;
+        baseDamage = damage;
+        baseDefense = defense;
+    }
+
     private void OnEnable() {
         enemyComponentObj.SetActive(true);
+        maxHealth = baseMaxHealth;
+        damage = baseDamage;
+        defense = baseDefense;
 
         if (InGameManager.manager != null) {
             // Integer division runs first: maxHealth / 8 truncates, so at level 3 with maxHealth
@@ -131,8 +142,7 @@ public class FireLordScript : MonoBehaviour {
             damage += Mathf.RoundToInt((MainBuildingManager.manager.Player.CharacterInfo.Level - 1) * (damage / 8));
             defense += Mathf.RoundToInt((MainBuildingManager.manager.Player.CharacterInfo.Level - 1) * (defense / 8));
         }
-        // Scaling adds onto the current values, so each re-enable stacks another increase on top
-        // of the last one.
+        // The stats are reset to their base values first, so each re-enable scales from those.
         health = maxHealth;
 
         // enumStart is only set by Start, so on the first enable this block is skipped and Start
@@ -149,7 +159,10 @@ public class FireLordScript : MonoBehaviour {
         // IeStart.
         enemyComponentObj.SetActive(false);
 
-        if (enumEnemyChangeMovement != null) StopCoroutine(enumEnemyChangeMovement);
+        if (enumEnemyChangeMovement != null) {
+            StopCoroutine(enumEnemyChangeMovement);
+            enumEnemyChangeMovement = null;
+        }
         if (enumEnemyMovement != null) StopCoroutine(enumEnemyMovement);
     }
 
@@ -424,7 +437,7 @@ public class FireLordScript : MonoBehaviour {
             // Status "Idle" blocks the movement animation and zeroes agent velocity in FixedUpdate
             // for the knock-back time.
             yield return new WaitForSeconds(knockBackTime);
-            status = "Move";
+            if (status == "Idle") status = "Move";
         }
         yield return null;
     }
@@ -718,15 +731,15 @@ public class FireLordScript : MonoBehaviour {
 
     private IEnumerator StunDuration(float _duration) {
         if (status != "Die") {
-            // Restores the previous status afterwards. Overlapping stuns can restore "Stun" and
-            // leave the boss stuck.
+            // The boss moves again afterwards, unless he died meanwhile or was already stunned at
+            // the start.
             string temp = status;
 
             status = "Stun";
             uiEnemy.ControlConfuseAnim(true);
 
             yield return new WaitForSeconds(_duration);
-            status = temp;
+            if (status == "Stun" && temp != "Stun") status = "Move";
 
             uiEnemy.ControlConfuseAnim(false);
         }
@@ -762,7 +775,7 @@ public class FireLordScript : MonoBehaviour {
             uiEnemy.ControlWebAnim(true);
 
             yield return new WaitForSeconds(_duration);
-            status = temp;
+            if (status == "Stun" && temp != "Stun") status = "Move";
 
             uiEnemy.ControlWebAnim(false);
         }
@@ -789,7 +802,7 @@ public class FireLordScript : MonoBehaviour {
             Vector3 tempDes = transform.localPosition;
             tempDes.x = Random.Range(minXPosMove, maxXPosMove);
             tempDes.y = Random.Range(minYPosMove, maxYPosMove);
-            GetComponent<NavMeshAgent>().destination = transform.TransformPoint(tempDes);
+            GetComponent<NavMeshAgent>().destination = transform.parent != null ? transform.parent.TransformPoint(tempDes) : tempDes;
 
             // Picks a new wander point every 8 to 11 s; the integer Random.Range excludes 12.
             yield return new WaitForSeconds(Random.Range(8, 12));
