@@ -21,15 +21,14 @@ public class GameOverManager : MonoBehaviour {
     bool isSkip;
 
     /// <summary>
-    /// Keeps one instance in the static field; when one already exists, Destroy is called on the
-    /// stored one.
+    /// Last instance wins: an older manager component is destroyed and the static points at this
+    /// one.
     /// </summary>
     void Awake() {
         if(manager != null) {
             Destroy(manager);
-        }else {
-            manager = this;
         }
+        manager = this;
     }
 
     void Start() {
