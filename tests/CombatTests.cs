@@ -86,6 +86,8 @@ namespace Tests
             run = FreePlay(Skills(3)).Do("walk Enemy", "InGameButtonScript.PointerDownSkillShortcut 2", "wait 0.5");
             Assert.True(Run.Field<bool>(Nearest(), "isProvoked"));
             Assert.Equal(100, Health(Nearest()));
+            // Its 1 s cooldown counts real time: about 0.6 s after the cast, 0.6 of it is gone.
+            Assert.InRange(InGameManager.manager.Player.SwordmanSkill.WarCryDuration(), 0.5f, 0.7f);
         }
 
         [Fact]
@@ -224,7 +226,7 @@ namespace Tests
             Run run = FreePlay("TotalTowerAmount0\ti\t1", "TotalTowerID0-0\ts\tTower0", "TotalTowerType0-0\ti\t0",
                 "TotalTowerPlaceName0-0\ts\tTowerPlace1", "TotalTowerHealth0-0\ti\t300", "TotalTowerActive0-0\ts\ttrue");
             TowerScript tower = Towers.Single();
-            Assert.Equal(("Arrow Tower", true), (tower.TowerName, tower.IsReady));
+            Assert.Equal(("Arrow Tower", true, 300), (tower.TowerName, tower.IsReady, tower.Health));
             GameObject spot = GameObject.Find("TowerPlace1");
             Assert.Equal(spot.transform.position + new Vector3(0f, 0f, 0.7f), tower.transform.position);
             Assert.False(spot.GetComponent<Collider>().enabled);
@@ -254,6 +256,11 @@ namespace Tests
             run.Do("walk PoisonEnemy", "InGameButtonScript.ClickAttack", "wait 3");
             Assert.Contains("Poison", player.StatusAilments);
             Assert.Contains("[Text] damagePoisonTakenText: 2", run.Output);
+            // The poison waits while the status screen holds the game.
+            run.Do("InGameButtonScript.ClickCharacterStatus", "wait 1");
+            int health = Hero.Health;
+            run.Do("wait 3");
+            Assert.True(Hero.Health >= health);
             Assert.DoesNotContain("[Exception]", run.Output);
         }
     }
