@@ -44,7 +44,7 @@ namespace Host
             sword.GetComponent<Collider>().enabled = false;
         }
 
-        // MainBuilding1: the story objects 0-16 (MainBuildingUIScript.4, .9-.25) near the quest
+        // MainBuilding1: the story objects 0-16 (MainBuildingUIScript's story pieces) near the quest
         // markers of their scenes, the two story triggers PlayerDetectionColliderScript names, and
         // the signs ShowSign reads. Places are the map's local x, y.
         static GameObject[] MainBuilding1Story(Transform map)
