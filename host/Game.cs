@@ -12,7 +12,7 @@ namespace Host
 {
     /// <summary>
     /// Does what the Unity player does with the built game: holds the build's scene list with a
-    /// builder for each scene, loads scene 0, runs frames, takes the commands of DESIGN.md and
+    /// builder for each scene, loads scene 0, runs frames, takes the commands the README lists and
     /// prints what the game shows (scene loads, logs, every settled change of a UI Text).
     /// </summary>
     public class Game
@@ -60,7 +60,7 @@ namespace Host
             }
         }
 
-        /// <summary>Runs one command line; see DESIGN.md.</summary>
+        /// <summary>Runs one command line; the README lists them.</summary>
         public void Command(string line)
         {
             line = line.Trim();

@@ -32,8 +32,8 @@ namespace Host
             Add("GameOverScreen", GameOverScreen);
         }
 
-        // Lengths of the arrays of engine objects that src/ reaches by fixed indexes or counts
-        // (GAPS.md); any other such array gets DefaultArrayLength blanks.
+        // Lengths of the arrays of engine objects that src/ reaches by fixed indexes or counts;
+        // any other such array gets DefaultArrayLength blanks.
         const int DefaultArrayLength = 4;
         static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
         {

@@ -1,6 +1,6 @@
 // Stand-in for the scene file and its art: a serialized field of an engine type that a scene
 // builder left null gets a blank placeholder (a new GameObject named after the field carrying
-// that component, or a blank asset), as DESIGN.md says. A null field of one of the game's own
+// that component, or a blank asset). A null field of one of the game's own
 // script types is linked, as the scene file would, to that script on the object or its children,
 // else (outside prefabs) to the one the same scene built; an array of them takes all of those.
 using System;
