@@ -77,7 +77,6 @@ public class DamienTrevilScript : MonoBehaviour {
 	[SerializeField]
 	private float attackDelay = 2f;
 	private float knockBackTime = 0.3f;
-	private bool isBaseStatStored;
 	private int baseMaxHealth;
 	private int baseDamage;
 	private int baseDefense;
@@ -120,17 +119,17 @@ public class DamienTrevilScript : MonoBehaviour {
 		this.maxYPosMove = _maxYPosMove;
 	}
 
+	private void Awake()
+	{
+		baseMaxHealth = this.maxHealth;
+		baseDamage = this.damage;
+		baseDefense = this.defense;
+	}
+
 	private void OnEnable()
 	{
 		enemyComponentObj.SetActive(true);
 
-		if(!isBaseStatStored)
-		{
-			baseMaxHealth = this.maxHealth;
-			baseDamage = this.damage;
-			baseDefense = this.defense;
-			isBaseStatStored = true;
-		}
 		this.maxHealth = baseMaxHealth;
 		this.damage = baseDamage;
 		this.defense = baseDefense;
