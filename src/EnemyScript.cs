@@ -156,11 +156,10 @@ public class EnemyScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The Update body reads InGameManager.manager with no null check, so this path expects an
-	/// InGameManager in the scene even though other methods also accept MainBuildingManager.
+	/// The Update body reads the menu status of whichever manager the scene has.
 	/// </summary>
 	private void Update() {
-		if (InGameManager.manager.MenuStatus.Contains("Play")) {
+		if ((InGameManager.manager != null ? InGameManager.manager.MenuStatus : MainBuildingManager.manager.MenuStatus).Contains("Play")) {
 			if (status == "Move") {
 				EnemyAnimation(transform.InverseTransformVector(GetComponent<NavMeshAgent>().velocity));
 
@@ -245,7 +244,7 @@ public class EnemyScript : MonoBehaviour {
 	public void Hitted(int damage, float force, bool isPlayer, bool isCritical) {
 		EnemyHittedSound();
 		// Knockback always pushes away from the player position, whoever dealt the hit.
-		Vector3 hittedPos = InGameManager.manager.Player.transform.position;
+		Vector3 hittedPos = (InGameManager.manager != null ? InGameManager.manager.Player : MainBuildingManager.manager.Player).transform.position;
         Vector3 knockbackDirection = transform.position - hittedPos;
 
         // The factor of 300 scales force into a usable impulse. The direction is not normalised,
@@ -282,7 +281,7 @@ public class EnemyScript : MonoBehaviour {
 	// Add some force while hitted and Stun Status Ailment
 	public void Hitted(int damage, float force, bool isPlayer, bool isCritical, bool isStun, float statusDuration) {
 		EnemyHittedSound();
-		Vector3 hittedPos = InGameManager.manager.Player.transform.position;
+		Vector3 hittedPos = (InGameManager.manager != null ? InGameManager.manager.Player : MainBuildingManager.manager.Player).transform.position;
         Vector3 knockbackDirection = transform.position - hittedPos;
 
         GetComponent<Rigidbody>().AddForceAtPosition(knockbackDirection*force*300, hittedPos);
@@ -477,6 +476,7 @@ public class EnemyScript : MonoBehaviour {
 	public void EnableTowerAttack(Transform _towerPos) {
 		towerPos = _towerPos;
 		isTowerAvailable = true;
+		isAttackTower = false;
 	}
 
 	public void DisableTowerAttack() {
@@ -805,7 +805,9 @@ public class EnemyScript : MonoBehaviour {
 					yield return new WaitForSeconds(attackDelay);
 					if (status != "Stun" && status != "Die" && !isFear) {
 						EnemyAttackSound();
-						towerPos.GetComponent<TowerScript>().DecreaseTowerHealth(damage);
+						if (towerPos != null) {
+							towerPos.GetComponent<TowerScript>().DecreaseTowerHealth(damage);
+						}
 					}
 				} else if (isTowerAvailable && towerPos == null) {
 					DisableTowerAttack();
@@ -821,8 +823,8 @@ public class EnemyScript : MonoBehaviour {
 		if (isTargetTower && isTowerAvailable) {
 			NavMeshAgent agent = GetComponent<NavMeshAgent>();
 
-			// isAttackTower is never cleared here, so the path is sent to a tower only once for
-			// this enemy's life.
+			// isAttackTower is cleared when a tower is handed over, so the path is sent once per
+			// tower.
 			if (towerPos != null && !isAttackTower) {
 				isAttackTower = true;
 				agent.destination = towerPos.position;

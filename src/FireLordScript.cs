@@ -126,6 +126,9 @@ public class FireLordScript : MonoBehaviour {
 
     private void OnEnable() {
         enemyComponentObj.SetActive(true);
+        // A boss enabled again after his death comes back alive.
+        status = "Move";
+        detectionCollider.enabled = true;
         maxHealth = baseMaxHealth;
         damage = baseDamage;
         defense = baseDefense;
@@ -474,12 +477,19 @@ public class FireLordScript : MonoBehaviour {
         status = "Die";
         EnemyAnimation("Die");
 
-        // This uses MainBuildingManager without a null check, unlike the rest of the class.
-        MainBuildingManager.manager.CameraManager.SetTarget(transform);
+        if (InGameManager.manager != null) {
+            InGameManager.manager.CameraManager.SetTarget(transform);
+        } else if (MainBuildingManager.manager != null) {
+            MainBuildingManager.manager.CameraManager.SetTarget(transform);
+        }
 
         yield return new WaitForSeconds(1f);
 
-        MainBuildingManager.manager.CameraManager.SetTarget(MainBuildingManager.manager.Player.transform);
+        if (InGameManager.manager != null) {
+            InGameManager.manager.CameraManager.SetTarget(InGameManager.manager.Player.transform);
+        } else if (MainBuildingManager.manager != null) {
+            MainBuildingManager.manager.CameraManager.SetTarget(MainBuildingManager.manager.Player.transform);
+        }
 
         if (isStory) {
             CharacterClass temp = null;

@@ -187,8 +187,10 @@ public partial class InGameUIScript : MonoBehaviour {
     /// IEnumerator of show exit menu UI.
     /// </summary>
     IEnumerator IeShowExitMenu(){
-        // The minimap is closed first so the two overlays never stack.
+        // The minimap is closed first so the two overlays never stack. A magnified map paused
+        // the game, so the status it saved is put back first.
         if (isShowMinimap) {
+            if (minimapUIAnim.GetBool("IsMinimapV2")) InGameManager.manager.MenuStatus = tempMenuStatus;
             CloseMinimap();
         }
 
@@ -386,8 +388,8 @@ public partial class InGameUIScript : MonoBehaviour {
                 CloseAllIconInformation();
                 isShowMinimap = false;
                 minimapUIObj.SetActive(false);
-                // Only closing from the magnified view restores the saved status. CloseMinimap
-                // leaves MenuStatus as it is.
+                // Closing from the magnified view restores the saved status. CloseMinimap
+                // leaves MenuStatus as it is; the exit menu restores it before calling it.
                 InGameManager.manager.MenuStatus = tempMenuStatus;
             }
         }

@@ -635,7 +635,12 @@ public partial class MainBuildingUIScript : MonoBehaviour
 
     IEnumerator IeShowExitMenu()
     {
-        if (isShowMinimap) CloseMinimap();
+        if (isShowMinimap)
+        {
+            // A magnified map paused the game, so the status it saved is put back first.
+            if (minimapUIAnim.GetBool("IsMinimapV2")) MainBuildingManager.manager.MenuStatus = tempMenuStatus;
+            CloseMinimap();
+        }
         isBtnEnable = false;
         ExitObj.SetActive(true);
         blackScreenAnim.SetInteger("Fade", 1);

@@ -221,6 +221,18 @@ namespace Tests
         }
 
         [Fact]
+        public void TheWaveTurnsToASecondTowerWhenTheFirstItTargetedIsDestroyed()
+        {
+            Run run = Wave("ResourceStone0\ti\t200", "ResourceMetal0\ti\t100")
+                .Do("tap TowerPlace1", "wait 1", "InGameButtonScript.ClickBuildingImage 1", "wait 1", "tap ConfirmButton", "wait 7",
+                    "tap Spike Tower(Clone)", "wait 1", "InGameButtonScript.ClickDestroyBuilding", "wait 0.5",
+                    "tap TowerPlace2", "wait 1", "InGameButtonScript.ClickBuildingImage 1", "wait 1", "tap ConfirmButton", "wait 6");
+            // The two that had come to the first tower stop at the second, not at the castle.
+            Assert.True(Towers.Single().Health < 1000);
+            Assert.Equal(1000, CastleHealth);
+        }
+
+        [Fact]
         public void ASavedTowerStandsAgainOnItsSpotReady()
         {
             Run run = FreePlay("TotalTowerAmount0\ti\t1", "TotalTowerID0-0\ts\tTower0", "TotalTowerType0-0\ti\t0",

@@ -344,6 +344,10 @@ namespace Tests
             Assert.Equal("ExitMenu", MainBuildingManager.manager.MenuStatus);
             run.Do("MainBuildingButtonScript.ClickNoExitButton", "wait 1.5");
             Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
+            // Over the magnified map, which pauses, the menu closes back to play.
+            run.Do("MainBuildingButtonScript.ClickMinimapBtn", "MainBuildingButtonScript.ClickMinimapBtn", "wait 0.5",
+                "key Escape", "wait 1.5", "MainBuildingButtonScript.ClickNoExitButton", "wait 1.5");
+            Assert.Equal("Play-Normal", MainBuildingManager.manager.MenuStatus);
             run.Do("key Escape", "wait 1.5", "MainBuildingButtonScript.ClickYesExitButton", "wait 6");
             Assert.Equal("MainMenu", run.Scene);
         }
